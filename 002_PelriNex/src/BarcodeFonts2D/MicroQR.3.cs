@@ -1,0 +1,781 @@
+namespace PelriNex.BarcodeFonts2D {
+public partial class MicroQR : System.IDisposable {
+	    /// <summary>
+	    /// Clears bk when any character fails ea, and clears bl when a character fails both dz and
+	    /// ea. The flags are only ever lowered here, never raised.
+	    /// </summary>
+	    private void db(System.String data) {
+		   {
+		      int index = 0;
+		      if (0 < data.Length) do {
+			 if (!ea((byte) data[index])) bk = 0;
+			 if (!dz((byte) data[index]) && !ea((byte) data[index])) bl = 0;
+			 index++;
+		      } while (index < data.Length);
+		   }
+		   bu = 0;
+		   bv = 0;
+		   // With no size fixed (bd == -1), the text is encoded once for each of the four symbol
+		   // types 40–43, and bd is set around each dl call because dl reads it. bd is restored to
+		   // -1 afterwards so that later calls still see "no size fixed".
+		   if (bd == -1) {
+		      bd = 40;
+		      bq = dl(data);
+		      bd = 41;
+		      br = dl(data);
+		      bd = 42;
+		      bs = dl(data);
+		      bd = 43;
+		      bt = dl(data);
+		      bd = -1;
+		   }
+		}
+	    private string dc(System.String data) {
+		   {
+		      int index = 0;
+		      if (0 < data.Length) do {
+			 if (!ea((byte) data[index])) bk = 0;
+			 if (!dz((byte) data[index])) bl = 0;
+			 index++;
+		      } while (index < data.Length);
+		   }
+		   return dl(data);
+		}
+    /// <summary>
+    /// Returns the mode indicator for the mode numbered by number. Its width grows with the symbol
+    /// type: 0, 1, 2 and 3 bits for types 40–43. Any number outside a type's range gives "".
+    /// </summary>
+    private string dd(int number, int symbolType) {
+	   if (symbolType == 40) return "";
+	   if (symbolType == 41) {
+	      if (number == 0) return "0";
+	      if (number == 1) return "1";
+	      return "";
+	   }
+	   if (symbolType == 42) {
+	      if (number == 0) return "00";
+	      if (number == 1) return "01";
+	      if (number == 2) return "10";
+	      if (number == 3) return "11";
+	      return "";
+	   }
+	   if (symbolType == 43) {
+	      if (number == 0) return "000";
+	      if (number == 1) return "001";
+	      if (number == 2) return "010";
+	      if (number == 3) return "011";
+	      return "";
+	   }
+	   return "";
+	}
+	    private void de(System.String data) {
+		   {
+		      int index = 0;
+		      if (0 < data.Length) do {
+			 char current = data[index];
+			 index++;
+		      } while (index < data.Length);
+		   }
+		}
+	    /// <summary>
+	    /// Reduces a non-negative value modulo 255 by folding the high byte onto the low byte, so
+	    /// no division is needed. For example, 600 becomes 345, then 89 + 1 = 90, which is 600 mod
+	    /// 255. Inputs of 255 and 510 both end at 0.
+	    /// </summary>
+	    private int df(int value) {
+		   value -= 255;
+		   value = (value & 255) + (value >> 8);
+		   if (value >= 255) {
+		      do {
+			 value -= 255;
+			 value = (value & 255) + (value >> 8);
+		      } while (value >= 255);
+		   }
+		   return value;
+		}
+	    /// <summary>
+	    /// Multiplies two field elements through the log table e and the antilog table d. Zero has
+	    /// no logarithm, so either operand being 0 returns 0 without touching the tables.
+	    /// </summary>
+	    private int dg(int first, int second) {
+		   if (first != 0 && second != 0) {
+		      int sum;
+		      int modulus;
+		      int logFirst = e[first];
+		      sum = e[second] + logFirst;
+		      modulus = bi;
+		      // A single subtraction is enough only while both logs are below bi, so that the sum
+		      // stays under twice the modulus.
+		      if (sum >= modulus) sum -= modulus;
+		      return d[sum];
+		   }
+		   return 0;
+		}
+	    /// <summary>
+	    /// Computes the Reed-Solomon check codewords with a shift register. The data occupies
+	    /// codewords[0..dataCount), and the eccCount check codewords are written directly after it.
+	    /// </summary>
+	    private void dh(int[] codewords, int dataCount, int eccCount) {
+		   // The generator table must be chosen before the division, because every step multiplies
+		   // by bj.
+		   dj(eccCount);
+		   int inner;
+		   int outer;
+		   int clearIndex = dataCount;
+		   short feedback;
+		   int end = eccCount + dataCount;
+		   // The check area is zeroed first because the register reads it as its initial state.
+		   // Leftover values from an earlier symbol would corrupt the result.
+		   if (dataCount < end) {
+		      do codewords[clearIndex++] = 0; while (clearIndex < end);
+		   }
+		   outer = 0;
+		   if (0 < dataCount) {
+		      int last;
+		      int lastGenerator = eccCount - 1;
+		      last = eccCount + dataCount - 1;
+		      do {
+			 // The feedback is the next data codeword XOR the head of the register, which is
+			 // always held at index dataCount.
+			 feedback = (short) ((short) codewords[outer] ^ (short) codewords[dataCount]);
+			 inner = 0;
+			 if (0 < eccCount) {
+			    do {
+			       // Shifts the register one place toward dataCount while adding feedback times
+			       // the matching generator coefficient.
+			       codewords[dataCount + inner] = ((short) dg(feedback, bj[inner]) ^ (short) codewords[dataCount + inner + 1]);
+			       inner++;
+			    } while (inner < eccCount);
+			 }
+			 // The tail slot has no successor to shift in, so it takes only the feedback product.
+			 codewords[last] = dg(feedback, bj[lastGenerator]);
+			 outer++;
+		      } while (outer < dataCount);
+		   }
+		}
+	    private int di(int first, int second) {
+		   return first ^ second;
+		}
+	    /// <summary>
+	    /// Selects the generator polynomial for the requested number of check codewords. Any count
+	    /// not listed keeps the default table ao.
+	    /// </summary>
+	    private void dj(int eccCount) {
+		   bj = ao;
+		   if (eccCount == 2) bj = f;
+		   else if (eccCount == 5) bj = g;
+		   else if (eccCount == 6) bj = h;
+		   else if (eccCount == 7) bj = i;
+		   else if (eccCount == 8) bj = j;
+		   else if (eccCount == 10) bj = k;
+		   else if (eccCount == 13) bj = l;
+		   else if (eccCount == 14) bj = m;
+		   else if (eccCount == 15) bj = n;
+		   else if (eccCount == 16) bj = o;
+		   else if (eccCount == 17) bj = p;
+		   else if (eccCount == 18) bj = q;
+		   else if (eccCount == 20) bj = r;
+		   else if (eccCount == 22) bj = s;
+		   else if (eccCount == 24) bj = t;
+		   else if (eccCount == 26) bj = u;
+		   else if (eccCount == 28) bj = v;
+		   else if (eccCount == 30) bj = w;
+		   else if (eccCount == 32) bj = x;
+		   else if (eccCount == 34) bj = y;
+		   else if (eccCount == 36) bj = z;
+		   else if (eccCount == 40) bj = aa;
+		   else if (eccCount == 42) bj = ab;
+		   else if (eccCount == 44) bj = ac;
+		   else if (eccCount == 46) bj = ad;
+		   else if (eccCount == 48) bj = ae;
+		   else if (eccCount == 50) bj = af;
+		   else if (eccCount == 52) bj = ag;
+		   else if (eccCount == 54) bj = ah;
+		   else if (eccCount == 56) bj = ai;
+		   else if (eccCount == 58) bj = aj;
+		   else if (eccCount == 60) bj = ak;
+		   else if (eccCount == 62) bj = al;
+		   else if (eccCount == 64) bj = am;
+		   else if (eccCount == 66) bj = an;
+		   else if (eccCount == 68) bj = ao;
+		}
+	    private int dk(string data) {
+		   {
+		      int index = 0;
+		      if (0 < data.Length) do {
+			 int code = data[index] & 255;
+			 // Returns 1 on the first byte in 0x80–0x9F or 0xE0–0xFF that has a following
+			 // character, which are the Shift JIS lead-byte ranges. A lead byte in the last
+			 // position does not count.
+			 if ((code >= 128 && code <= 159 || (uint) (code - 224) <= 31u) && index + 1 < data.Length) return 1;
+			 index++;
+		      } while (index < data.Length);
+		   }
+		   return 0;
+		}
+	    /// <summary>
+	    /// Splits the text into runs and appends each run's bits to one string. The modes are 0 for
+	    /// the ea class (dn), 1 for the dz class (dp), 2 for the dy class (dq) and 3 for dx (dr).
+	    /// bd must hold the symbol type 40–43. data must be non-empty, since data[0] is read
+	    /// unconditionally.
+	    /// </summary>
+	    private string dl(string data) {
+		   bool trueValue = true;
+		   System.String bits = "";
+		   System.String segment = "";
+		   System.String chunk = "";
+		   int mode = 0;
+		   int pos;
+		   int symbol;
+		   int symbolType;
+		   System.String result;
+		   char ch;
+		   if (ea((byte) data[0]) == trueValue) {
+		      int runEnd = 0;
+		      int scan = 0;
+		      if (0 < data.Length) do {
+			 if (runEnd != 0) break;
+			 if (ea((byte) data[scan]) != trueValue) runEnd = scan;
+			 scan++;
+		      } while (scan < data.Length);
+		      if (runEnd > 0) {
+			 // An ea run shorter than 4 characters followed by a dy character starts in mode 2. A
+			 // run shorter than 6 followed by a dz character starts in mode 1. Otherwise the text
+			 // starts in mode 0.
+			 if (runEnd < 4 && dy((byte) data[runEnd]) == trueValue) mode = 2;
+			 else if (runEnd < 6 && dz((byte) data[runEnd]) == trueValue) mode = 1;
+		      }
+		   } else if (dz((byte) data[0]) == trueValue) {
+		      mode = 1;
+		      int runEnd = 0;
+		      int scan = 0;
+		      if (0 < data.Length) do {
+			 if (runEnd != 0) break;
+			 if (dz((byte) data[scan]) != trueValue) runEnd = scan;
+			 scan++;
+		      } while (scan < data.Length);
+		      // A dz run of 1 to 5 characters followed by a dy character starts in mode 2. The
+		      // unsigned compare also rejects runEnd == 0.
+		      if ((uint) (runEnd - 1) <= 4u && dy((byte) data[runEnd]) == trueValue) mode = 2;
+		   } else mode = dy((byte) data[0]) == trueValue ? 2 : 3;
+		   pos = 0;
+		   if (0 < data.Length) {
+		      do {
+			 if (mode == 3) {
+			    // Mode 3 swallows the whole remaining text in one call, so no later switch back to
+			    // another mode ever happens.
+			    bits = bits.Insert(bits.Length, dr(data.Substring(pos, data.Length - pos)));
+			    pos = data.Length - 1;
+			 } else if (mode == 2) {
+			    if (dy((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (dx((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+			       segment = "";
+			       mode = 3;
+			       // Stepping back one position, together with the pos++ below, re-reads the
+			       // current character under the new mode.
+			       pos--;
+			    } else if (ea((byte) data[pos]) == trueValue) {
+			       int runEnd = 0;
+			       int scan = pos;
+			       if (pos < data.Length) {
+				  do {
+				     if (runEnd != 0) break;
+				     if (ea((byte) data[scan]) != trueValue) runEnd = scan;
+				     scan++;
+				  } while (scan < data.Length);
+			       }
+			       if (runEnd == 0) runEnd = data.Length;
+			       // Inside mode 2, only an ea run of at least 6 characters is worth a switch to
+			       // mode 0. A shorter run is kept in the current segment.
+			       if (runEnd > 0 && runEnd - pos >= 6) {
+				  if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+				  segment = "";
+				  mode = 0;
+				  pos--;
+			       } else {
+				  if (runEnd == 0) runEnd = data.Length;
+				  segment = segment.Insert(segment.Length, data.Substring(pos, runEnd - pos));
+				  pos = runEnd - 1;
+			       }
+			    } else if (dz((byte) data[pos]) == trueValue) {
+			       int runEnd = 0;
+			       int scan = pos;
+			       if (pos < data.Length) {
+				  do {
+				     if (runEnd != 0) break;
+				     if (dz((byte) data[scan]) != trueValue) runEnd = scan;
+				     scan++;
+				  } while (scan < data.Length);
+			       }
+			       if (runEnd == 0) runEnd = data.Length;
+			       // Inside mode 2, a dz run needs at least 11 characters before switching to mode
+			       // 1.
+			       if (runEnd > 0 && runEnd - pos >= 11) {
+				  if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+				  segment = "";
+				  mode = 1;
+				  pos--;
+			       } else {
+				  if (runEnd == 0) runEnd = data.Length;
+				  segment = segment.Insert(segment.Length, data.Substring(pos, runEnd - pos));
+				  pos = runEnd - 1;
+			       }
+			    }
+			 } else if (mode == 1) {
+			    if (dz((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (dx((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+			       segment = "";
+			       mode = 3;
+			       pos--;
+			    } else if (dy((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+			       segment = "";
+			       mode = 2;
+			       pos--;
+			    } else if (ea((byte) data[pos]) == trueValue) {
+			       int runEnd = 0;
+			       int scan = pos;
+			       if (pos < data.Length) {
+				  do {
+				     if (runEnd != 0) break;
+				     if (ea((byte) data[scan]) != trueValue) runEnd = scan;
+				     scan++;
+				  } while (scan < data.Length);
+			       }
+			       if (runEnd == 0) runEnd = data.Length;
+			       // Inside mode 1, an ea run needs at least 13 characters before switching to
+			       // mode 0. A shorter run is added one character at a time.
+			       if (runEnd > 0 && runEnd - pos >= 13) {
+				  if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+				  segment = "";
+				  mode = 0;
+				  pos--;
+			       } else segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    }
+			 } else if (mode == 0) {
+			    if (ea((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (dx((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+			       segment = "";
+			       mode = 3;
+			       pos--;
+			    } else if (dy((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+			       segment = "";
+			       mode = 2;
+			       pos--;
+			    } else if (dz((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+			       segment = "";
+			       mode = 1;
+			       pos--;
+			    }
+			 }
+			 pos++;
+		      } while (pos < data.Length);
+		   }
+		   // Flushes the last open segment with the encoder for the mode the loop ended in.
+		   switch (mode) {
+		   case 3:
+		      if (segment != "") bits = bits.Insert(bits.Length, dr(segment));
+		      break;
+		   case 2:
+		      if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+		      break;
+		   case 1:
+		      if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+		      break;
+		   case 0:
+		      if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+		      break;
+		   }
+		   symbol = bd;
+		   if (symbol == 40 || symbol == 42) {
+		      MicroQR.a entry = bc[symbol][be];
+		      // Types 40 and 42 end in a half codeword, so their data capacity is 4 bits short of
+		      // a whole number of bytes. For example, 5 codewords give 36 bits.
+		      int capacity = ((entry.ed - entry.ee) * 8 - 4);
+		      if (bits.Length > capacity) {
+			 symbol = bd;
+			 // bu or bv records that the encoded bits overflow a type 40 or type 42 symbol. The
+			 // bits are still returned.
+			 if (symbol == 40) bu = 1;
+			 else if (symbol == 42) bv = 1;
+		      }
+		   }
+		   symbolType = bd;
+		   if (symbolType == 40) {
+		      int length = bits.Length;
+		      MicroQR.a entry = bc[40][be];
+		      int codewords = (entry.ed - entry.ee);
+		      // Appends a zero terminator of up to 3, 5, 7 or 9 bits for types 40–43, shortened so
+		      // that it never runs past the capacity. Nothing is added once the capacity is
+		      // reached.
+		      if (length < codewords * 8 - 4) {
+			 if (bits.Length + 1 == codewords * 8 - 4) bits = bits.Insert(bits.Length, "0");
+			 else if (bits.Length + 2 == codewords * 8 - 4) bits = bits.Insert(bits.Length, "00");
+			 else bits = bits.Insert(bits.Length, "000");
+		      }
+		   } else if (symbolType == 41) {
+		      int length = bits.Length;
+		      MicroQR.a entry = bc[41][be];
+		      int codewords = (entry.ed - entry.ee);
+		      if (length < codewords * 8) {
+			 if (bits.Length + 1 == codewords * 8) bits = bits.Insert(bits.Length, "0");
+			 else if (bits.Length + 2 == codewords * 8) bits = bits.Insert(bits.Length, "00");
+			 else if (bits.Length + 3 == codewords * 8) bits = bits.Insert(bits.Length, "000");
+			 else if (bits.Length + 4 == codewords * 8) bits = bits.Insert(bits.Length, "0000");
+			 else bits = bits.Insert(bits.Length, "00000");
+		      }
+		   } else if (symbolType == 42) {
+		      int length = bits.Length;
+		      MicroQR.a entry = bc[42][be];
+		      int codewords = (entry.ed - entry.ee);
+		      if (length < codewords * 8 - 4) {
+			 if (bits.Length + 1 == codewords * 8 - 4) bits = bits.Insert(bits.Length, "0");
+			 else if (bits.Length + 2 == codewords * 8 - 4) bits = bits.Insert(bits.Length, "00");
+			 else if (bits.Length + 3 == codewords * 8 - 4) bits = bits.Insert(bits.Length, "000");
+			 else if (bits.Length + 4 == codewords * 8 - 4) bits = bits.Insert(bits.Length, "0000");
+			 else if (bits.Length + 5 == codewords * 8 - 4) bits = bits.Insert(bits.Length, "00000");
+			 else if (bits.Length + 6 == codewords * 8 - 4) bits = bits.Insert(bits.Length, "000000");
+			 else bits = bits.Insert(bits.Length, "0000000");
+		      }
+		   } else if (symbolType == 43) {
+		      int length = bits.Length;
+		      MicroQR.a entry = bc[43][be];
+		      int codewords = (entry.ed - entry.ee);
+		      if (length < codewords * 8) {
+			 if (bits.Length + 1 == codewords * 8) bits = bits.Insert(bits.Length, "0");
+			 else if (bits.Length + 2 == codewords * 8) bits = bits.Insert(bits.Length, "00");
+			 else if (bits.Length + 3 == codewords * 8) bits = bits.Insert(bits.Length, "000");
+			 else if (bits.Length + 4 == codewords * 8) bits = bits.Insert(bits.Length, "0000");
+			 else if (bits.Length + 5 == codewords * 8) bits = bits.Insert(bits.Length, "00000");
+			 else if (bits.Length + 6 == codewords * 8) bits = bits.Insert(bits.Length, "000000");
+			 else if (bits.Length + 7 == codewords * 8) bits = bits.Insert(bits.Length, "0000000");
+			 else if (bits.Length + 8 == codewords * 8) bits = bits.Insert(bits.Length, "00000000");
+			 else bits = bits.Insert(bits.Length, "000000000");
+		      }
+		   }
+		   // The bits are padded with zeros to a whole byte, so the loop below can always take
+		   // exactly 8 bits at a time.
+		   if (bits.Length % 8 != 0) {
+		      chunk = dw("", 8 - bits.Length % 8, 1, "0");
+		      bits = bits.Insert(bits.Length, chunk);
+		   }
+		   result = "";
+		   int offset = 0;
+		   if (0 < bits.Length) {
+		      do {
+			 chunk = bits.Substring(offset, 8);
+			 // Each 8-bit group becomes one character whose code is the value that dv returns.
+			 ch = (char) dv(chunk);
+			 result = result.Insert(result.Length, System.Convert.ToString(ch));
+			 offset += 8;
+		      } while (offset < bits.Length);
+		   }
+		   int index = 0;
+		   if (0 < result.Length) do {
+		      char current = result[index];
+		      index++;
+		   } while (index < result.Length);
+		   return result;
+		}
+	    /// <summary>
+	    /// Same segmentation as dl, but instead of using bd it picks the smallest type from 40
+	    /// upward whose capacity the bits fit.
+	    /// </summary>
+	    private string dm(string data) {
+		   bool trueValue = true;
+		   System.String bits = "";
+		   System.String segment = "";
+		   System.String chunk = "";
+		   int mode = 0;
+		   int done;
+		   int pos;
+		   System.String result;
+		   char ch;
+		   if (ea((byte) data[0]) == trueValue) {
+		      int runEnd = 0;
+		      int scan = 0;
+		      if (0 < data.Length) do {
+			 if (runEnd != 0) break;
+			 if (ea((byte) data[scan]) != trueValue) runEnd = scan;
+			 scan++;
+		      } while (scan < data.Length);
+		      if (runEnd > 0) {
+			 if (runEnd < 4 && dy((byte) data[runEnd]) == trueValue) mode = 2;
+			 else if (runEnd < 6 && dz((byte) data[runEnd]) == trueValue) mode = 1;
+		      }
+		   } else if (dz((byte) data[0]) == trueValue) {
+		      mode = 1;
+		      int runEnd = 0;
+		      int scan = 0;
+		      if (0 < data.Length) do {
+			 if (runEnd != 0) break;
+			 if (dz((byte) data[scan]) != trueValue) runEnd = scan;
+			 scan++;
+		      } while (scan < data.Length);
+		      if ((uint) (runEnd - 1) <= 4u && dy((byte) data[runEnd]) == trueValue) mode = 2;
+		   } else mode = dy((byte) data[0]) == trueValue ? 2 : 3;
+		   pos = 0;
+		   if (0 < data.Length) {
+		      do {
+			 if (mode == 3) {
+			    bits = bits.Insert(bits.Length, dr(data.Substring(pos, data.Length - pos)));
+			    pos = data.Length - 1;
+			 } else if (mode == 2) {
+			    if (dy((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (dx((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+			       segment = "";
+			       mode = 3;
+			       pos--;
+			    } else if (ea((byte) data[pos]) == trueValue) {
+			       int runEnd = 0;
+			       int scan = pos;
+			       if (pos < data.Length) {
+				  do {
+				     if (runEnd != 0) break;
+				     if (ea((byte) data[scan]) != trueValue) runEnd = scan;
+				     scan++;
+				  } while (scan < data.Length);
+			       }
+			       if (runEnd == 0) runEnd = data.Length;
+			       if (runEnd > 0 && runEnd - pos >= 6) {
+				  if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+				  segment = "";
+				  mode = 0;
+				  pos--;
+			       } else {
+				  if (runEnd == 0) runEnd = data.Length;
+				  segment = segment.Insert(segment.Length, data.Substring(pos, runEnd - pos));
+				  pos = runEnd - 1;
+			       }
+			    } else if (dz((byte) data[pos]) == trueValue) {
+			       int runEnd = 0;
+			       int scan = pos;
+			       if (pos < data.Length) {
+				  do {
+				     if (runEnd != 0) break;
+				     if (dz((byte) data[scan]) != trueValue) runEnd = scan;
+				     scan++;
+				  } while (scan < data.Length);
+			       }
+			       if (runEnd == 0) runEnd = data.Length;
+			       if (runEnd > 0 && runEnd - pos >= 11) {
+				  if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+				  segment = "";
+				  mode = 1;
+				  pos--;
+			       } else {
+				  if (runEnd == 0) runEnd = data.Length;
+				  segment = segment.Insert(segment.Length, data.Substring(pos, runEnd - pos));
+				  pos = runEnd - 1;
+			       }
+			    }
+			 } else if (mode == 1) {
+			    if (dz((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (dx((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+			       segment = "";
+			       mode = 3;
+			       pos--;
+			    } else if (dy((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+			       segment = "";
+			       mode = 2;
+			       pos--;
+			    } else if (ea((byte) data[pos]) == trueValue) {
+			       int runEnd = 0;
+			       int scan = pos;
+			       if (pos < data.Length) {
+				  do {
+				     if (runEnd != 0) break;
+				     if (ea((byte) data[scan]) != trueValue) runEnd = scan;
+				     scan++;
+				  } while (scan < data.Length);
+			       }
+			       if (runEnd == 0) runEnd = data.Length;
+			       if (runEnd > 0 && runEnd - pos >= 13) {
+				  if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+				  segment = "";
+				  mode = 0;
+				  pos--;
+			       } else segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    }
+			 } else if (mode == 0) {
+			    if (ea((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (dx((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+			       segment = "";
+			       mode = 3;
+			       pos--;
+			    } else if (dy((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+			       segment = "";
+			       mode = 2;
+			       pos--;
+			    } else if (dz((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+			       segment = "";
+			       mode = 1;
+			       pos--;
+			    }
+			 }
+			 pos++;
+		      } while (pos < data.Length);
+		   }
+		   switch (mode) {
+		   case 3:
+		      if (segment != "") bits = bits.Insert(bits.Length, dr(segment));
+		      break;
+		   case 2:
+		      if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+		      break;
+		   case 1:
+		      if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+		      break;
+		   case 0:
+		      if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+		      break;
+		   }
+		   done = 0;
+		   int symbolType = 40;
+		   do {
+		      if (done != 0) break;
+		      MicroQR.a entry = bc[symbolType][be];
+		      int capacity = entry.ed - entry.ee;
+		      // A type that has room gets its terminator and ends the search. An exact fit ends it
+		      // without a terminator. A type that is too small moves the search to the next type.
+		      if (bits.Length < capacity * 8) {
+			 if (symbolType == 40) {
+			    if (bits.Length + 1 == capacity * 8) bits = bits.Insert(bits.Length, "0");
+			    else if (bits.Length + 2 == capacity * 8) bits = bits.Insert(bits.Length, "00");
+			    else bits = bits.Insert(bits.Length, "000");
+			    done = 1;
+			 } else if (symbolType == 41) {
+			    if (bits.Length + 1 == capacity * 8) bits = bits.Insert(bits.Length, "0");
+			    else if (bits.Length + 2 == capacity * 8) bits = bits.Insert(bits.Length, "00");
+			    else if (bits.Length + 3 == capacity * 8) bits = bits.Insert(bits.Length, "000");
+			    else if (bits.Length + 4 == capacity * 8) bits = bits.Insert(bits.Length, "0000");
+			    else bits = bits.Insert(bits.Length, "00000");
+			    done = 1;
+			 } else if (symbolType == 42) {
+			    if (bits.Length + 1 == capacity * 8) bits = bits.Insert(bits.Length, "0");
+			    else if (bits.Length + 2 == capacity * 8) bits = bits.Insert(bits.Length, "00");
+			    else if (bits.Length + 3 == capacity * 8) bits = bits.Insert(bits.Length, "000");
+			    else if (bits.Length + 4 == capacity * 8) bits = bits.Insert(bits.Length, "0000");
+			    else if (bits.Length + 5 == capacity * 8) bits = bits.Insert(bits.Length, "00000");
+			    else if (bits.Length + 6 == capacity * 8) bits = bits.Insert(bits.Length, "000000");
+			    else bits = bits.Insert(bits.Length, "0000000");
+			    done = 1;
+			 } else if (symbolType == 43) {
+			    if (bits.Length + 1 == capacity * 8) bits = bits.Insert(bits.Length, "0");
+			    else if (bits.Length + 2 == capacity * 8) bits = bits.Insert(bits.Length, "00");
+			    else if (bits.Length + 3 == capacity * 8) bits = bits.Insert(bits.Length, "000");
+			    else if (bits.Length + 4 == capacity * 8) bits = bits.Insert(bits.Length, "0000");
+			    else if (bits.Length + 5 == capacity * 8) bits = bits.Insert(bits.Length, "00000");
+			    else if (bits.Length + 6 == capacity * 8) bits = bits.Insert(bits.Length, "000000");
+			    else if (bits.Length + 7 == capacity * 8) bits = bits.Insert(bits.Length, "0000000");
+			    else if (bits.Length + 8 == capacity * 8) bits = bits.Insert(bits.Length, "00000000");
+			    else bits = bits.Insert(bits.Length, "000000000");
+			    done = 1;
+			 }
+		      } else if (bits.Length == capacity * 8) done = 1;
+		      symbolType++;
+		   } while (symbolType < 44);
+		   if (bits.Length % 8 != 0) {
+		      chunk = dw("", 8 - bits.Length % 8, 1, "0");
+		      bits = bits.Insert(bits.Length, chunk);
+		   }
+		   result = "";
+		   int offset = 0;
+		   if (0 < bits.Length) {
+		      do {
+			 chunk = bits.Substring(offset, 8);
+			 ch = (char) dv(chunk);
+			 result = result.Insert(result.Length, System.Convert.ToString(ch));
+			 offset += 8;
+		      } while (offset < bits.Length);
+		   }
+		   int index = 0;
+		   if (0 < result.Length) do {
+		      char current = result[index];
+		      index++;
+		   } while (index < result.Length);
+		   return result;
+		}
+	    /// <summary>
+	    /// Encodes a run in mode 0. For types 40–43, it writes the mode indicator and then the
+	    /// count of characters produced by du.
+	    /// </summary>
+	    private string dn(string data) {
+		   System.String bits;
+		   System.String groupBits;
+		   System.String countBits;
+		   int mask;
+		   int index;
+		   int bit;
+		   bits = groupBits = countBits = "";
+		   int length = data.Length;
+		   int symbol = bd;
+		   if (symbol >= 40 && symbol <= 43) {
+		      int symbolType = symbol;
+		      System.String modeIndicator;
+		      if (symbolType == 40) modeIndicator = "";
+		      else if (symbolType == 41) modeIndicator = "0";
+		      else if (symbolType == 42) modeIndicator = "00";
+		      else if (symbolType == 43) modeIndicator = "000";
+		      else modeIndicator = "";
+		      bits = bits.Insert(bits.Length, modeIndicator);
+		      countBits = du(0, length, countBits);
+		      bits = bits.Insert(bits.Length, countBits);
+		   } else {
+		      // For other values of bd, the length is written in a width set by the mask: 10 bits
+		      // below 9, 12 bits below 26, and 14 bits above that.
+		      bits = bits.Insert(bits.Length, "0001");
+		      System.String lengthBits = groupBits;
+		      symbol = bd;
+		      if (symbol < 9) mask = 512;
+		      else if (symbol < 26) mask = 2048;
+		      else mask = 8192;
+		      for (; mask != 0; mask >>= 1) {
+			 if ((mask & length) != 0) lengthBits = lengthBits.Insert(lengthBits.Length, "1");
+			 else lengthBits = lengthBits.Insert(lengthBits.Length, "0");
+		      }
+		      bits = bits.Insert(bits.Length, groupBits);
+		   }
+		   index = 0;
+		   if (0 < length) {
+		      for (int remaining = length; index < length; remaining -= 3) {
+			 countBits = "";
+			 groupBits = countBits;
+			 System.String groupOut = countBits;
+			 // Takes three characters at a time, or whatever is left at the end.
+			 string key = ((remaining < 3) ? data.Substring(index) : data.Substring(index, 3));
+			 int value = int.Parse(key);
+			 System.String valueBits = groupBits;
+			 // Writes each group as 10 bits, the width that holds three decimal digits.
+			 for (bit = 512; bit != 0; bit >>= 1) {
+			    if ((bit & value) != 0) valueBits = valueBits.Insert(valueBits.Length, "1");
+			    else valueBits = valueBits.Insert(valueBits.Length, "0");
+			 }
+			 if (remaining < 3) {
+			    // A final group of 1 digit keeps its low 4 bits, and a final group of 2 digits
+			    // keeps its low 7 bits. For example, "12345" gives 123 as 0001111011 and 45 as
+			    // 0101101.
+			    int rest = length - length / 3 * 3;
+			    if (rest == 1) groupOut = groupOut.Insert(groupOut.Length, valueBits.Substring(6, 4));
+			    else if (rest == 2) groupOut = groupOut.Insert(groupOut.Length, valueBits.Substring(3, 7));
+			    else groupOut = valueBits;
+			 } else groupOut = valueBits;
+			 bits = bits.Insert(bits.Length, groupOut);
+			 index += 3;
+		      }
+		   }
+		   return bits;
+		}
+    }
+}

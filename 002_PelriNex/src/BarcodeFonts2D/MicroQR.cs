@@ -1,0 +1,349 @@
+using System;
+using PelriNex.BarcodeFonts2D;
+
+namespace PelriNex.BarcodeFonts2D {
+    public partial class MicroQR : IDisposable {
+        private static short[] shortTable1;
+        private static short[] shortTable2;
+        private static int[] intTable1;
+        private static int[] intTable2;
+        private static int[] intTable3;
+        private static int[] intTable4;
+        private static int[] intTable5;
+        private static int[] intTable6;
+        private static int[] intTable7;
+        private static int[] intTable8;
+        private static int[] intTable9;
+        private static int[] intTable10;
+        private static int[] intTable11;
+        private static int[] intTable12;
+        private static int[] intTable13;
+        private static int[] intTable14;
+        private static int[] intTable15;
+        private static int[] intTable16;
+        private static int[] intTable17;
+        private static int[] intTable18;
+        private static int[] intTable19;
+        private static int[] intTable20;
+        private static int[] intTable21;
+        private static int[] intTable22;
+        private static int[] intTable23;
+        private static int[] intTable24;
+        private static int[] intTable25;
+        private static int[] intTable26;
+        private static int[] intTable27;
+        private static int[] intTable28;
+        private static int[] intTable29;
+        private static int[] intTable30;
+        private static int[] intTable31;
+        private static int[] intTable32;
+        private static int[] intTable33;
+        private static int[] intTable34;
+        private static int[] intTable35;
+        private static int[] intTable36;
+        private static string[] stringTable1;
+        private static string[] stringTable2;
+        private static int[] intTable37;
+        private static int[][] nestedTable;
+        private int lengthExceeded;
+        private int matrixHeight;
+        private int matrixWidth;
+        private int matricesAllocated;
+        private int[] matrix;
+        private int[] workMatrix;
+        private string codewords;
+        private string message;
+        private a[][] versionTable;
+        private int versionIndex;
+        private int ecLevel;
+        private int m1Allowed;
+        private int maskPattern;
+        private int stateValue1;
+        private int stateValue2;
+        private int[] stateArray;
+        private int m1Supported;
+        private int m2Supported;
+        private static int staticValue1;
+        private static int staticValue2;
+        private static int staticValue3;
+        private static int staticValue4;
+        private string m1Data;
+        private string m2Data;
+        private string m3Data;
+        private string m4Data;
+        private int m1ExtraBits;
+        private int m3ExtraBits;
+        private int extraBits;
+        private string output;
+
+        /// <summary>
+        /// Applies the caller's settings through Initialize after ca(); if the message does not fit
+        /// any Micro QR symbol, LengthExceeded() returns 1 and no matrices are allocated.
+        /// </summary>
+        public MicroQR(string csInputMessage, int version, sbyte ecl, int mask) {
+            ca();
+            Initialize(csInputMessage, version, ecl, mask);
+        }
+
+        /// <summary>
+        /// Defaults to the message "12345678", automatic version selection (0), error correction
+        /// 'M' (77) and mask 8, which Encode treats as "pick the mask itself".
+        /// </summary>
+        public MicroQR() {
+            ca();
+            Initialize("12345678", 0, 77, 8);
+        }
+
+        private void FreeMatrices() {
+            // The matrices are released only when Initialize got as far as allocating them.
+            if (matricesAllocated == 1) {
+                matrix = null;
+                workMatrix = null;
+            }
+        }
+
+        /// <summary>
+        /// Builds the symbol string; Initialize must have succeeded first, since this relies on the
+        /// matrices and codewords it prepared.
+        /// </summary>
+        public string Encode() {
+            cc();
+            int num2 = maskPattern;
+            // With mask 9 no mask is applied and the matrix is not rebuilt, so the output comes
+            // straight from cd().
+            if (num2 != 9) {
+                // Mask 8 means the mask is chosen by cu() instead of being fixed by the caller.
+                if (num2 == 8) {
+                    maskPattern = cu();
+                }
+                cs(maskPattern);
+                // The masked work matrix becomes the matrix that cr(), cq() and cd() read.
+                matrix = workMatrix;
+                // cr() runs only for QR versions; indexes 40 to 43 are the Micro QR sizes M1 to
+                // M4.
+                if (versionIndex < 40) {
+                    cr();
+                }
+                cq();
+            }
+            output = "";
+            cd();
+            return output;
+        }
+
+        /// <summary>
+        /// With strict set to 1 the input is checked and the stored message is returned, throwing
+        /// BarcodeException(4) on a bad character; otherwise the input is filtered and cut to 35
+        /// characters.
+        /// </summary>
+        public string Verify(string input, int strict) {
+            int length = input.Length;
+            string str;
+            if (strict == 1) {
+                if (dk(input) == 1) {
+                    int num;
+                    for (num = 0; num < input.Length; num += 2) {
+                        int num2 = (input[num]) & 0xff;
+                        // In double-byte mode each lead byte must be in 0x80-0x9F or 0xE0-0xFF and
+                        // must have a trail byte after it; the loop steps two characters at a
+                        // time.
+                        if ((((num2 < 0x80) || (num2 > 0x9f)) && ((num2 < 0xe0) || (num2 > 0xff))) || ((num + 1) >= input.Length)) {
+                            throw new BarcodeException(4);
+                        }
+                    }
+                    return message;
+                }
+                for (int i = 0; i < input.Length; i++) {
+                    int ch = (input[i]) & 0xff;
+                    // A character above 0xFF is rejected unless its low byte falls in 0xA0-0xDF.
+                    if ((input[i] > 0xff) && ((ch < 0xa0) || (ch > 0xdf))) {
+                        throw new BarcodeException(4);
+                    }
+                }
+                return message;
+            }
+            if (length <= 0) {
+                return message;
+            }
+            str = "";
+            if (dk(input) != 1) {
+                for (int j = 0; j < input.Length; j++) {
+                    int num5 = (input[j]) & 0xff;
+                    if (!((input[j] > 0xff) && ((num5 < 0xa0) || (num5 > 0xdf)))) {
+                        str = str.Insert(str.Length, input.Substring(j, 1));
+                    }
+                }
+                // 0x23 is 35, the longest cleaned text this method returns.
+                if (str.Length > 0x23) {
+                    str = str.Remove(0x23, str.Length - 0x23);
+                }
+                return str;
+            }
+            int startIndex = 0;
+            if (0 < input.Length) {
+                int num7 = 1;
+                do {
+                    int num8 = (input[startIndex]) & 0xff;
+                    // A valid lead byte with a following character is copied together with that
+                    // character as one pair; anything else is dropped.
+                    if ((((num8 >= 0x80) && (num8 <= 0x9f)) || ((num8 >= 0xe0) && (num8 <= 0xff))) && (num7 < input.Length)) {
+                        str = str.Insert(str.Length, input.Substring(startIndex, 1));
+                        startIndex++;
+                        num7++;
+                        str = str.Insert(str.Length, input.Substring(startIndex, 1));
+                    }
+                    startIndex++;
+                    num7++;
+                }
+                while (startIndex < input.Length);
+            }
+            if (str.Length > 0x23) {
+                str = str.Remove(0x23, str.Length - 0x23);
+            }
+            return str;
+        }
+
+        public int LengthExceeded() {
+            if (lengthExceeded == 1) {
+                return 1;
+            }
+            return 0;
+        }
+
+        private void Initialize(string csInputMessage, int version, sbyte ecl, int mask) {
+            codewords = "";
+            // Versions 1 to 44 map to indexes 0 to 43, 0 asks for automatic selection (-1), and
+            // any other value falls back to index 0.
+            if (version >= 1 && version <= 44) {
+                versionIndex = version - 1;
+            } else if (version == 0) {
+                versionIndex = -1;
+            } else {
+                versionIndex = 0;
+            }
+            // Letters L, M, Q, H (76, 77, 81, 72) map to levels 0-3; anything else counts as L.
+            if (ecl == 76) {
+                ecLevel = 0;
+            } else if (ecl == 77) {
+                ecLevel = 1;
+            } else if (ecl == 81) {
+                ecLevel = 2;
+            } else if (ecl == 72) {
+                ecLevel = 3;
+            } else {
+                ecLevel = 0;
+            }
+            maskPattern = mask;
+            string data = "";
+            db(csInputMessage);
+            if (versionIndex == -1) {
+                int dataLength = 0;
+                // Automatic selection tries M1 to M4 in turn and stops at the first that fits, so
+                // the smallest suitable symbol wins. db() must have filled m1Data to m4Data
+                // beforehand.
+                for (int candidate = 40; candidate < 44 && versionIndex == -1; candidate++) {
+                    if (candidate == 40) {
+                        dataLength = m1Data.Length;
+                    } else if (candidate == 41) {
+                        dataLength = m2Data.Length;
+                    } else if (candidate == 42) {
+                        dataLength = m3Data.Length;
+                    } else if (candidate == 43) {
+                        dataLength = m4Data.Length;
+                    }
+                    a entry = versionTable[candidate][ecLevel];
+                    // Data capacity is the total codewords (ed) minus the error-correction
+                    // codewords (ee).
+                    int capacity = entry.ed - entry.ee;
+                    if (dataLength > capacity) {
+                        continue;
+                    }
+                    if (candidate == 40) {
+                        // M1 is taken only when it is enabled, and either has spare room or, when
+                        // full, has no extra bits at level 0.
+                        if (m1Supported == 1 && m1Allowed == 1 && (dataLength < capacity || (m1ExtraBits == 0 && ecLevel == 0))) {
+                            versionIndex = 40;
+                        }
+                    } else if (candidate == 41) {
+                        // M2 accepts only levels 0 and 1.
+                        if (m2Supported == 1 && (ecLevel == 0 || ecLevel == 1)) {
+                            versionIndex = 41;
+                        }
+                    } else if (candidate == 42) {
+                        // M3 accepts levels 0 and 1, and when completely full only if it has no
+                        // extra bits.
+                        if ((ecLevel == 0 || ecLevel == 1) && (dataLength < capacity || m3ExtraBits == 0)) {
+                            versionIndex = 42;
+                        }
+                    } else {
+                        versionIndex = candidate;
+                    }
+                }
+                if (versionIndex == -1) {
+                    lengthExceeded = 1;
+                    return;
+                }
+            }
+            if (versionIndex == 40) {
+                data = m1Data;
+            } else if (versionIndex == 41) {
+                data = m2Data;
+            } else if (versionIndex == 42) {
+                data = m3Data;
+            } else if (versionIndex == 43) {
+                data = m4Data;
+            }
+            a symbol = versionTable[versionIndex][ecLevel];
+            matrixWidth = symbol.eb;
+            matrixHeight = symbol.ec;
+            matrix = new int[matrixWidth * matrixHeight];
+            workMatrix = new int[matrixHeight * matrixWidth];
+            matricesAllocated = 1;
+            cf();
+
+            string ecCodewords = "";
+            // Example: capacity 10 and 7 data codewords give 3 pad codewords.
+            int padCount = symbol.ed - symbol.ee - data.Length;
+            int padByte = 236;
+            // M2 and M4 pad with 236 and 17 alternating, for example 236, 17, 236.
+            if (versionIndex == 41 || versionIndex == 43) {
+                for (int n = 0; n < padCount; n++) {
+                    data += (char)padByte;
+                    padByte = (padByte == 236) ? 17 : 236;
+                }
+            } else if (versionIndex == 40 || versionIndex == 42) {
+                // M1 and M3 end with a half codeword, so the last pad is 224 or 16, the upper
+                // nibble of the next alternating pad value.
+                for (int n = 0; n < padCount - 1; n++) {
+                    data += (char)padByte;
+                    padByte = (padByte == 236) ? 17 : 236;
+                }
+                if (padCount > 0) {
+                    data += (char)((padByte == 236) ? 224 : 16);
+                }
+            }
+
+            int position = 0;
+            if (data.Length > 0) {
+                do {
+                    for (int group = 0; group < 2; group++) {
+                        // The second block group is used only when ef is 84; each block adds its
+                        // own error-correction codewords, eh minus ei of them.
+                        if (group == 0 || symbol.ef == 84) {
+                            for (int block = 0; block < symbol.eg[group]; block++) {
+                                string blockData = data.Substring(position, symbol.ei[group]);
+                                ecCodewords += da(blockData, symbol.eh[group] - symbol.ei[group]);
+                                position += blockData.Length;
+                            }
+                        }
+                    }
+                }
+                while (position < data.Length);
+            }
+            // The order matters: all data codewords come first, followed by all error-correction
+            // codewords.
+            codewords += data;
+            codewords += ecCodewords;
+        }
+    }
+}
