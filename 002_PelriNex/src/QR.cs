@@ -7,16 +7,16 @@ namespace PelriNex {
             /// Mutable working record; its array fields stay null until assigned, and Level, being
             /// sbyte, holds only -128 to 127.
             /// </summary>
-            private class Entry {
-                public int Index;
-                public int Length;
-                public int Start, End;
-                public sbyte Level;
-                public int[] Data;
-                public int[] Indices;
-                public int[] Values;
+            private class b {
+                public int im;
+                public int io;
+                public int ip, iq;
+                public sbyte ir;
+                public int[] it;
+                public int[] iu;
+                public int[] iv;
 
-                public Entry() {
+                public b() {
                 }
             }
         }

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using Net.PelriNex.BarcodeFontsStandard2D;
+using PelriNex.BarcodeFonts2D;
 namespace Net.PelriNex
 {
 

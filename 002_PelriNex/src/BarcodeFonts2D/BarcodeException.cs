@@ -1,7 +1,7 @@
 using System;
 namespace PelriNex.BarcodeFonts2D
 {
-	public class BarcodeException : IDisposable
+	public class BarcodeException : Exception, IDisposable
 	{
 		private string message;
 		private int errorCode;

@@ -12,33 +12,33 @@ namespace PelriNex.BarcodeFonts2D
 		private void init_for_microQR()
 		{
 			// Format Information
-			this.RANDOMIZE_SYMBOLS = 1;
-			this.FORMAT_INFORMATION_PLACE_HOLDER = 1;
+			this.m1Supported = 1;
+			this.m2Supported = 1;
 
-			this.epc_data = "";
-			this.epc_header = "";
-			this.epc_filter_value = "";
-			this.epc_class_filter = "";
+			this.m1Data = "";
+			this.m2Data = "";
+			this.m3Data = "";
+			this.m4Data = "";
 
-			this.virtualModule = 1;
-			this.MODES_IN_SYMBOL = -1;
-			this.masking_type = 0;
-			this.delta_no_of_pairs = 0;
-			this.data_to_encode = "";
-			this.forecolour = "000000";
-			this.colour_max_value = 255;
-			this.changeSizeConstraint = 0;
-			this.lengthOfLastArray = 0;
+			this.m1Allowed = 1;
+			this.bd = -1;
+			this.m1ExtraBits = 0;
+			this.m3ExtraBits = 0;
+			this.codewords = "";
+			this.message = "000000";
+			this.stateValue2 = 255;
+			this.matricesAllocated = 0;
+			this.lengthExceeded = 0;
 
 			// Rows 0 - 39: QR Code versions 1 - 40, rows 40 - 43: Micro QR versions M1 - M4.
 			// Columns: error correction levels L, M, Q, H.
-			this.microParameter_placeHolder = new VersionInformation[44][];
+			this.bc = new a[44][];
 			// The inner arrays must exist before any set_version_information call, because that
-			// method writes into microParameter_placeHolder[version_index] directly and would fail
+			// method writes into bc[version_index] directly and would fail
 			// on a null row.
 			for (int i = 0; i < 44; i++)
 			{
-				this.microParameter_placeHolder[i] = new VersionInformation[4];
+				this.bc[i] = new a[4];
 			}
 
 			// Each row keeps two rules: total = blocks1 × cw1 + blocks2 × cw2, and error
@@ -293,24 +293,24 @@ namespace PelriNex.BarcodeFonts2D
 		{
 			// A new object is built on every call, so entries never share their arrays. Writing to
 			// the same index twice keeps only the last call's values.
-			VersionInformation info = new VersionInformation();
+			a info = new a();
 			// Index 0 holds group 1 and index 1 holds group 2, in all three arrays alike.
-			info.number_of_blocks = new int[2];
-			info.codewords_per_block = new int[2];
-			info.no_of_data_codeword_to_encode = new int[2];
+			info.eg = new int[2];
+			info.eh = new int[2];
+			info.ei = new int[2];
 			// Symbols are square, so one size value sets both dimensions.
-			info.row_count = size;
-			info.col_count = size;
-			info.total_numbers_of_codewords = total_codewords;
-			info.capacity_error_correction_words = error_correction_codewords;
-			info.mixed_block_flag = mixed_block_flag;
-			info.number_of_blocks[0] = blocks_in_group_1;
-			info.number_of_blocks[1] = blocks_in_group_2;
-			info.codewords_per_block[0] = codewords_in_group_1;
-			info.codewords_per_block[1] = codewords_in_group_2;
-			info.no_of_data_codeword_to_encode[0] = data_codewords_in_group_1;
-			info.no_of_data_codeword_to_encode[1] = data_codewords_in_group_2;
-			this.microParameter_placeHolder[version_index][error_level] = info;
+			info.ec = size;
+			info.eb = size;
+			info.ed = total_codewords;
+			info.ee = error_correction_codewords;
+			info.ef = (sbyte)mixed_block_flag;
+			info.eg[0] = blocks_in_group_1;
+			info.eg[1] = blocks_in_group_2;
+			info.eh[0] = codewords_in_group_1;
+			info.eh[1] = codewords_in_group_2;
+			info.ei[0] = data_codewords_in_group_1;
+			info.ei[1] = data_codewords_in_group_2;
+			this.bc[version_index][error_level] = info;
 		}
 	}
 }

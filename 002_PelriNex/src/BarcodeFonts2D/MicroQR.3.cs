@@ -8,25 +8,25 @@ public partial class MicroQR : System.IDisposable {
 		   {
 		      int index = 0;
 		      if (0 < data.Length) do {
-			 if (!ea((byte) data[index])) bk = 0;
-			 if (!dz((byte) data[index]) && !ea((byte) data[index])) bl = 0;
+			 if (!ea((byte) data[index])) m1Supported = 0;
+			 if (!dz((byte) data[index]) && !ea((byte) data[index])) m2Supported = 0;
 			 index++;
 		      } while (index < data.Length);
 		   }
-		   bu = 0;
-		   bv = 0;
+		   m1ExtraBits = 0;
+		   m3ExtraBits = 0;
 		   // With no size fixed (bd == -1), the text is encoded once for each of the four symbol
 		   // types 40–43, and bd is set around each dl call because dl reads it. bd is restored to
 		   // -1 afterwards so that later calls still see "no size fixed".
 		   if (bd == -1) {
 		      bd = 40;
-		      bq = dl(data);
+		      m1Data = dl(data);
 		      bd = 41;
-		      br = dl(data);
+		      m2Data = dl(data);
 		      bd = 42;
-		      bs = dl(data);
+		      m3Data = dl(data);
 		      bd = 43;
-		      bt = dl(data);
+		      m4Data = dl(data);
 		      bd = -1;
 		   }
 		}
@@ -34,8 +34,8 @@ public partial class MicroQR : System.IDisposable {
 		   {
 		      int index = 0;
 		      if (0 < data.Length) do {
-			 if (!ea((byte) data[index])) bk = 0;
-			 if (!dz((byte) data[index])) bl = 0;
+			 if (!ea((byte) data[index])) m1Supported = 0;
+			 if (!dz((byte) data[index])) m2Supported = 0;
 			 index++;
 		      } while (index < data.Length);
 		   }
@@ -101,13 +101,13 @@ public partial class MicroQR : System.IDisposable {
 		   if (first != 0 && second != 0) {
 		      int sum;
 		      int modulus;
-		      int logFirst = e[first];
-		      sum = e[second] + logFirst;
-		      modulus = bi;
+		      int logFirst = LOG[first];
+		      sum = LOG[second] + logFirst;
+		      modulus = stateValue2;
 		      // A single subtraction is enough only while both logs are below bi, so that the sum
 		      // stays under twice the modulus.
 		      if (sum >= modulus) sum -= modulus;
-		      return d[sum];
+		      return ALOG[sum];
 		   }
 		   return 0;
 		}
@@ -161,43 +161,43 @@ public partial class MicroQR : System.IDisposable {
 	    /// not listed keeps the default table ao.
 	    /// </summary>
 	    private void dj(int eccCount) {
-		   bj = ao;
-		   if (eccCount == 2) bj = f;
-		   else if (eccCount == 5) bj = g;
-		   else if (eccCount == 6) bj = h;
-		   else if (eccCount == 7) bj = i;
-		   else if (eccCount == 8) bj = j;
-		   else if (eccCount == 10) bj = k;
-		   else if (eccCount == 13) bj = l;
-		   else if (eccCount == 14) bj = m;
-		   else if (eccCount == 15) bj = n;
-		   else if (eccCount == 16) bj = o;
-		   else if (eccCount == 17) bj = p;
-		   else if (eccCount == 18) bj = q;
-		   else if (eccCount == 20) bj = r;
-		   else if (eccCount == 22) bj = s;
-		   else if (eccCount == 24) bj = t;
-		   else if (eccCount == 26) bj = u;
-		   else if (eccCount == 28) bj = v;
-		   else if (eccCount == 30) bj = w;
-		   else if (eccCount == 32) bj = x;
-		   else if (eccCount == 34) bj = y;
-		   else if (eccCount == 36) bj = z;
-		   else if (eccCount == 40) bj = aa;
-		   else if (eccCount == 42) bj = ab;
-		   else if (eccCount == 44) bj = ac;
-		   else if (eccCount == 46) bj = ad;
-		   else if (eccCount == 48) bj = ae;
-		   else if (eccCount == 50) bj = af;
-		   else if (eccCount == 52) bj = ag;
-		   else if (eccCount == 54) bj = ah;
-		   else if (eccCount == 56) bj = ai;
-		   else if (eccCount == 58) bj = aj;
-		   else if (eccCount == 60) bj = ak;
-		   else if (eccCount == 62) bj = al;
-		   else if (eccCount == 64) bj = am;
-		   else if (eccCount == 66) bj = an;
-		   else if (eccCount == 68) bj = ao;
+		   bj = Generator68;
+		   if (eccCount == 2) bj = ShortConstants;
+		   else if (eccCount == 5) bj = Generator5;
+		   else if (eccCount == 6) bj = Generator6;
+		   else if (eccCount == 7) bj = Generator7;
+		   else if (eccCount == 8) bj = Generator8;
+		   else if (eccCount == 10) bj = Generator10;
+		   else if (eccCount == 13) bj = Generator13;
+		   else if (eccCount == 14) bj = Generator14;
+		   else if (eccCount == 15) bj = Generator15;
+		   else if (eccCount == 16) bj = Generator16;
+		   else if (eccCount == 17) bj = Generator17;
+		   else if (eccCount == 18) bj = Generator18;
+		   else if (eccCount == 20) bj = Generator20;
+		   else if (eccCount == 22) bj = Generator22;
+		   else if (eccCount == 24) bj = Generator24;
+		   else if (eccCount == 26) bj = Generator26;
+		   else if (eccCount == 28) bj = Generator28;
+		   else if (eccCount == 30) bj = Generator30;
+		   else if (eccCount == 32) bj = Generator32;
+		   else if (eccCount == 34) bj = Generator34;
+		   else if (eccCount == 36) bj = Generator36;
+		   else if (eccCount == 40) bj = Generator40;
+		   else if (eccCount == 42) bj = Generator42;
+		   else if (eccCount == 44) bj = Generator44;
+		   else if (eccCount == 46) bj = Generator46;
+		   else if (eccCount == 48) bj = Generator48;
+		   else if (eccCount == 50) bj = Generator50;
+		   else if (eccCount == 52) bj = Generator52;
+		   else if (eccCount == 54) bj = Generator54;
+		   else if (eccCount == 56) bj = Generator56;
+		   else if (eccCount == 58) bj = Generator58;
+		   else if (eccCount == 60) bj = Generator60;
+		   else if (eccCount == 62) bj = Generator62;
+		   else if (eccCount == 64) bj = Generator64;
+		   else if (eccCount == 66) bj = Generator66;
+		   else if (eccCount == 68) bj = Generator68;
 		}
 	    private int dk(string data) {
 		   {
@@ -393,7 +393,7 @@ public partial class MicroQR : System.IDisposable {
 		   }
 		   symbol = bd;
 		   if (symbol == 40 || symbol == 42) {
-		      MicroQR.a entry = bc[symbol][be];
+		      MicroQR.a entry = bc[symbol][ecLevel];
 		      // Types 40 and 42 end in a half codeword, so their data capacity is 4 bits short of
 		      // a whole number of bytes. For example, 5 codewords give 36 bits.
 		      int capacity = ((entry.ed - entry.ee) * 8 - 4);
@@ -401,14 +401,14 @@ public partial class MicroQR : System.IDisposable {
 			 symbol = bd;
 			 // bu or bv records that the encoded bits overflow a type 40 or type 42 symbol. The
 			 // bits are still returned.
-			 if (symbol == 40) bu = 1;
-			 else if (symbol == 42) bv = 1;
+			 if (symbol == 40) m1ExtraBits = 1;
+			 else if (symbol == 42) m3ExtraBits = 1;
 		      }
 		   }
 		   symbolType = bd;
 		   if (symbolType == 40) {
 		      int length = bits.Length;
-		      MicroQR.a entry = bc[40][be];
+		      MicroQR.a entry = bc[40][ecLevel];
 		      int codewords = (entry.ed - entry.ee);
 		      // Appends a zero terminator of up to 3, 5, 7 or 9 bits for types 40–43, shortened so
 		      // that it never runs past the capacity. Nothing is added once the capacity is
@@ -420,7 +420,7 @@ public partial class MicroQR : System.IDisposable {
 		      }
 		   } else if (symbolType == 41) {
 		      int length = bits.Length;
-		      MicroQR.a entry = bc[41][be];
+		      MicroQR.a entry = bc[41][ecLevel];
 		      int codewords = (entry.ed - entry.ee);
 		      if (length < codewords * 8) {
 			 if (bits.Length + 1 == codewords * 8) bits = bits.Insert(bits.Length, "0");
@@ -431,7 +431,7 @@ public partial class MicroQR : System.IDisposable {
 		      }
 		   } else if (symbolType == 42) {
 		      int length = bits.Length;
-		      MicroQR.a entry = bc[42][be];
+		      MicroQR.a entry = bc[42][ecLevel];
 		      int codewords = (entry.ed - entry.ee);
 		      if (length < codewords * 8 - 4) {
 			 if (bits.Length + 1 == codewords * 8 - 4) bits = bits.Insert(bits.Length, "0");
@@ -444,7 +444,7 @@ public partial class MicroQR : System.IDisposable {
 		      }
 		   } else if (symbolType == 43) {
 		      int length = bits.Length;
-		      MicroQR.a entry = bc[43][be];
+		      MicroQR.a entry = bc[43][ecLevel];
 		      int codewords = (entry.ed - entry.ee);
 		      if (length < codewords * 8) {
 			 if (bits.Length + 1 == codewords * 8) bits = bits.Insert(bits.Length, "0");
@@ -645,7 +645,7 @@ public partial class MicroQR : System.IDisposable {
 		   int symbolType = 40;
 		   do {
 		      if (done != 0) break;
-		      MicroQR.a entry = bc[symbolType][be];
+		      MicroQR.a entry = bc[symbolType][ecLevel];
 		      int capacity = entry.ed - entry.ee;
 		      // A type that has room gets its terminator and ends the search. An exact fit ends it
 		      // without a terminator. A type that is too small moves the search to the next type.

@@ -996,10 +996,10 @@ namespace PelriNex.BarcodeFonts2D
         /// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (disposing && ax == 1)
+            if (disposing && matricesAllocated == 1)
             {
-                ay = null;
-                az = null;
+                matrix = null;
+                workMatrix = null;
             }
         }
 

@@ -7,16 +7,16 @@ namespace PelriNex.BarcodeFonts2D
 		/// Plain holder of per-symbol settings and tables; fields start at zero or null until
 		/// assigned.
 		/// </summary>
-		private class SymbolInfo
+		private class a
 		{
-			public int First;
-			public int Second;
-			public int Third;
-			public int Fourth;
-			public sbyte Flag;
-			public int[] FirstTable;
-			public int[] SecondTable;
-			public int[] ThirdTable;
+			public int eb;
+			public int ec;
+			public int ed;
+			public int ee;
+			public sbyte ef;
+			public int[] eg;
+			public int[] eh;
+			public int[] ei;
 		}
 	}
 }

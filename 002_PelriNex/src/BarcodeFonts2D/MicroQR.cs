@@ -3,48 +3,48 @@ using PelriNex.BarcodeFonts2D;
 
 namespace PelriNex.BarcodeFonts2D {
     public partial class MicroQR : IDisposable {
-        private static short[] shortTable1;
-        private static short[] shortTable2;
-        private static int[] intTable1;
-        private static int[] intTable2;
-        private static int[] intTable3;
-        private static int[] intTable4;
-        private static int[] intTable5;
-        private static int[] intTable6;
-        private static int[] intTable7;
-        private static int[] intTable8;
-        private static int[] intTable9;
-        private static int[] intTable10;
-        private static int[] intTable11;
-        private static int[] intTable12;
-        private static int[] intTable13;
-        private static int[] intTable14;
-        private static int[] intTable15;
-        private static int[] intTable16;
-        private static int[] intTable17;
-        private static int[] intTable18;
-        private static int[] intTable19;
-        private static int[] intTable20;
-        private static int[] intTable21;
-        private static int[] intTable22;
-        private static int[] intTable23;
-        private static int[] intTable24;
-        private static int[] intTable25;
-        private static int[] intTable26;
-        private static int[] intTable27;
-        private static int[] intTable28;
-        private static int[] intTable29;
-        private static int[] intTable30;
-        private static int[] intTable31;
-        private static int[] intTable32;
-        private static int[] intTable33;
-        private static int[] intTable34;
-        private static int[] intTable35;
-        private static int[] intTable36;
-        private static string[] stringTable1;
-        private static string[] stringTable2;
-        private static int[] intTable37;
-        private static int[][] nestedTable;
+        private static short[] ALOG;
+        private static short[] LOG;
+        private static int[] ShortConstants;
+        private static int[] Generator5;
+        private static int[] Generator6;
+        private static int[] Generator7;
+        private static int[] Generator8;
+        private static int[] Generator10;
+        private static int[] Generator13;
+        private static int[] Generator14;
+        private static int[] Generator15;
+        private static int[] Generator16;
+        private static int[] Generator17;
+        private static int[] Generator18;
+        private static int[] Generator20;
+        private static int[] Generator22;
+        private static int[] Generator24;
+        private static int[] Generator26;
+        private static int[] Generator28;
+        private static int[] Generator30;
+        private static int[] Generator32;
+        private static int[] Generator34;
+        private static int[] Generator36;
+        private static int[] Generator40;
+        private static int[] Generator42;
+        private static int[] Generator44;
+        private static int[] Generator46;
+        private static int[] Generator48;
+        private static int[] Generator50;
+        private static int[] Generator52;
+        private static int[] Generator54;
+        private static int[] Generator56;
+        private static int[] Generator58;
+        private static int[] Generator60;
+        private static int[] Generator62;
+        private static int[] Generator64;
+        private static int[] Generator66;
+        private static int[] Generator68;
+        private static string[] QRFormatInfo;
+        private static string[] MicroQRFormatInfo;
+        private static int[] VersionInfo;
+        private static int[][] AlignmentPatterns;
         private int lengthExceeded;
         private int matrixHeight;
         private int matrixWidth;
@@ -53,20 +53,20 @@ namespace PelriNex.BarcodeFonts2D {
         private int[] workMatrix;
         private string codewords;
         private string message;
-        private a[][] versionTable;
-        private int versionIndex;
+        private a[][] bc;
+        private int bd;
         private int ecLevel;
         private int m1Allowed;
         private int maskPattern;
         private int stateValue1;
         private int stateValue2;
-        private int[] stateArray;
+        private int[] bj;
         private int m1Supported;
         private int m2Supported;
-        private static int staticValue1;
-        private static int staticValue2;
-        private static int staticValue3;
-        private static int staticValue4;
+        private static int Level0;
+        private static int Level1;
+        private static int Level2;
+        private static int Level3;
         private string m1Data;
         private string m2Data;
         private string m3Data;
@@ -81,7 +81,7 @@ namespace PelriNex.BarcodeFonts2D {
         /// any Micro QR symbol, LengthExceeded() returns 1 and no matrices are allocated.
         /// </summary>
         public MicroQR(string csInputMessage, int version, sbyte ecl, int mask) {
-            ca();
+            init_for_microQR();
             Initialize(csInputMessage, version, ecl, mask);
         }
 
@@ -90,7 +90,7 @@ namespace PelriNex.BarcodeFonts2D {
         /// 'M' (77) and mask 8, which Encode treats as "pick the mask itself".
         /// </summary>
         public MicroQR() {
-            ca();
+            init_for_microQR();
             Initialize("12345678", 0, 77, 8);
         }
 
@@ -121,7 +121,7 @@ namespace PelriNex.BarcodeFonts2D {
                 matrix = workMatrix;
                 // cr() runs only for QR versions; indexes 40 to 43 are the Micro QR sizes M1 to
                 // M4.
-                if (versionIndex < 40) {
+                if (bd < 40) {
                     cr();
                 }
                 cq();
@@ -215,11 +215,11 @@ namespace PelriNex.BarcodeFonts2D {
             // Versions 1 to 44 map to indexes 0 to 43, 0 asks for automatic selection (-1), and
             // any other value falls back to index 0.
             if (version >= 1 && version <= 44) {
-                versionIndex = version - 1;
+                bd = version - 1;
             } else if (version == 0) {
-                versionIndex = -1;
+                bd = -1;
             } else {
-                versionIndex = 0;
+                bd = 0;
             }
             // Letters L, M, Q, H (76, 77, 81, 72) map to levels 0-3; anything else counts as L.
             if (ecl == 76) {
@@ -236,12 +236,12 @@ namespace PelriNex.BarcodeFonts2D {
             maskPattern = mask;
             string data = "";
             db(csInputMessage);
-            if (versionIndex == -1) {
+            if (bd == -1) {
                 int dataLength = 0;
                 // Automatic selection tries M1 to M4 in turn and stops at the first that fits, so
                 // the smallest suitable symbol wins. db() must have filled m1Data to m4Data
                 // beforehand.
-                for (int candidate = 40; candidate < 44 && versionIndex == -1; candidate++) {
+                for (int candidate = 40; candidate < 44 && bd == -1; candidate++) {
                     if (candidate == 40) {
                         dataLength = m1Data.Length;
                     } else if (candidate == 41) {
@@ -251,7 +251,7 @@ namespace PelriNex.BarcodeFonts2D {
                     } else if (candidate == 43) {
                         dataLength = m4Data.Length;
                     }
-                    a entry = versionTable[candidate][ecLevel];
+                    a entry = bc[candidate][ecLevel];
                     // Data capacity is the total codewords (ed) minus the error-correction
                     // codewords (ee).
                     int capacity = entry.ed - entry.ee;
@@ -262,38 +262,38 @@ namespace PelriNex.BarcodeFonts2D {
                         // M1 is taken only when it is enabled, and either has spare room or, when
                         // full, has no extra bits at level 0.
                         if (m1Supported == 1 && m1Allowed == 1 && (dataLength < capacity || (m1ExtraBits == 0 && ecLevel == 0))) {
-                            versionIndex = 40;
+                            bd = 40;
                         }
                     } else if (candidate == 41) {
                         // M2 accepts only levels 0 and 1.
                         if (m2Supported == 1 && (ecLevel == 0 || ecLevel == 1)) {
-                            versionIndex = 41;
+                            bd = 41;
                         }
                     } else if (candidate == 42) {
                         // M3 accepts levels 0 and 1, and when completely full only if it has no
                         // extra bits.
                         if ((ecLevel == 0 || ecLevel == 1) && (dataLength < capacity || m3ExtraBits == 0)) {
-                            versionIndex = 42;
+                            bd = 42;
                         }
                     } else {
-                        versionIndex = candidate;
+                        bd = candidate;
                     }
                 }
-                if (versionIndex == -1) {
+                if (bd == -1) {
                     lengthExceeded = 1;
                     return;
                 }
             }
-            if (versionIndex == 40) {
+            if (bd == 40) {
                 data = m1Data;
-            } else if (versionIndex == 41) {
+            } else if (bd == 41) {
                 data = m2Data;
-            } else if (versionIndex == 42) {
+            } else if (bd == 42) {
                 data = m3Data;
-            } else if (versionIndex == 43) {
+            } else if (bd == 43) {
                 data = m4Data;
             }
-            a symbol = versionTable[versionIndex][ecLevel];
+            a symbol = bc[bd][ecLevel];
             matrixWidth = symbol.eb;
             matrixHeight = symbol.ec;
             matrix = new int[matrixWidth * matrixHeight];
@@ -306,12 +306,12 @@ namespace PelriNex.BarcodeFonts2D {
             int padCount = symbol.ed - symbol.ee - data.Length;
             int padByte = 236;
             // M2 and M4 pad with 236 and 17 alternating, for example 236, 17, 236.
-            if (versionIndex == 41 || versionIndex == 43) {
+            if (bd == 41 || bd == 43) {
                 for (int n = 0; n < padCount; n++) {
                     data += (char)padByte;
                     padByte = (padByte == 236) ? 17 : 236;
                 }
-            } else if (versionIndex == 40 || versionIndex == 42) {
+            } else if (bd == 40 || bd == 42) {
                 // M1 and M3 end with a half codeword, so the last pad is 224 or 16, the upper
                 // nibble of the next alternating pad value.
                 for (int n = 0; n < padCount - 1; n++) {

@@ -19,11 +19,11 @@ public partial class QR : IDisposable
         // These five assignments use only constants and never touch gl, so their order among
         // themselves does not matter. They run on every call and overwrite whatever the fields
         // held before, so rebuilding the table also resets them.
-        gd = "000000";
-        gf = byte.MaxValue;
-        fz = 0;
-        gc = "";
-        fw = 0;
+        verifiedInput = "000000";
+        setting2 = byte.MaxValue;
+        matrixState = 0;
+        codewords = "";
+        lengthExceededFlag = 0;
         // Forty outer slots. Each slot gets its own four-element array just before its entries are
         // filled, and all forty are filled below. After the method returns, no gl[v] for v in
         // 0..39 is null, and each gl[v][k] for k in 0..3 holds an entry. An index outside those

@@ -19,7 +19,7 @@ namespace PelriNex.BarcodeFonts2D
 			string countBits = "";
 			int length = data.Length;
 			int mask;
-			int version = gm;
+			int version = this.version;
 			// The count field is 10 bits while gm is below 9, 12 bits below 26, and 14 bits
 			// otherwise, because the highest mask bit sets the width.
 			if (version < 9)
@@ -135,7 +135,7 @@ namespace PelriNex.BarcodeFonts2D
 			if (mode == 2)
 			{
 				// Byte counts are 8 bits below gm 9 and 16 bits from there on.
-				mask = ((gm < 9) ? 128 : 32768);
+				mask = ((version < 9) ? 128 : 32768);
 			}
 			else
 			{
@@ -144,7 +144,7 @@ namespace PelriNex.BarcodeFonts2D
 					// Kanji data holds two bytes per character, so the char count is halved to
 					// give the character count.
 					count /= 2;
-					int version = gm;
+					int version = this.version;
 					if (version < 9)
 					{
 						mask = 128;
@@ -156,7 +156,7 @@ namespace PelriNex.BarcodeFonts2D
 				}
 				else if (mode == 1)
 				{
-					int version = gm;
+					int version = this.version;
 					if (version < 9)
 					{
 						mask = 256;
@@ -168,7 +168,7 @@ namespace PelriNex.BarcodeFonts2D
 				}
 				else
 				{
-					int version = gm;
+					int version = this.version;
 					if (version < 9)
 					{
 						mask = 512;
@@ -366,7 +366,7 @@ namespace PelriNex.BarcodeFonts2D
 			string countBits = empty;
 			int length = data.Length;
 			int mask;
-			int version = gm;
+			int version = this.version;
 			if (version < 9)
 			{
 				mask = 256;
@@ -856,7 +856,7 @@ namespace PelriNex.BarcodeFonts2D
 				{
 					break;
 				}
-				QR.b capacity = this.gl[versionIndex][this.gn];
+				QR.b capacity = this.gl[versionIndex][this.eccLevel];
 				int dataCodewords = capacity.ip - capacity.iq;
 				if (result.Length < dataCodewords * 8)
 				{

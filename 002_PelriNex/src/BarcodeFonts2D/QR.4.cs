@@ -24,10 +24,10 @@ namespace PelriNex.BarcodeFonts2D
 		{
 			// Four distinct integer codes from 3 down to 0; nothing else in this constructor reads
 			// them, and none of the tables below depend on their values.
-			gk = 3;
-			gj = 2;
-			gi = 1;
-			gh = 0;
+			sharedValue4 = 3;
+			sharedValue3 = 2;
+			sharedValue2 = 1;
+			sharedValue1 = 0;
 			// em[i] is the field element 2 raised to the power i, with em[0] = 1. Each later entry
 			// is the previous one doubled, and whenever doubling reaches 256 or more the result is
 			// XORed with 285 to bring it back below 256.

@@ -9,42 +9,42 @@ namespace PelriNex.BarcodeFonts2D
     public partial class QR : IDisposable
     {
 
-  private static short[] shortTable1;
-  private static short[] shortTable2;
-  private static int[] intTable1;
-  private static int[] intTable2;
-  private static int[] intTable3;
-  private static int[] intTable4;
-  private static int[] intTable5;
-  private static int[] intTable6;
-  private static int[] intTable7;
-  private static int[] intTable8;
-  private static int[] intTable9;
-  private static int[] intTable10;
-  private static int[] intTable11;
-  private static int[] intTable12;
-  private static int[] intTable13;
-  private static int[] intTable14;
-  private static int[] intTable15;
-  private static int[] intTable16;
-  private static int[] intTable17;
-  private static int[] intTable18;
-  private static int[] intTable19;
-  private static int[] intTable20;
-  private static int[] intTable21;
-  private static int[] intTable22;
-  private static int[] intTable23;
-  private static int[] intTable24;
-  private static int[] intTable25;
-  private static int[] intTable26;
-  private static int[] intTable27;
-  private static int[] intTable28;
-  private static int[] intTable29;
-  private static int[] intTable30;
-  private static int[] intTable31;
-  private static string[] stringTable;
-  private static int[] intTable32;
-  private static int[][] jaggedTable;
+  private static short[] em;
+  private static short[] en;
+  private static int[] eo;
+  private static int[] ep;
+  private static int[] eq;
+  private static int[] er;
+  private static int[] es;
+  private static int[] et;
+  private static int[] eu;
+  private static int[] ev;
+  private static int[] ew;
+  private static int[] ex;
+  private static int[] ey;
+  private static int[] ez;
+  private static int[] fa;
+  private static int[] fb;
+  private static int[] fc;
+  private static int[] fd;
+  private static int[] fe;
+  private static int[] ff;
+  private static int[] fg;
+  private static int[] fh;
+  private static int[] fi;
+  private static int[] fj;
+  private static int[] fk;
+  private static int[] fl;
+  private static int[] fm;
+  private static int[] fn;
+  private static int[] fo;
+  private static int[] fp;
+  private static int[] fq;
+  private static int[] fr;
+  private static int[] fs;
+  private static string[] ft;
+  private static int[] fu;
+  private static int[][] fv;
   private int lengthExceededFlag;
   private int moduleColumns;
   private int moduleRows;
@@ -60,7 +60,7 @@ namespace PelriNex.BarcodeFonts2D
   private static int sharedValue2;
   private static int sharedValue3;
   private static int sharedValue4;
-  private QR.b[][] versionTable;
+  private QR.b[][] gl;
   private int version;
   private int eccLevel;
   private int maskPattern;
@@ -68,7 +68,7 @@ namespace PelriNex.BarcodeFonts2D
 
   public QR(string csInputMessage, string ecl, int mask)
   {
-    gr();
+    InitializeVersionTable();
     // Only the first character of ecl is used; an empty string throws.
     Setup(csInputMessage, 0, (sbyte)ecl[0], mask);
   }
@@ -84,7 +84,7 @@ namespace PelriNex.BarcodeFonts2D
 
   public QR()
   {
-    gr();
+    InitializeVersionTable();
     Setup("12345678", 0, (sbyte)'M', 8);
   }
 
@@ -304,7 +304,7 @@ namespace PelriNex.BarcodeFonts2D
     maskPattern = mask;
 
     requested = version;
-    data = hq(message);
+    data = EncodeData(message);
 
     // Pick the smallest version whose data capacity holds the encoded message
     if (version == -1)
@@ -314,7 +314,7 @@ namespace PelriNex.BarcodeFonts2D
       // matrix is allocated.
       for (int candidate = 0; (candidate < 40) && (version == -1); candidate++)
       {
-        entry = versionTable[candidate][eccLevel];
+        entry = gl[candidate][eccLevel];
         if (data.Length <= entry.ip - entry.iq)
           version = candidate;
       }
@@ -334,12 +334,12 @@ namespace PelriNex.BarcodeFonts2D
       if ((version > 8) && (version < 26))
       {
         version = 9;
-        data = hq(message);
+        data = EncodeData(message);
         version = -1;
 
         for (int candidate = 0; (candidate < 40) && (version == -1); candidate++)
         {
-          entry = versionTable[candidate][eccLevel];
+          entry = gl[candidate][eccLevel];
           if (data.Length <= entry.ip - entry.iq)
             version = candidate;
         }
@@ -354,12 +354,12 @@ namespace PelriNex.BarcodeFonts2D
       if ((version > 25) && (version < 40))
       {
         version = 26;
-        data = hq(message);
+        data = EncodeData(message);
         version = -1;
 
         for (int candidate = 0; (candidate < 40) && (version == -1); candidate++)
         {
-          entry = versionTable[candidate][eccLevel];
+          entry = gl[candidate][eccLevel];
           if (data.Length <= entry.ip - entry.iq)
             version = candidate;
         }
@@ -374,7 +374,7 @@ namespace PelriNex.BarcodeFonts2D
 
     // From here on version must be a valid index 0..39; a requested version of 1..40 is used
     // without any capacity check.
-    entry = versionTable[version][eccLevel];
+    entry = gl[version][eccLevel];
     moduleRows = entry.im;
     moduleColumns = entry.io;
     matrix = new int[moduleColumns * moduleRows];
@@ -385,7 +385,7 @@ namespace PelriNex.BarcodeFonts2D
     errorCorrection = "";
 
     // Fill the remaining data capacity with alternating pad bytes
-    entry = versionTable[version][eccLevel];
+    entry = gl[version][eccLevel];
     // Fill the data capacity by alternating 236 and 17, starting with 236; for example three pad
     // bytes give 236, 17, 236. Zero or a negative count adds nothing.
     padCount = entry.ip - entry.iq - data.Length;
@@ -408,7 +408,7 @@ namespace PelriNex.BarcodeFonts2D
       // codewords and gets entry.iu[group] minus entry.iv[group] correction codewords from hp.
       for (int group = 0; group < 2; group++)
       {
-        entry = versionTable[version][eccLevel];
+        entry = gl[version][eccLevel];
 
         if ((group == 0) || ((group == 1) && (entry.ir == 84)))
         {
