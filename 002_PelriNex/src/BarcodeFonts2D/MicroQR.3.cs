@@ -457,6 +457,11 @@ public partial class MicroQR : System.IDisposable {
 			 else if (bits.Length + 8 == codewords * 8) bits = bits.Insert(bits.Length, "00000000");
 			 else bits = bits.Insert(bits.Length, "000000000");
 		      }
+		   } else if (symbolType < 40) {
+		      MicroQR.a entry = bc[symbolType][ecLevel];
+		      // QR versions take a terminator of up to 4 zeros, cut short at the capacity.
+		      int room = (entry.ed - entry.ee) * 8 - bits.Length;
+		      if (room > 0) bits = bits.Insert(bits.Length, dw("", System.Math.Min(room, 4), 1, "0"));
 		   }
 		   // The bits are padded with zeros to a whole byte, so the loop below can always take
 		   // exactly 8 bits at a time.
@@ -745,7 +750,7 @@ public partial class MicroQR : System.IDisposable {
 			 if ((mask & length) != 0) lengthBits = lengthBits.Insert(lengthBits.Length, "1");
 			 else lengthBits = lengthBits.Insert(lengthBits.Length, "0");
 		      }
-		      bits = bits.Insert(bits.Length, groupBits);
+		      bits = bits.Insert(bits.Length, lengthBits);
 		   }
 		   index = 0;
 		   if (0 < length) {

@@ -103,10 +103,14 @@ namespace PelriNex.BarcodeFonts2D {
         }
 
         /// <summary>
-        /// Builds the symbol string; Initialize must have succeeded first, since this relies on the
-        /// matrices and codewords it prepared.
+        /// Builds the symbol string from the matrices and codewords that Initialize prepared; when
+        /// the message did not fit, it returns an empty string.
         /// </summary>
         public string Encode() {
+            if (lengthExceeded == 1) {
+                output = "";
+                return output;
+            }
             cc();
             int num2 = maskPattern;
             // With mask 9 no mask is applied and the matrix is not rebuilt, so the output comes
@@ -293,6 +297,10 @@ namespace PelriNex.BarcodeFonts2D {
             } else if (bd == 43) {
                 data = m4Data;
             }
+            // A version given by the caller is encoded for that version alone.
+            if (version != 0) {
+                data = dc(csInputMessage);
+            }
             a symbol = bc[bd][ecLevel];
             matrixWidth = symbol.eb;
             matrixHeight = symbol.ec;
@@ -305,8 +313,8 @@ namespace PelriNex.BarcodeFonts2D {
             // Example: capacity 10 and 7 data codewords give 3 pad codewords.
             int padCount = symbol.ed - symbol.ee - data.Length;
             int padByte = 236;
-            // M2 and M4 pad with 236 and 17 alternating, for example 236, 17, 236.
-            if (bd == 41 || bd == 43) {
+            // QR versions, M2 and M4 pad with 236 and 17 alternating, for example 236, 17, 236.
+            if (bd < 40 || bd == 41 || bd == 43) {
                 for (int n = 0; n < padCount; n++) {
                     data += (char)padByte;
                     padByte = (padByte == 236) ? 17 : 236;
