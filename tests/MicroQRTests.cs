@@ -13,6 +13,7 @@ namespace Tests
         [InlineData("123456789012345678901", 0, 'Q', 17, "MicroQRCode")]
         [InlineData("12345", 43, 'L', 15, "MicroQRCode")]
         [InlineData("123", 1, 'H', 21, "QRCode")]
+        [InlineData("caf\u00E9", 0, 'L', 15, "MicroQRCode")]
         public void MessageReadsBackInItsSize(string message, int version, char ecl, int rows, string format)
         {
             string symbol = new MicroQR(message, version, (sbyte)ecl, 8).Encode();
@@ -31,9 +32,18 @@ namespace Tests
         }
 
         [Fact]
-        public void TooLongGivesEmptyString()
+        public void KanjiThenTextReadsBack()
         {
-            MicroQR microQR = new MicroQR(new string('1', 36), 0, (sbyte)'L', 8);
+            Assert.Equal(new Symbol("亜AB12", "MicroQRCode", "L"), Reader.Read(new MicroQR("\u0088\u009FAB12", 0, (sbyte)'L', 8).Encode()));
+        }
+
+        [Theory]
+        [InlineData(36, 0)]
+        [InlineData(15, 41)]
+        [InlineData(24, 43)]
+        public void TooLongGivesEmptyString(int digits, int version)
+        {
+            MicroQR microQR = new MicroQR(new string('1', digits), version, (sbyte)'L', 8);
             Assert.Equal("", microQR.Encode());
             Assert.Equal(1, microQR.LengthExceeded());
         }

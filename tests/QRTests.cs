@@ -11,6 +11,8 @@ namespace Tests
         [InlineData("HELLO WORLD $%*+-./:", "M", "HELLO WORLD $%*+-./:")]
         [InlineData("Hello, world!", "Q", "Hello, world!")]
         [InlineData("\u0093\u005F\u00E4\u00AA", "H", "点茗")]
+        [InlineData("\u0088\u009FAB12", "L", "亜AB12")]
+        [InlineData("caf\u00E9", "M", "café")]
         public void MessageReadsBack(string message, string ecl, string expected)
         {
             Assert.Equal(new Symbol(expected, "QRCode", ecl), Reader.Read(new QR(message, ecl, 8).Encode()));

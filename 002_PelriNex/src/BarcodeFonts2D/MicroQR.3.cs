@@ -262,12 +262,16 @@ public partial class MicroQR : System.IDisposable {
 		   if (0 < data.Length) {
 		      do {
 			 if (mode == 3) {
-			    // Mode 3 swallows the whole remaining text in one call, so no later switch back to
-			    // another mode ever happens.
-			    bits = bits.Insert(bits.Length, dr(data.Substring(pos, data.Length - pos)));
-			    pos = data.Length - 1;
+			    // Mode 3 takes the run of whole lead-and-trail pairs, then mode 2 reads the next
+			    // character again and switches on from there.
+			    int runEnd = pos;
+			    while (runEnd + 1 < data.Length && dx((byte) data[runEnd]) == trueValue) runEnd += 2;
+			    if (runEnd > pos) bits = bits.Insert(bits.Length, dr(data.Substring(pos, runEnd - pos)));
+			    mode = 2;
+			    pos = runEnd - 1;
 			 } else if (mode == 2) {
-			    if (dy((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    // A lead byte as the last character has no trail byte, so it is taken as a byte.
+			    if (dy((byte) data[pos]) == trueValue || pos + 1 == data.Length) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
 			    else if (dx((byte) data[pos]) == trueValue) {
 			       if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
 			       segment = "";
@@ -528,10 +532,13 @@ public partial class MicroQR : System.IDisposable {
 		   if (0 < data.Length) {
 		      do {
 			 if (mode == 3) {
-			    bits = bits.Insert(bits.Length, dr(data.Substring(pos, data.Length - pos)));
-			    pos = data.Length - 1;
+			    int runEnd = pos;
+			    while (runEnd + 1 < data.Length && dx((byte) data[runEnd]) == trueValue) runEnd += 2;
+			    if (runEnd > pos) bits = bits.Insert(bits.Length, dr(data.Substring(pos, runEnd - pos)));
+			    mode = 2;
+			    pos = runEnd - 1;
 			 } else if (mode == 2) {
-			    if (dy((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    if (dy((byte) data[pos]) == trueValue || pos + 1 == data.Length) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
 			    else if (dx((byte) data[pos]) == trueValue) {
 			       if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
 			       segment = "";
@@ -652,12 +659,14 @@ public partial class MicroQR : System.IDisposable {
 		      if (done != 0) break;
 		      MicroQR.a entry = bc[symbolType][ecLevel];
 		      int capacity = entry.ed - entry.ee;
+		      // Types 40 and 42 end in a half codeword, so they hold 4 bits fewer.
+		      int half = (symbolType == 40 || symbolType == 42) ? 4 : 0;
 		      // A type that has room gets its terminator and ends the search. An exact fit ends it
 		      // without a terminator. A type that is too small moves the search to the next type.
-		      if (bits.Length < capacity * 8) {
+		      if (bits.Length < capacity * 8 - half) {
 			 if (symbolType == 40) {
-			    if (bits.Length + 1 == capacity * 8) bits = bits.Insert(bits.Length, "0");
-			    else if (bits.Length + 2 == capacity * 8) bits = bits.Insert(bits.Length, "00");
+			    if (bits.Length + 1 == capacity * 8 - 4) bits = bits.Insert(bits.Length, "0");
+			    else if (bits.Length + 2 == capacity * 8 - 4) bits = bits.Insert(bits.Length, "00");
 			    else bits = bits.Insert(bits.Length, "000");
 			    done = 1;
 			 } else if (symbolType == 41) {
@@ -668,12 +677,12 @@ public partial class MicroQR : System.IDisposable {
 			    else bits = bits.Insert(bits.Length, "00000");
 			    done = 1;
 			 } else if (symbolType == 42) {
-			    if (bits.Length + 1 == capacity * 8) bits = bits.Insert(bits.Length, "0");
-			    else if (bits.Length + 2 == capacity * 8) bits = bits.Insert(bits.Length, "00");
-			    else if (bits.Length + 3 == capacity * 8) bits = bits.Insert(bits.Length, "000");
-			    else if (bits.Length + 4 == capacity * 8) bits = bits.Insert(bits.Length, "0000");
-			    else if (bits.Length + 5 == capacity * 8) bits = bits.Insert(bits.Length, "00000");
-			    else if (bits.Length + 6 == capacity * 8) bits = bits.Insert(bits.Length, "000000");
+			    if (bits.Length + 1 == capacity * 8 - 4) bits = bits.Insert(bits.Length, "0");
+			    else if (bits.Length + 2 == capacity * 8 - 4) bits = bits.Insert(bits.Length, "00");
+			    else if (bits.Length + 3 == capacity * 8 - 4) bits = bits.Insert(bits.Length, "000");
+			    else if (bits.Length + 4 == capacity * 8 - 4) bits = bits.Insert(bits.Length, "0000");
+			    else if (bits.Length + 5 == capacity * 8 - 4) bits = bits.Insert(bits.Length, "00000");
+			    else if (bits.Length + 6 == capacity * 8 - 4) bits = bits.Insert(bits.Length, "000000");
 			    else bits = bits.Insert(bits.Length, "0000000");
 			    done = 1;
 			 } else if (symbolType == 43) {
@@ -688,7 +697,7 @@ public partial class MicroQR : System.IDisposable {
 			    else bits = bits.Insert(bits.Length, "000000000");
 			    done = 1;
 			 }
-		      } else if (bits.Length == capacity * 8) done = 1;
+		      } else if (bits.Length == capacity * 8 - half) done = 1;
 		      symbolType++;
 		   } while (symbolType < 44);
 		   if (bits.Length % 8 != 0) {

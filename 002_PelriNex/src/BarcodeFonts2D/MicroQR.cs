@@ -78,7 +78,8 @@ namespace PelriNex.BarcodeFonts2D {
 
         /// <summary>
         /// Applies the caller's settings through Initialize after ca(); if the message does not fit
-        /// any Micro QR symbol, LengthExceeded() returns 1 and no matrices are allocated.
+        /// the given version, or any Micro QR symbol when none is given, LengthExceeded() returns 1
+        /// and no matrices are allocated.
         /// </summary>
         public MicroQR(string csInputMessage, int version, sbyte ecl, int mask) {
             init_for_microQR();
@@ -302,6 +303,12 @@ namespace PelriNex.BarcodeFonts2D {
                 data = dc(csInputMessage);
             }
             a symbol = bc[bd][ecLevel];
+            // A given version that the data overflows, by whole codewords or by the half codeword
+            // of M1 or M3, is exceeded as well.
+            if (data.Length > symbol.ed - symbol.ee || (bd == 40 && m1ExtraBits == 1) || (bd == 42 && m3ExtraBits == 1)) {
+                lengthExceeded = 1;
+                return;
+            }
             matrixWidth = symbol.eb;
             matrixHeight = symbol.ec;
             matrix = new int[matrixWidth * matrixHeight];

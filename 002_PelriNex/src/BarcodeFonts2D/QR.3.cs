@@ -626,14 +626,24 @@ namespace PelriNex.BarcodeFonts2D
 			{
 				if (mode == 3)
 				{
-					// Kanji mode takes everything that remains, so no later switch happens once it
-					// is entered.
-					result = result.Insert(result.Length, this.EncodeKanji(data.Substring(index, data.Length - index)));
-					index = data.Length - 1;
+					// Kanji mode takes the run of whole lead-and-trail pairs, then byte mode reads
+					// the next char again and switches on from there.
+					int runEnd = index;
+					while (runEnd + 1 < data.Length && IsKanjiByte((byte)data[runEnd]) == expected)
+					{
+						runEnd += 2;
+					}
+					if (runEnd > index)
+					{
+						result = result.Insert(result.Length, this.EncodeKanji(data.Substring(index, runEnd - index)));
+					}
+					mode = 2;
+					index = runEnd - 1;
 				}
 				else if (mode == 2)
 				{
-					if (IsByteChar((byte)data[index]) == expected)
+					// A lead byte as the last char has no trail byte, so it is taken as a byte.
+					if (IsByteChar((byte)data[index]) == expected || index + 1 == data.Length)
 					{
 						pending = pending.Insert(pending.Length, data.Substring(index, 1));
 					}
@@ -925,8 +935,8 @@ namespace PelriNex.BarcodeFonts2D
 					{
 						code <<= 8;
 						index++;
-						// The trail byte is read without a bounds check, so a lead byte as the
-						// last char throws.
+						// The trail byte is read without a bounds check; EncodeData passes whole
+						// pairs only.
 						code |= (int)((byte)data[index]);
 						if ((uint)(code - 33088) <= 7868U)
 						{
