@@ -21,24 +21,24 @@ namespace PelriNex.BarcodeFonts2D
 			this.m4Data = "";
 
 			this.m1Allowed = 1;
-			this.bd = -1;
+			this.versionIndex = -1;
 			this.m1ExtraBits = 0;
 			this.m3ExtraBits = 0;
 			this.codewords = "";
 			this.message = "000000";
-			this.stateValue2 = 255;
+			this.fieldModulus = 255;
 			this.matricesAllocated = 0;
 			this.lengthExceeded = 0;
 
 			// Rows 0 - 39: QR Code versions 1 - 40, rows 40 - 43: Micro QR versions M1 - M4.
 			// Columns: error correction levels L, M, Q, H.
-			this.bc = new a[44][];
+			this.versionTable = new QRSymbolAttributes[44][];
 			// The inner arrays must exist before any set_version_information call, because that
-			// method writes into bc[version_index] directly and would fail
+			// method writes into versionTable[version_index] directly and would fail
 			// on a null row.
 			for (int i = 0; i < 44; i++)
 			{
-				this.bc[i] = new a[4];
+				this.versionTable[i] = new QRSymbolAttributes[4];
 			}
 
 			// Each row keeps two rules: total = blocks1 × cw1 + blocks2 × cw2, and error
@@ -293,24 +293,24 @@ namespace PelriNex.BarcodeFonts2D
 		{
 			// A new object is built on every call, so entries never share their arrays. Writing to
 			// the same index twice keeps only the last call's values.
-			a info = new a();
+			QRSymbolAttributes info = new QRSymbolAttributes();
 			// Index 0 holds group 1 and index 1 holds group 2, in all three arrays alike.
-			info.eg = new int[2];
-			info.eh = new int[2];
-			info.ei = new int[2];
+			info.NumRSBlocks = new int[2];
+			info.RSTotalCodewordsPerBlock = new int[2];
+			info.RSDataCodewordsPerBlock = new int[2];
 			// Symbols are square, so one size value sets both dimensions.
-			info.ec = size;
-			info.eb = size;
-			info.ed = total_codewords;
-			info.ee = error_correction_codewords;
-			info.ef = (sbyte)mixed_block_flag;
-			info.eg[0] = blocks_in_group_1;
-			info.eg[1] = blocks_in_group_2;
-			info.eh[0] = codewords_in_group_1;
-			info.eh[1] = codewords_in_group_2;
-			info.ei[0] = data_codewords_in_group_1;
-			info.ei[1] = data_codewords_in_group_2;
-			this.bc[version_index][error_level] = info;
+			info.Height = size;
+			info.Width = size;
+			info.TotalCodewords = total_codewords;
+			info.RSCodewords = error_correction_codewords;
+			info.MultiPartBlock = (sbyte)mixed_block_flag;
+			info.NumRSBlocks[0] = blocks_in_group_1;
+			info.NumRSBlocks[1] = blocks_in_group_2;
+			info.RSTotalCodewordsPerBlock[0] = codewords_in_group_1;
+			info.RSTotalCodewordsPerBlock[1] = codewords_in_group_2;
+			info.RSDataCodewordsPerBlock[0] = data_codewords_in_group_1;
+			info.RSDataCodewordsPerBlock[1] = data_codewords_in_group_2;
+			this.versionTable[version_index][error_level] = info;
 		}
 	}
 }

@@ -1,51 +1,53 @@
 namespace PelriNex.BarcodeFonts2D {
 public partial class MicroQR : System.IDisposable {
 	    /// <summary>
-	    /// Clears bk when any character fails ea, and clears bl when a character fails both dz and
-	    /// ea. The flags are only ever lowered here, never raised.
+	    /// Clears m1Supported when any character fails IsNumericChar, and clears m2Supported when a
+	    /// character fails both IsAlphanumericChar and IsNumericChar. The flags are only ever
+	    /// lowered here, never raised.
 	    /// </summary>
-	    private void db(System.String data) {
+	    private void EncodeForMicroQR(System.String data) {
 		   {
 		      int index = 0;
 		      if (0 < data.Length) do {
-			 if (!ea((byte) data[index])) m1Supported = 0;
-			 if (!dz((byte) data[index]) && !ea((byte) data[index])) m2Supported = 0;
+			 if (!IsNumericChar((byte) data[index])) m1Supported = 0;
+			 if (!IsAlphanumericChar((byte) data[index]) && !IsNumericChar((byte) data[index])) m2Supported = 0;
 			 index++;
 		      } while (index < data.Length);
 		   }
 		   m1ExtraBits = 0;
 		   m3ExtraBits = 0;
-		   // With no size fixed (bd == -1), the text is encoded once for each of the four symbol
-		   // types 40–43, and bd is set around each dl call because dl reads it. bd is restored to
-		   // -1 afterwards so that later calls still see "no size fixed".
-		   if (bd == -1) {
-		      bd = 40;
-		      m1Data = dl(data);
-		      bd = 41;
-		      m2Data = dl(data);
-		      bd = 42;
-		      m3Data = dl(data);
-		      bd = 43;
-		      m4Data = dl(data);
-		      bd = -1;
+		   // With no size fixed (versionIndex == -1), the text is encoded once for each of the four
+		   // symbol types 40–43, and versionIndex is set around each EncodeData call because
+		   // EncodeData reads it. versionIndex is restored to -1 afterwards so that later calls
+		   // still see "no size fixed".
+		   if (versionIndex == -1) {
+		      versionIndex = 40;
+		      m1Data = EncodeData(data);
+		      versionIndex = 41;
+		      m2Data = EncodeData(data);
+		      versionIndex = 42;
+		      m3Data = EncodeData(data);
+		      versionIndex = 43;
+		      m4Data = EncodeData(data);
+		      versionIndex = -1;
 		   }
 		}
-	    private string dc(System.String data) {
+	    private string EncodeForVersion(System.String data) {
 		   {
 		      int index = 0;
 		      if (0 < data.Length) do {
-			 if (!ea((byte) data[index])) m1Supported = 0;
-			 if (!dz((byte) data[index])) m2Supported = 0;
+			 if (!IsNumericChar((byte) data[index])) m1Supported = 0;
+			 if (!IsAlphanumericChar((byte) data[index])) m2Supported = 0;
 			 index++;
 		      } while (index < data.Length);
 		   }
-		   return dl(data);
+		   return EncodeData(data);
 		}
     /// <summary>
     /// Returns the mode indicator for the mode numbered by number. Its width grows with the symbol
     /// type: 0, 1, 2 and 3 bits for types 40–43. Any number outside a type's range gives "".
     /// </summary>
-    private string dd(int number, int symbolType) {
+    private string ModeIndicator(int number, int symbolType) {
 	   if (symbolType == 40) return "";
 	   if (symbolType == 41) {
 	      if (number == 0) return "0";
@@ -82,7 +84,7 @@ public partial class MicroQR : System.IDisposable {
 	    /// no division is needed. For example, 600 becomes 345, then 89 + 1 = 90, which is 600 mod
 	    /// 255. Inputs of 255 and 510 both end at 0.
 	    /// </summary>
-	    private int df(int value) {
+	    private int Modulo255(int value) {
 		   value -= 255;
 		   value = (value & 255) + (value >> 8);
 		   if (value >= 255) {
@@ -97,15 +99,15 @@ public partial class MicroQR : System.IDisposable {
 	    /// Multiplies two field elements through the log table e and the antilog table d. Zero has
 	    /// no logarithm, so either operand being 0 returns 0 without touching the tables.
 	    /// </summary>
-	    private int dg(int first, int second) {
+	    private int Multiply(int first, int second) {
 		   if (first != 0 && second != 0) {
 		      int sum;
 		      int modulus;
 		      int logFirst = LOG[first];
 		      sum = LOG[second] + logFirst;
-		      modulus = stateValue2;
-		      // A single subtraction is enough only while both logs are below bi, so that the sum
-		      // stays under twice the modulus.
+		      modulus = fieldModulus;
+		      // A single subtraction is enough only while both logs are below fieldModulus, so that
+		      // the sum stays under twice the modulus.
 		      if (sum >= modulus) sum -= modulus;
 		      return ALOG[sum];
 		   }
@@ -115,10 +117,10 @@ public partial class MicroQR : System.IDisposable {
 	    /// Computes the Reed-Solomon check codewords with a shift register. The data occupies
 	    /// codewords[0..dataCount), and the eccCount check codewords are written directly after it.
 	    /// </summary>
-	    private void dh(int[] codewords, int dataCount, int eccCount) {
+	    private void DivideByGenerator(int[] codewords, int dataCount, int eccCount) {
 		   // The generator table must be chosen before the division, because every step multiplies
-		   // by bj.
-		   dj(eccCount);
+		   // by generatorPolynomial.
+		   SelectGenerator(eccCount);
 		   int inner;
 		   int outer;
 		   int clearIndex = dataCount;
@@ -143,63 +145,63 @@ public partial class MicroQR : System.IDisposable {
 			    do {
 			       // Shifts the register one place toward dataCount while adding feedback times
 			       // the matching generator coefficient.
-			       codewords[dataCount + inner] = ((short) dg(feedback, bj[inner]) ^ (short) codewords[dataCount + inner + 1]);
+			       codewords[dataCount + inner] = ((short) Multiply(feedback, generatorPolynomial[inner]) ^ (short) codewords[dataCount + inner + 1]);
 			       inner++;
 			    } while (inner < eccCount);
 			 }
 			 // The tail slot has no successor to shift in, so it takes only the feedback product.
-			 codewords[last] = dg(feedback, bj[lastGenerator]);
+			 codewords[last] = Multiply(feedback, generatorPolynomial[lastGenerator]);
 			 outer++;
 		      } while (outer < dataCount);
 		   }
 		}
-	    private int di(int first, int second) {
+	    private int Add(int first, int second) {
 		   return first ^ second;
 		}
 	    /// <summary>
 	    /// Selects the generator polynomial for the requested number of check codewords. Any count
-	    /// not listed keeps the default table ao.
+	    /// not listed keeps the default table Generator68.
 	    /// </summary>
-	    private void dj(int eccCount) {
-		   bj = Generator68;
-		   if (eccCount == 2) bj = ShortConstants;
-		   else if (eccCount == 5) bj = Generator5;
-		   else if (eccCount == 6) bj = Generator6;
-		   else if (eccCount == 7) bj = Generator7;
-		   else if (eccCount == 8) bj = Generator8;
-		   else if (eccCount == 10) bj = Generator10;
-		   else if (eccCount == 13) bj = Generator13;
-		   else if (eccCount == 14) bj = Generator14;
-		   else if (eccCount == 15) bj = Generator15;
-		   else if (eccCount == 16) bj = Generator16;
-		   else if (eccCount == 17) bj = Generator17;
-		   else if (eccCount == 18) bj = Generator18;
-		   else if (eccCount == 20) bj = Generator20;
-		   else if (eccCount == 22) bj = Generator22;
-		   else if (eccCount == 24) bj = Generator24;
-		   else if (eccCount == 26) bj = Generator26;
-		   else if (eccCount == 28) bj = Generator28;
-		   else if (eccCount == 30) bj = Generator30;
-		   else if (eccCount == 32) bj = Generator32;
-		   else if (eccCount == 34) bj = Generator34;
-		   else if (eccCount == 36) bj = Generator36;
-		   else if (eccCount == 40) bj = Generator40;
-		   else if (eccCount == 42) bj = Generator42;
-		   else if (eccCount == 44) bj = Generator44;
-		   else if (eccCount == 46) bj = Generator46;
-		   else if (eccCount == 48) bj = Generator48;
-		   else if (eccCount == 50) bj = Generator50;
-		   else if (eccCount == 52) bj = Generator52;
-		   else if (eccCount == 54) bj = Generator54;
-		   else if (eccCount == 56) bj = Generator56;
-		   else if (eccCount == 58) bj = Generator58;
-		   else if (eccCount == 60) bj = Generator60;
-		   else if (eccCount == 62) bj = Generator62;
-		   else if (eccCount == 64) bj = Generator64;
-		   else if (eccCount == 66) bj = Generator66;
-		   else if (eccCount == 68) bj = Generator68;
+	    private void SelectGenerator(int eccCount) {
+		   generatorPolynomial = Generator68;
+		   if (eccCount == 2) generatorPolynomial = Generator2;
+		   else if (eccCount == 5) generatorPolynomial = Generator5;
+		   else if (eccCount == 6) generatorPolynomial = Generator6;
+		   else if (eccCount == 7) generatorPolynomial = Generator7;
+		   else if (eccCount == 8) generatorPolynomial = Generator8;
+		   else if (eccCount == 10) generatorPolynomial = Generator10;
+		   else if (eccCount == 13) generatorPolynomial = Generator13;
+		   else if (eccCount == 14) generatorPolynomial = Generator14;
+		   else if (eccCount == 15) generatorPolynomial = Generator15;
+		   else if (eccCount == 16) generatorPolynomial = Generator16;
+		   else if (eccCount == 17) generatorPolynomial = Generator17;
+		   else if (eccCount == 18) generatorPolynomial = Generator18;
+		   else if (eccCount == 20) generatorPolynomial = Generator20;
+		   else if (eccCount == 22) generatorPolynomial = Generator22;
+		   else if (eccCount == 24) generatorPolynomial = Generator24;
+		   else if (eccCount == 26) generatorPolynomial = Generator26;
+		   else if (eccCount == 28) generatorPolynomial = Generator28;
+		   else if (eccCount == 30) generatorPolynomial = Generator30;
+		   else if (eccCount == 32) generatorPolynomial = Generator32;
+		   else if (eccCount == 34) generatorPolynomial = Generator34;
+		   else if (eccCount == 36) generatorPolynomial = Generator36;
+		   else if (eccCount == 40) generatorPolynomial = Generator40;
+		   else if (eccCount == 42) generatorPolynomial = Generator42;
+		   else if (eccCount == 44) generatorPolynomial = Generator44;
+		   else if (eccCount == 46) generatorPolynomial = Generator46;
+		   else if (eccCount == 48) generatorPolynomial = Generator48;
+		   else if (eccCount == 50) generatorPolynomial = Generator50;
+		   else if (eccCount == 52) generatorPolynomial = Generator52;
+		   else if (eccCount == 54) generatorPolynomial = Generator54;
+		   else if (eccCount == 56) generatorPolynomial = Generator56;
+		   else if (eccCount == 58) generatorPolynomial = Generator58;
+		   else if (eccCount == 60) generatorPolynomial = Generator60;
+		   else if (eccCount == 62) generatorPolynomial = Generator62;
+		   else if (eccCount == 64) generatorPolynomial = Generator64;
+		   else if (eccCount == 66) generatorPolynomial = Generator66;
+		   else if (eccCount == 68) generatorPolynomial = Generator68;
 		}
-	    private int dk(string data) {
+	    private int HasDoubleByteChar(string data) {
 		   {
 		      int index = 0;
 		      if (0 < data.Length) do {
@@ -215,11 +217,12 @@ public partial class MicroQR : System.IDisposable {
 		}
 	    /// <summary>
 	    /// Splits the text into runs and appends each run's bits to one string. The modes are 0 for
-	    /// the ea class (dn), 1 for the dz class (dp), 2 for the dy class (dq) and 3 for dx (dr).
-	    /// bd must hold the symbol type 40–43. data must be non-empty, since data[0] is read
-	    /// unconditionally.
+	    /// the IsNumericChar class (EncodeNumeric), 1 for the IsAlphanumericChar class
+	    /// (EncodeAlphanumeric), 2 for the IsByteChar class (EncodeByte) and 3 for IsKanjiByte
+	    /// (EncodeKanji). versionIndex must hold the symbol type 40–43. data must be non-empty,
+	    /// since data[0] is read unconditionally.
 	    /// </summary>
-	    private string dl(string data) {
+	    private string EncodeData(string data) {
 		   bool trueValue = true;
 		   System.String bits = "";
 		   System.String segment = "";
@@ -230,34 +233,34 @@ public partial class MicroQR : System.IDisposable {
 		   int symbolType;
 		   System.String result;
 		   char ch;
-		   if (ea((byte) data[0]) == trueValue) {
+		   if (IsNumericChar((byte) data[0]) == trueValue) {
 		      int runEnd = 0;
 		      int scan = 0;
 		      if (0 < data.Length) do {
 			 if (runEnd != 0) break;
-			 if (ea((byte) data[scan]) != trueValue) runEnd = scan;
+			 if (IsNumericChar((byte) data[scan]) != trueValue) runEnd = scan;
 			 scan++;
 		      } while (scan < data.Length);
 		      if (runEnd > 0) {
-			 // An ea run shorter than 4 characters followed by a dy character starts in mode 2. A
-			 // run shorter than 6 followed by a dz character starts in mode 1. Otherwise the text
-			 // starts in mode 0.
-			 if (runEnd < 4 && dy((byte) data[runEnd]) == trueValue) mode = 2;
-			 else if (runEnd < 6 && dz((byte) data[runEnd]) == trueValue) mode = 1;
+			 // An IsNumericChar run shorter than 4 characters followed by an IsByteChar character
+			 // starts in mode 2. A run shorter than 6 followed by a IsAlphanumericChar character
+			 // starts in mode 1. Otherwise the text starts in mode 0.
+			 if (runEnd < 4 && IsByteChar((byte) data[runEnd]) == trueValue) mode = 2;
+			 else if (runEnd < 6 && IsAlphanumericChar((byte) data[runEnd]) == trueValue) mode = 1;
 		      }
-		   } else if (dz((byte) data[0]) == trueValue) {
+		   } else if (IsAlphanumericChar((byte) data[0]) == trueValue) {
 		      mode = 1;
 		      int runEnd = 0;
 		      int scan = 0;
 		      if (0 < data.Length) do {
 			 if (runEnd != 0) break;
-			 if (dz((byte) data[scan]) != trueValue) runEnd = scan;
+			 if (IsAlphanumericChar((byte) data[scan]) != trueValue) runEnd = scan;
 			 scan++;
 		      } while (scan < data.Length);
-		      // A dz run of 1 to 5 characters followed by a dy character starts in mode 2. The
-		      // unsigned compare also rejects runEnd == 0.
-		      if ((uint) (runEnd - 1) <= 4u && dy((byte) data[runEnd]) == trueValue) mode = 2;
-		   } else mode = dy((byte) data[0]) == trueValue ? 2 : 3;
+		      // An IsAlphanumericChar run of 1 to 5 characters followed by an IsByteChar character
+		      // starts in mode 2. The unsigned compare also rejects runEnd == 0.
+		      if ((uint) (runEnd - 1) <= 4u && IsByteChar((byte) data[runEnd]) == trueValue) mode = 2;
+		   } else mode = IsByteChar((byte) data[0]) == trueValue ? 2 : 3;
 		   pos = 0;
 		   if (0 < data.Length) {
 		      do {
@@ -265,35 +268,35 @@ public partial class MicroQR : System.IDisposable {
 			    // Mode 3 takes the run of whole lead-and-trail pairs, then mode 2 reads the next
 			    // character again and switches on from there.
 			    int runEnd = pos;
-			    while (runEnd + 1 < data.Length && dx((byte) data[runEnd]) == trueValue) runEnd += 2;
-			    if (runEnd > pos) bits = bits.Insert(bits.Length, dr(data.Substring(pos, runEnd - pos)));
+			    while (runEnd + 1 < data.Length && IsKanjiByte((byte) data[runEnd]) == trueValue) runEnd += 2;
+			    if (runEnd > pos) bits = bits.Insert(bits.Length, EncodeKanji(data.Substring(pos, runEnd - pos)));
 			    mode = 2;
 			    pos = runEnd - 1;
 			 } else if (mode == 2) {
 			    // A lead byte as the last character has no trail byte, so it is taken as a byte.
-			    if (dy((byte) data[pos]) == trueValue || pos + 1 == data.Length) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
-			    else if (dx((byte) data[pos]) == trueValue) {
-			       if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+			    if (IsByteChar((byte) data[pos]) == trueValue || pos + 1 == data.Length) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (IsKanjiByte((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, EncodeByte(segment));
 			       segment = "";
 			       mode = 3;
 			       // Stepping back one position, together with the pos++ below, re-reads the
 			       // current character under the new mode.
 			       pos--;
-			    } else if (ea((byte) data[pos]) == trueValue) {
+			    } else if (IsNumericChar((byte) data[pos]) == trueValue) {
 			       int runEnd = 0;
 			       int scan = pos;
 			       if (pos < data.Length) {
 				  do {
 				     if (runEnd != 0) break;
-				     if (ea((byte) data[scan]) != trueValue) runEnd = scan;
+				     if (IsNumericChar((byte) data[scan]) != trueValue) runEnd = scan;
 				     scan++;
 				  } while (scan < data.Length);
 			       }
 			       if (runEnd == 0) runEnd = data.Length;
-			       // Inside mode 2, only an ea run of at least 6 characters is worth a switch to
-			       // mode 0. A shorter run is kept in the current segment.
+			       // Inside mode 2, only an IsNumericChar run of at least 6 characters is worth a
+			       // switch to mode 0. A shorter run is kept in the current segment.
 			       if (runEnd > 0 && runEnd - pos >= 6) {
-				  if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+				  if (segment != "") bits = bits.Insert(bits.Length, EncodeByte(segment));
 				  segment = "";
 				  mode = 0;
 				  pos--;
@@ -302,21 +305,21 @@ public partial class MicroQR : System.IDisposable {
 				  segment = segment.Insert(segment.Length, data.Substring(pos, runEnd - pos));
 				  pos = runEnd - 1;
 			       }
-			    } else if (dz((byte) data[pos]) == trueValue) {
+			    } else if (IsAlphanumericChar((byte) data[pos]) == trueValue) {
 			       int runEnd = 0;
 			       int scan = pos;
 			       if (pos < data.Length) {
 				  do {
 				     if (runEnd != 0) break;
-				     if (dz((byte) data[scan]) != trueValue) runEnd = scan;
+				     if (IsAlphanumericChar((byte) data[scan]) != trueValue) runEnd = scan;
 				     scan++;
 				  } while (scan < data.Length);
 			       }
 			       if (runEnd == 0) runEnd = data.Length;
-			       // Inside mode 2, a dz run needs at least 11 characters before switching to mode
-			       // 1.
+			       // Inside mode 2, an IsAlphanumericChar run needs at least 11 characters before
+			       // switching to mode 1.
 			       if (runEnd > 0 && runEnd - pos >= 11) {
-				  if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+				  if (segment != "") bits = bits.Insert(bits.Length, EncodeByte(segment));
 				  segment = "";
 				  mode = 1;
 				  pos--;
@@ -327,51 +330,51 @@ public partial class MicroQR : System.IDisposable {
 			       }
 			    }
 			 } else if (mode == 1) {
-			    if (dz((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
-			    else if (dx((byte) data[pos]) == trueValue) {
-			       if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+			    if (IsAlphanumericChar((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (IsKanjiByte((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, EncodeAlphanumeric(segment));
 			       segment = "";
 			       mode = 3;
 			       pos--;
-			    } else if (dy((byte) data[pos]) == trueValue) {
-			       if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+			    } else if (IsByteChar((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, EncodeAlphanumeric(segment));
 			       segment = "";
 			       mode = 2;
 			       pos--;
-			    } else if (ea((byte) data[pos]) == trueValue) {
+			    } else if (IsNumericChar((byte) data[pos]) == trueValue) {
 			       int runEnd = 0;
 			       int scan = pos;
 			       if (pos < data.Length) {
 				  do {
 				     if (runEnd != 0) break;
-				     if (ea((byte) data[scan]) != trueValue) runEnd = scan;
+				     if (IsNumericChar((byte) data[scan]) != trueValue) runEnd = scan;
 				     scan++;
 				  } while (scan < data.Length);
 			       }
 			       if (runEnd == 0) runEnd = data.Length;
-			       // Inside mode 1, an ea run needs at least 13 characters before switching to
-			       // mode 0. A shorter run is added one character at a time.
+			       // Inside mode 1, an IsNumericChar run needs at least 13 characters before
+			       // switching to mode 0. A shorter run is added one character at a time.
 			       if (runEnd > 0 && runEnd - pos >= 13) {
-				  if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+				  if (segment != "") bits = bits.Insert(bits.Length, EncodeAlphanumeric(segment));
 				  segment = "";
 				  mode = 0;
 				  pos--;
 			       } else segment = segment.Insert(segment.Length, data.Substring(pos, 1));
 			    }
 			 } else if (mode == 0) {
-			    if (ea((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
-			    else if (dx((byte) data[pos]) == trueValue) {
-			       if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+			    if (IsNumericChar((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (IsKanjiByte((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, EncodeNumeric(segment));
 			       segment = "";
 			       mode = 3;
 			       pos--;
-			    } else if (dy((byte) data[pos]) == trueValue) {
-			       if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+			    } else if (IsByteChar((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, EncodeNumeric(segment));
 			       segment = "";
 			       mode = 2;
 			       pos--;
-			    } else if (dz((byte) data[pos]) == trueValue) {
-			       if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+			    } else if (IsAlphanumericChar((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, EncodeNumeric(segment));
 			       segment = "";
 			       mode = 1;
 			       pos--;
@@ -383,37 +386,37 @@ public partial class MicroQR : System.IDisposable {
 		   // Flushes the last open segment with the encoder for the mode the loop ended in.
 		   switch (mode) {
 		   case 3:
-		      if (segment != "") bits = bits.Insert(bits.Length, dr(segment));
+		      if (segment != "") bits = bits.Insert(bits.Length, EncodeKanji(segment));
 		      break;
 		   case 2:
-		      if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+		      if (segment != "") bits = bits.Insert(bits.Length, EncodeByte(segment));
 		      break;
 		   case 1:
-		      if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+		      if (segment != "") bits = bits.Insert(bits.Length, EncodeAlphanumeric(segment));
 		      break;
 		   case 0:
-		      if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+		      if (segment != "") bits = bits.Insert(bits.Length, EncodeNumeric(segment));
 		      break;
 		   }
-		   symbol = bd;
+		   symbol = versionIndex;
 		   if (symbol == 40 || symbol == 42) {
-		      MicroQR.a entry = bc[symbol][ecLevel];
+		      MicroQR.QRSymbolAttributes entry = versionTable[symbol][ecLevel];
 		      // Types 40 and 42 end in a half codeword, so their data capacity is 4 bits short of
 		      // a whole number of bytes. For example, 5 codewords give 36 bits.
-		      int capacity = ((entry.ed - entry.ee) * 8 - 4);
+		      int capacity = ((entry.TotalCodewords - entry.RSCodewords) * 8 - 4);
 		      if (bits.Length > capacity) {
-			 symbol = bd;
-			 // bu or bv records that the encoded bits overflow a type 40 or type 42 symbol. The
-			 // bits are still returned.
+			 symbol = versionIndex;
+			 // m1ExtraBits or m3ExtraBits records that the encoded bits overflow a type 40 or type
+			 // 42 symbol. The bits are still returned.
 			 if (symbol == 40) m1ExtraBits = 1;
 			 else if (symbol == 42) m3ExtraBits = 1;
 		      }
 		   }
-		   symbolType = bd;
+		   symbolType = versionIndex;
 		   if (symbolType == 40) {
 		      int length = bits.Length;
-		      MicroQR.a entry = bc[40][ecLevel];
-		      int codewords = (entry.ed - entry.ee);
+		      MicroQR.QRSymbolAttributes entry = versionTable[40][ecLevel];
+		      int codewords = (entry.TotalCodewords - entry.RSCodewords);
 		      // Appends a zero terminator of up to 3, 5, 7 or 9 bits for types 40–43, shortened so
 		      // that it never runs past the capacity. Nothing is added once the capacity is
 		      // reached.
@@ -424,8 +427,8 @@ public partial class MicroQR : System.IDisposable {
 		      }
 		   } else if (symbolType == 41) {
 		      int length = bits.Length;
-		      MicroQR.a entry = bc[41][ecLevel];
-		      int codewords = (entry.ed - entry.ee);
+		      MicroQR.QRSymbolAttributes entry = versionTable[41][ecLevel];
+		      int codewords = (entry.TotalCodewords - entry.RSCodewords);
 		      if (length < codewords * 8) {
 			 if (bits.Length + 1 == codewords * 8) bits = bits.Insert(bits.Length, "0");
 			 else if (bits.Length + 2 == codewords * 8) bits = bits.Insert(bits.Length, "00");
@@ -435,8 +438,8 @@ public partial class MicroQR : System.IDisposable {
 		      }
 		   } else if (symbolType == 42) {
 		      int length = bits.Length;
-		      MicroQR.a entry = bc[42][ecLevel];
-		      int codewords = (entry.ed - entry.ee);
+		      MicroQR.QRSymbolAttributes entry = versionTable[42][ecLevel];
+		      int codewords = (entry.TotalCodewords - entry.RSCodewords);
 		      if (length < codewords * 8 - 4) {
 			 if (bits.Length + 1 == codewords * 8 - 4) bits = bits.Insert(bits.Length, "0");
 			 else if (bits.Length + 2 == codewords * 8 - 4) bits = bits.Insert(bits.Length, "00");
@@ -448,8 +451,8 @@ public partial class MicroQR : System.IDisposable {
 		      }
 		   } else if (symbolType == 43) {
 		      int length = bits.Length;
-		      MicroQR.a entry = bc[43][ecLevel];
-		      int codewords = (entry.ed - entry.ee);
+		      MicroQR.QRSymbolAttributes entry = versionTable[43][ecLevel];
+		      int codewords = (entry.TotalCodewords - entry.RSCodewords);
 		      if (length < codewords * 8) {
 			 if (bits.Length + 1 == codewords * 8) bits = bits.Insert(bits.Length, "0");
 			 else if (bits.Length + 2 == codewords * 8) bits = bits.Insert(bits.Length, "00");
@@ -462,15 +465,15 @@ public partial class MicroQR : System.IDisposable {
 			 else bits = bits.Insert(bits.Length, "000000000");
 		      }
 		   } else if (symbolType < 40) {
-		      MicroQR.a entry = bc[symbolType][ecLevel];
+		      MicroQR.QRSymbolAttributes entry = versionTable[symbolType][ecLevel];
 		      // QR versions take a terminator of up to 4 zeros, cut short at the capacity.
-		      int room = (entry.ed - entry.ee) * 8 - bits.Length;
-		      if (room > 0) bits = bits.Insert(bits.Length, dw("", System.Math.Min(room, 4), 1, "0"));
+		      int room = (entry.TotalCodewords - entry.RSCodewords) * 8 - bits.Length;
+		      if (room > 0) bits = bits.Insert(bits.Length, PadString("", System.Math.Min(room, 4), 1, "0"));
 		   }
 		   // The bits are padded with zeros to a whole byte, so the loop below can always take
 		   // exactly 8 bits at a time.
 		   if (bits.Length % 8 != 0) {
-		      chunk = dw("", 8 - bits.Length % 8, 1, "0");
+		      chunk = PadString("", 8 - bits.Length % 8, 1, "0");
 		      bits = bits.Insert(bits.Length, chunk);
 		   }
 		   result = "";
@@ -478,8 +481,9 @@ public partial class MicroQR : System.IDisposable {
 		   if (0 < bits.Length) {
 		      do {
 			 chunk = bits.Substring(offset, 8);
-			 // Each 8-bit group becomes one character whose code is the value that dv returns.
-			 ch = (char) dv(chunk);
+			 // Each 8-bit group becomes one character whose code is the value that BinaryToInt
+			 // returns.
+			 ch = (char) BinaryToInt(chunk);
 			 result = result.Insert(result.Length, System.Convert.ToString(ch));
 			 offset += 8;
 		      } while (offset < bits.Length);
@@ -492,10 +496,10 @@ public partial class MicroQR : System.IDisposable {
 		   return result;
 		}
 	    /// <summary>
-	    /// Same segmentation as dl, but instead of using bd it picks the smallest type from 40
-	    /// upward whose capacity the bits fit.
+	    /// Same segmentation as EncodeData, but instead of using versionIndex it picks the smallest
+	    /// type from 40 upward whose capacity the bits fit.
 	    /// </summary>
-	    private string dm(string data) {
+	    private string EncodeForSmallestSymbol(string data) {
 		   bool trueValue = true;
 		   System.String bits = "";
 		   System.String segment = "";
@@ -505,58 +509,58 @@ public partial class MicroQR : System.IDisposable {
 		   int pos;
 		   System.String result;
 		   char ch;
-		   if (ea((byte) data[0]) == trueValue) {
+		   if (IsNumericChar((byte) data[0]) == trueValue) {
 		      int runEnd = 0;
 		      int scan = 0;
 		      if (0 < data.Length) do {
 			 if (runEnd != 0) break;
-			 if (ea((byte) data[scan]) != trueValue) runEnd = scan;
+			 if (IsNumericChar((byte) data[scan]) != trueValue) runEnd = scan;
 			 scan++;
 		      } while (scan < data.Length);
 		      if (runEnd > 0) {
-			 if (runEnd < 4 && dy((byte) data[runEnd]) == trueValue) mode = 2;
-			 else if (runEnd < 6 && dz((byte) data[runEnd]) == trueValue) mode = 1;
+			 if (runEnd < 4 && IsByteChar((byte) data[runEnd]) == trueValue) mode = 2;
+			 else if (runEnd < 6 && IsAlphanumericChar((byte) data[runEnd]) == trueValue) mode = 1;
 		      }
-		   } else if (dz((byte) data[0]) == trueValue) {
+		   } else if (IsAlphanumericChar((byte) data[0]) == trueValue) {
 		      mode = 1;
 		      int runEnd = 0;
 		      int scan = 0;
 		      if (0 < data.Length) do {
 			 if (runEnd != 0) break;
-			 if (dz((byte) data[scan]) != trueValue) runEnd = scan;
+			 if (IsAlphanumericChar((byte) data[scan]) != trueValue) runEnd = scan;
 			 scan++;
 		      } while (scan < data.Length);
-		      if ((uint) (runEnd - 1) <= 4u && dy((byte) data[runEnd]) == trueValue) mode = 2;
-		   } else mode = dy((byte) data[0]) == trueValue ? 2 : 3;
+		      if ((uint) (runEnd - 1) <= 4u && IsByteChar((byte) data[runEnd]) == trueValue) mode = 2;
+		   } else mode = IsByteChar((byte) data[0]) == trueValue ? 2 : 3;
 		   pos = 0;
 		   if (0 < data.Length) {
 		      do {
 			 if (mode == 3) {
 			    int runEnd = pos;
-			    while (runEnd + 1 < data.Length && dx((byte) data[runEnd]) == trueValue) runEnd += 2;
-			    if (runEnd > pos) bits = bits.Insert(bits.Length, dr(data.Substring(pos, runEnd - pos)));
+			    while (runEnd + 1 < data.Length && IsKanjiByte((byte) data[runEnd]) == trueValue) runEnd += 2;
+			    if (runEnd > pos) bits = bits.Insert(bits.Length, EncodeKanji(data.Substring(pos, runEnd - pos)));
 			    mode = 2;
 			    pos = runEnd - 1;
 			 } else if (mode == 2) {
-			    if (dy((byte) data[pos]) == trueValue || pos + 1 == data.Length) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
-			    else if (dx((byte) data[pos]) == trueValue) {
-			       if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+			    if (IsByteChar((byte) data[pos]) == trueValue || pos + 1 == data.Length) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (IsKanjiByte((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, EncodeByte(segment));
 			       segment = "";
 			       mode = 3;
 			       pos--;
-			    } else if (ea((byte) data[pos]) == trueValue) {
+			    } else if (IsNumericChar((byte) data[pos]) == trueValue) {
 			       int runEnd = 0;
 			       int scan = pos;
 			       if (pos < data.Length) {
 				  do {
 				     if (runEnd != 0) break;
-				     if (ea((byte) data[scan]) != trueValue) runEnd = scan;
+				     if (IsNumericChar((byte) data[scan]) != trueValue) runEnd = scan;
 				     scan++;
 				  } while (scan < data.Length);
 			       }
 			       if (runEnd == 0) runEnd = data.Length;
 			       if (runEnd > 0 && runEnd - pos >= 6) {
-				  if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+				  if (segment != "") bits = bits.Insert(bits.Length, EncodeByte(segment));
 				  segment = "";
 				  mode = 0;
 				  pos--;
@@ -565,19 +569,19 @@ public partial class MicroQR : System.IDisposable {
 				  segment = segment.Insert(segment.Length, data.Substring(pos, runEnd - pos));
 				  pos = runEnd - 1;
 			       }
-			    } else if (dz((byte) data[pos]) == trueValue) {
+			    } else if (IsAlphanumericChar((byte) data[pos]) == trueValue) {
 			       int runEnd = 0;
 			       int scan = pos;
 			       if (pos < data.Length) {
 				  do {
 				     if (runEnd != 0) break;
-				     if (dz((byte) data[scan]) != trueValue) runEnd = scan;
+				     if (IsAlphanumericChar((byte) data[scan]) != trueValue) runEnd = scan;
 				     scan++;
 				  } while (scan < data.Length);
 			       }
 			       if (runEnd == 0) runEnd = data.Length;
 			       if (runEnd > 0 && runEnd - pos >= 11) {
-				  if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+				  if (segment != "") bits = bits.Insert(bits.Length, EncodeByte(segment));
 				  segment = "";
 				  mode = 1;
 				  pos--;
@@ -588,49 +592,49 @@ public partial class MicroQR : System.IDisposable {
 			       }
 			    }
 			 } else if (mode == 1) {
-			    if (dz((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
-			    else if (dx((byte) data[pos]) == trueValue) {
-			       if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+			    if (IsAlphanumericChar((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (IsKanjiByte((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, EncodeAlphanumeric(segment));
 			       segment = "";
 			       mode = 3;
 			       pos--;
-			    } else if (dy((byte) data[pos]) == trueValue) {
-			       if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+			    } else if (IsByteChar((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, EncodeAlphanumeric(segment));
 			       segment = "";
 			       mode = 2;
 			       pos--;
-			    } else if (ea((byte) data[pos]) == trueValue) {
+			    } else if (IsNumericChar((byte) data[pos]) == trueValue) {
 			       int runEnd = 0;
 			       int scan = pos;
 			       if (pos < data.Length) {
 				  do {
 				     if (runEnd != 0) break;
-				     if (ea((byte) data[scan]) != trueValue) runEnd = scan;
+				     if (IsNumericChar((byte) data[scan]) != trueValue) runEnd = scan;
 				     scan++;
 				  } while (scan < data.Length);
 			       }
 			       if (runEnd == 0) runEnd = data.Length;
 			       if (runEnd > 0 && runEnd - pos >= 13) {
-				  if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+				  if (segment != "") bits = bits.Insert(bits.Length, EncodeAlphanumeric(segment));
 				  segment = "";
 				  mode = 0;
 				  pos--;
 			       } else segment = segment.Insert(segment.Length, data.Substring(pos, 1));
 			    }
 			 } else if (mode == 0) {
-			    if (ea((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
-			    else if (dx((byte) data[pos]) == trueValue) {
-			       if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+			    if (IsNumericChar((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (IsKanjiByte((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, EncodeNumeric(segment));
 			       segment = "";
 			       mode = 3;
 			       pos--;
-			    } else if (dy((byte) data[pos]) == trueValue) {
-			       if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+			    } else if (IsByteChar((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, EncodeNumeric(segment));
 			       segment = "";
 			       mode = 2;
 			       pos--;
-			    } else if (dz((byte) data[pos]) == trueValue) {
-			       if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+			    } else if (IsAlphanumericChar((byte) data[pos]) == trueValue) {
+			       if (segment != "") bits = bits.Insert(bits.Length, EncodeNumeric(segment));
 			       segment = "";
 			       mode = 1;
 			       pos--;
@@ -641,24 +645,24 @@ public partial class MicroQR : System.IDisposable {
 		   }
 		   switch (mode) {
 		   case 3:
-		      if (segment != "") bits = bits.Insert(bits.Length, dr(segment));
+		      if (segment != "") bits = bits.Insert(bits.Length, EncodeKanji(segment));
 		      break;
 		   case 2:
-		      if (segment != "") bits = bits.Insert(bits.Length, dq(segment));
+		      if (segment != "") bits = bits.Insert(bits.Length, EncodeByte(segment));
 		      break;
 		   case 1:
-		      if (segment != "") bits = bits.Insert(bits.Length, dp(segment));
+		      if (segment != "") bits = bits.Insert(bits.Length, EncodeAlphanumeric(segment));
 		      break;
 		   case 0:
-		      if (segment != "") bits = bits.Insert(bits.Length, dn(segment));
+		      if (segment != "") bits = bits.Insert(bits.Length, EncodeNumeric(segment));
 		      break;
 		   }
 		   done = 0;
 		   int symbolType = 40;
 		   do {
 		      if (done != 0) break;
-		      MicroQR.a entry = bc[symbolType][ecLevel];
-		      int capacity = entry.ed - entry.ee;
+		      MicroQR.QRSymbolAttributes entry = versionTable[symbolType][ecLevel];
+		      int capacity = entry.TotalCodewords - entry.RSCodewords;
 		      // Types 40 and 42 end in a half codeword, so they hold 4 bits fewer.
 		      int half = (symbolType == 40 || symbolType == 42) ? 4 : 0;
 		      // A type that has room gets its terminator and ends the search. An exact fit ends it
@@ -701,7 +705,7 @@ public partial class MicroQR : System.IDisposable {
 		      symbolType++;
 		   } while (symbolType < 44);
 		   if (bits.Length % 8 != 0) {
-		      chunk = dw("", 8 - bits.Length % 8, 1, "0");
+		      chunk = PadString("", 8 - bits.Length % 8, 1, "0");
 		      bits = bits.Insert(bits.Length, chunk);
 		   }
 		   result = "";
@@ -709,7 +713,7 @@ public partial class MicroQR : System.IDisposable {
 		   if (0 < bits.Length) {
 		      do {
 			 chunk = bits.Substring(offset, 8);
-			 ch = (char) dv(chunk);
+			 ch = (char) BinaryToInt(chunk);
 			 result = result.Insert(result.Length, System.Convert.ToString(ch));
 			 offset += 8;
 		      } while (offset < bits.Length);
@@ -723,9 +727,9 @@ public partial class MicroQR : System.IDisposable {
 		}
 	    /// <summary>
 	    /// Encodes a run in mode 0. For types 40–43, it writes the mode indicator and then the
-	    /// count of characters produced by du.
+	    /// count of characters produced by AppendMicroCountBits.
 	    /// </summary>
-	    private string dn(string data) {
+	    private string EncodeNumeric(string data) {
 		   System.String bits;
 		   System.String groupBits;
 		   System.String countBits;
@@ -734,7 +738,7 @@ public partial class MicroQR : System.IDisposable {
 		   int bit;
 		   bits = groupBits = countBits = "";
 		   int length = data.Length;
-		   int symbol = bd;
+		   int symbol = versionIndex;
 		   if (symbol >= 40 && symbol <= 43) {
 		      int symbolType = symbol;
 		      System.String modeIndicator;
@@ -744,14 +748,14 @@ public partial class MicroQR : System.IDisposable {
 		      else if (symbolType == 43) modeIndicator = "000";
 		      else modeIndicator = "";
 		      bits = bits.Insert(bits.Length, modeIndicator);
-		      countBits = du(0, length, countBits);
+		      countBits = AppendMicroCountBits(0, length, countBits);
 		      bits = bits.Insert(bits.Length, countBits);
 		   } else {
-		      // For other values of bd, the length is written in a width set by the mask: 10 bits
-		      // below 9, 12 bits below 26, and 14 bits above that.
+		      // For other values of versionIndex, the length is written in a width set by the mask:
+		      // 10 bits below 9, 12 bits below 26, and 14 bits above that.
 		      bits = bits.Insert(bits.Length, "0001");
 		      System.String lengthBits = groupBits;
-		      symbol = bd;
+		      symbol = versionIndex;
 		      if (symbol < 9) mask = 512;
 		      else if (symbol < 26) mask = 2048;
 		      else mask = 8192;

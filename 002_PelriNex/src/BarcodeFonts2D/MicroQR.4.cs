@@ -10,7 +10,7 @@ namespace PelriNex.BarcodeFonts2D
         /// the characters packed in pairs. The result is a string of '0' and '1' characters, not
         /// packed bytes.
         /// </summary>
-        private string dp(string data)
+        private string EncodeAlphanumeric(string data)
         {
             // Lookup table: a character's index here is the value it is encoded with, so the order
             // of the entries must not change.
@@ -64,9 +64,10 @@ namespace PelriNex.BarcodeFonts2D
             string text = "";
             sbyte[] array2 = array;
             int length = data.Length;
-            // Values 40 to 43 of bd take the short form. The mode indicator gets longer with bd,
-            // and du writes a count width tied to bd.
-            int num = bd;
+            // Values 40 to 43 of versionIndex take the short form. The mode indicator gets longer
+            // with versionIndex, and AppendMicroCountBits writes a count width tied to
+            // versionIndex.
+            int num = versionIndex;
             switch (num)
             {
                 case 40:
@@ -91,22 +92,22 @@ namespace PelriNex.BarcodeFonts2D
                             text = "";
                             break;
                     }
-                    // For bd 40 the indicator is empty, so only the count is written.
+                    // For versionIndex 40 the indicator is empty, so only the count is written.
                     result = result.Insert(result.Length, text);
-                    text = du(1, length, "");
+                    text = AppendMicroCountBits(1, length, "");
                     result = result.Insert(result.Length, text);
                     break;
                 default:
                     {
                         // In every other case a fixed four-bit indicator comes first, then a count
-                        // whose width depends on bd.
+                        // whose width depends on versionIndex.
                         result = result.Insert(result.Length, "0010");
                         string s = "";
-                        num = bd;
+                        num = versionIndex;
                         int num2;
-                        // The count mask gives a width from bd: 9 bits below 9, 11 bits from 9 to
-                        // 25, and 13 bits from 26 up. A length that does not fit in that width
-                        // loses its high bits without any error.
+                        // The count mask gives a width from versionIndex: 9 bits below 9, 11 bits
+                        // from 9 to 25, and 13 bits from 26 up. A length that does not fit in that
+                        // width loses its high bits without any error.
                         if (num >= 9)
                         {
                             if (num < 26)
@@ -228,18 +229,18 @@ namespace PelriNex.BarcodeFonts2D
         }
 
         /// <summary>
-        /// Builds bits for byte mode: a mode indicator, the count from du or dt, then 8 bits for
-        /// each char.
+        /// Builds bits for byte mode: a mode indicator, the count from AppendMicroCountBits or
+        /// AppendCountBits, then 8 bits for each char.
         /// </summary>
-        private string dq(string data)
+        private string EncodeByte(string data)
         {
             string text = "";
             string text2 = text;
             string s = text;
             int length = data.Length;
-            int num = bd;
-            // For bd 40 and 41 the indicator is empty, and du writes no count for this mode at
-            // those values.
+            int num = versionIndex;
+            // For versionIndex 40 and 41 the indicator is empty, and AppendMicroCountBits writes no
+            // count for this mode at those values.
             if (40 <= num && num <= 43)
             {
                 switch (num)
@@ -259,13 +260,13 @@ namespace PelriNex.BarcodeFonts2D
                         break;
                 }
                 text2 = text2.Insert(text2.Length, s);
-                text = du(2, length, text);
+                text = AppendMicroCountBits(2, length, text);
                 text2 = text2.Insert(text2.Length, text);
             }
             else
             {
                 text2 = text2.Insert(text2.Length, "0100");
-                text = dt(2, length, text);
+                text = AppendCountBits(2, length, text);
                 text2 = text2.Insert(text2.Length, text);
             }
             int i = 0;
@@ -299,15 +300,16 @@ namespace PelriNex.BarcodeFonts2D
 
         /// <summary>
         /// Builds bits for kanji mode from a string whose chars each hold one byte of a two-byte
-        /// code. The count passed on is data.Length, and du and dt halve it.
+        /// code. The count passed on is data.Length, and AppendMicroCountBits and AppendCountBits
+        /// halve it.
         /// </summary>
-        private string dr(string data)
+        private string EncodeKanji(string data)
         {
             string text = "";
             string text2 = text;
             string text3 = text;
             int length = data.Length;
-            int num = bd;
+            int num = versionIndex;
             if (40 <= num && num <= 43)
             {
                 switch (num)
@@ -327,13 +329,13 @@ namespace PelriNex.BarcodeFonts2D
                         break;
                 }
                 text2 = text2.Insert(text2.Length, text3);
-                text = du(3, length, text);
+                text = AppendMicroCountBits(3, length, text);
                 text2 = text2.Insert(text2.Length, text);
             }
             else
             {
                 text2 = text2.Insert(text2.Length, "1000");
-                text = dt(3, length, text);
+                text = AppendCountBits(3, length, text);
                 text2 = text2.Insert(text2.Length, text);
             }
             int i = 0;
@@ -419,7 +421,7 @@ namespace PelriNex.BarcodeFonts2D
         /// Writes value as a fixed-width bit string appended to bits. The width comes from mode,
         /// and for mode 1 also from version. If the value is too large, its high bits are lost.
         /// </summary>
-        private string ds(int mode, int version, int value, string bits)
+        private string AppendValueBits(int mode, int version, int value, string bits)
         {
             int mask;
             if (mode == 2)
@@ -456,49 +458,49 @@ namespace PelriNex.BarcodeFonts2D
 
         /// <summary>
         /// Writes the count field for the larger symbols. The width depends on mode and on whether
-        /// bd is below 9, from 9 to 25, or 26 and up.
+        /// versionIndex is below 9, from 9 to 25, or 26 and up.
         /// </summary>
-        private string dt(int mode, int count, string bits)
+        private string AppendCountBits(int mode, int count, string bits)
         {
             int mask;
             if (mode == 2)
             {
-                mask = bd < 9 ? 128 : 32768;
+                mask = versionIndex < 9 ? 128 : 32768;
             }
             else if (mode == 3)
             {
                 // Mode 3 counts two-byte units, so the byte count is halved. An odd count rounds
                 // down.
                 count /= 2;
-                if (bd < 9)
+                if (versionIndex < 9)
                 {
                     mask = 128;
                 }
                 else
                 {
-                    mask = bd < 26 ? 512 : 2048;
+                    mask = versionIndex < 26 ? 512 : 2048;
                 }
             }
             else if (mode == 1)
             {
-                if (bd < 9)
+                if (versionIndex < 9)
                 {
                     mask = 256;
                 }
                 else
                 {
-                    mask = bd < 26 ? 1024 : 4096;
+                    mask = versionIndex < 26 ? 1024 : 4096;
                 }
             }
             else
             {
-                if (bd < 9)
+                if (versionIndex < 9)
                 {
                     mask = 512;
                 }
                 else
                 {
-                    mask = bd < 26 ? 2048 : 8192;
+                    mask = versionIndex < 26 ? 2048 : 8192;
                 }
             }
             do
@@ -517,19 +519,19 @@ namespace PelriNex.BarcodeFonts2D
         }
 
         /// <summary>
-        /// Writes the count field for bd 40 to 43. The width grows with bd. A mode not used at a
-        /// given bd returns bits unchanged and adds no count.
+        /// Writes the count field for versionIndex 40 to 43. The width grows with versionIndex. A
+        /// mode not used at a given versionIndex returns bits unchanged and adds no count.
         /// </summary>
-        private string du(int mode, int count, string bits)
+        private string AppendMicroCountBits(int mode, int count, string bits)
         {
             int mask;
             if (mode == 2)
             {
-                if (bd == 42)
+                if (versionIndex == 42)
                 {
                     mask = 8;
                 }
-                else if (bd == 43)
+                else if (versionIndex == 43)
                 {
                     mask = 16;
                 }
@@ -540,13 +542,13 @@ namespace PelriNex.BarcodeFonts2D
             }
             else if (mode == 3)
             {
-                // The byte count is halved here too, as in dt.
+                // The byte count is halved here too, as in AppendCountBits.
                 count /= 2;
-                if (bd == 42)
+                if (versionIndex == 42)
                 {
                     mask = 4;
                 }
-                else if (bd == 43)
+                else if (versionIndex == 43)
                 {
                     mask = 8;
                 }
@@ -557,15 +559,15 @@ namespace PelriNex.BarcodeFonts2D
             }
             else if (mode == 1)
             {
-                if (bd == 41)
+                if (versionIndex == 41)
                 {
                     mask = 4;
                 }
-                else if (bd == 42)
+                else if (versionIndex == 42)
                 {
                     mask = 8;
                 }
-                else if (bd == 43)
+                else if (versionIndex == 43)
                 {
                     mask = 16;
                 }
@@ -576,19 +578,19 @@ namespace PelriNex.BarcodeFonts2D
             }
             else
             {
-                if (bd == 40)
+                if (versionIndex == 40)
                 {
                     mask = 4;
                 }
-                else if (bd == 41)
+                else if (versionIndex == 41)
                 {
                     mask = 8;
                 }
-                else if (bd == 42)
+                else if (versionIndex == 42)
                 {
                     mask = 16;
                 }
-                else if (bd == 43)
+                else if (versionIndex == 43)
                 {
                     mask = 32;
                 }
@@ -617,7 +619,7 @@ namespace PelriNex.BarcodeFonts2D
         /// lowest bit. Any char other than '1' counts as zero. An empty string gives 0. For
         /// example, "101" gives 5.
         /// </summary>
-        private int dv(string bits)
+        private int BinaryToInt(string bits)
         {
             int result = 0;
             int power = 0;
@@ -639,7 +641,7 @@ namespace PelriNex.BarcodeFonts2D
         /// left. Any other side returns an empty string. If value is longer than width, the result
         /// is also empty.
         /// </summary>
-        private string dw(string value, int width, int side, string pad)
+        private string PadString(string value, int width, int side, string pad)
         {
             string result = "";
             if (width < value.Length)
@@ -671,7 +673,7 @@ namespace PelriNex.BarcodeFonts2D
         /// U1 makes the bool cross interop as one byte.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
-        private bool dx(byte value)
+        private bool IsKanjiByte(byte value)
         {
             byte[] array = new byte[64];
             array[0] = 128;
@@ -751,7 +753,7 @@ namespace PelriNex.BarcodeFonts2D
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        private bool dy(byte value)
+        private bool IsByteChar(byte value)
         {
             byte[] array = new byte[147];
             array[0] = 0;
@@ -914,7 +916,7 @@ namespace PelriNex.BarcodeFonts2D
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        private bool dz(byte value)
+        private bool IsAlphanumericChar(byte value)
         {
             byte[] array = new byte[35];
             array[0] = 65;
@@ -965,7 +967,7 @@ namespace PelriNex.BarcodeFonts2D
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        private bool ea(byte value)
+        private bool IsNumericChar(byte value)
         {
             byte[] array = new byte[10];
             array[0] = 48;
@@ -991,8 +993,8 @@ namespace PelriNex.BarcodeFonts2D
         }
 
         /// <summary>
-        /// Clears ay and az only when called from Dispose() and when ax is 1. When the finalizer
-        /// runs it calls this with disposing false, so nothing is cleared.
+        /// Clears matrix and workMatrix only when called from Dispose() and when matricesAllocated
+        /// is 1. When the finalizer runs it calls this with disposing false, so nothing is cleared.
         /// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {

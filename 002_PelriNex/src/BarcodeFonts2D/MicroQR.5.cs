@@ -543,7 +543,7 @@ namespace PelriNex.BarcodeFonts2D
 			LOG[254] = 88;
 			LOG[255] = 175;
 
-			ShortConstants = new int[2] { 3, 2 };
+			Generator2 = new int[2] { 3, 2 };
 
 			// Reed-Solomon generator polynomials, by number of error correction codewords
 			Generator5 = new int[5] { 31, 198, 63, 147, 116 };

@@ -7,16 +7,16 @@ namespace PelriNex.BarcodeFonts2D
 		/// Plain holder of per-symbol settings and tables; fields start at zero or null until
 		/// assigned.
 		/// </summary>
-		private class a
+		private class QRSymbolAttributes
 		{
-			public int eb;
-			public int ec;
-			public int ed;
-			public int ee;
-			public sbyte ef;
-			public int[] eg;
-			public int[] eh;
-			public int[] ei;
+			public int Width;
+			public int Height;
+			public int TotalCodewords;
+			public int RSCodewords;
+			public sbyte MultiPartBlock;
+			public int[] NumRSBlocks;
+			public int[] RSTotalCodewordsPerBlock;
+			public int[] RSDataCodewordsPerBlock;
 		}
 	}
 }

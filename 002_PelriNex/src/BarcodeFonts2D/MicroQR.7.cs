@@ -11,16 +11,17 @@ namespace PelriNex.BarcodeFonts2D
         /// <summary>
         /// Returns the n check codewords of one block, one char (0-255) each.
         /// </summary>
-        private string da(string blockData, int n)
+        private string ComputeCheckCodewords(string blockData, int n)
         {
-            // One slot more than the register needs: dh's last step reads the slot after the end.
+            // One slot more than the register needs: DivideByGenerator's last step reads the slot
+            // after the end.
             int[] register = new int[blockData.Length + n + 1];
             string check = "";
             for (int i = 0; i < blockData.Length; i++)
             {
                 register[i] = blockData[i];
             }
-            dh(register, blockData.Length, n);
+            DivideByGenerator(register, blockData.Length, n);
             for (int i = 0; i < n; i++)
             {
                 check += (char)register[blockData.Length + i];
@@ -32,11 +33,11 @@ namespace PelriNex.BarcodeFonts2D
         /// A Micro QR symbol has one finder with its separator at the top left, timing along row 0
         /// and column 0, and its format area along row 8 and column 8.
         /// </summary>
-        private void cf()
+        private void AddFunctionPatterns()
         {
-            if (bd < 40)
+            if (versionIndex < 40)
             {
-                QR.DrawFunctionPatterns(matrix, matrixWidth, AlignmentPatterns[bd], bd >= 6);
+                QR.DrawFunctionPatterns(matrix, matrixWidth, AlignmentPatterns[versionIndex], versionIndex >= 6);
                 return;
             }
             QR.DrawFinder(matrix, matrixWidth, 0, 0);
@@ -55,20 +56,20 @@ namespace PelriNex.BarcodeFonts2D
         /// <summary>
         /// In M1 and M3 the last data codeword holds 4 bits only, its high nibble.
         /// </summary>
-        private void cc()
+        private void PlaceData()
         {
-            a symbol = bc[bd][ecLevel];
-            int half = (bd == 40 || bd == 42) ? symbol.ed - symbol.ee - 1 : -1;
-            QR.PlaceCodewords(matrix, matrixWidth, QR.Interleave(codewords, symbol.eg, symbol.eh, symbol.ei), (bd < 40) ? 6 : 0, half);
+            QRSymbolAttributes symbol = versionTable[versionIndex][ecLevel];
+            int half = (versionIndex == 40 || versionIndex == 42) ? symbol.TotalCodewords - symbol.RSCodewords - 1 : -1;
+            QR.PlaceCodewords(matrix, matrixWidth, QR.Interleave(codewords, symbol.NumRSBlocks, symbol.RSTotalCodewordsPerBlock, symbol.RSDataCodewordsPerBlock), (versionIndex < 40) ? 6 : 0, half);
         }
 
         /// <summary>
         /// For M1 to M4 the mask among 0-3 with the highest score, where SUM1 and SUM2 count the
         /// dark modules of the right and bottom edges, timing left out: smaller × 16 + larger.
         /// </summary>
-        private int cu()
+        private int SelectMask()
         {
-            if (bd < 40)
+            if (versionIndex < 40)
             {
                 return QR.LowestPenaltyMask(matrix, workMatrix, matrixWidth);
             }
@@ -76,7 +77,7 @@ namespace PelriNex.BarcodeFonts2D
             int highest = -1;
             for (int mask = 0; mask < 4; mask++)
             {
-                cs(mask);
+                MaskMatrix(mask);
                 int right = 0;
                 int bottom = 0;
                 for (int i = 1; i < matrixWidth; i++)
@@ -97,16 +98,16 @@ namespace PelriNex.BarcodeFonts2D
         /// <summary>
         /// Micro QR masks 0-3 are the QR patterns 1, 4, 6 and 7.
         /// </summary>
-        private void cs(int mask)
+        private void MaskMatrix(int mask)
         {
-            QR.ApplyMask(matrix, workMatrix, matrixWidth, (bd < 40) ? mask : new int[] { 1, 4, 6, 7 }[mask]);
+            QR.ApplyMask(matrix, workMatrix, matrixWidth, (versionIndex < 40) ? mask : new int[] { 1, 4, 6, 7 }[mask]);
         }
 
-        private void cr()
+        private void AddVersionInformation()
         {
-            if (bd >= 6)
+            if (versionIndex >= 6)
             {
-                QR.WriteVersion(matrix, matrixWidth, VersionInfo[bd - 6]);
+                QR.WriteVersion(matrix, matrixWidth, VersionInfo[versionIndex - 6]);
             }
         }
 
@@ -114,14 +115,14 @@ namespace PelriNex.BarcodeFonts2D
         /// Micro QR format index is (symbol number << 2) | mask, the symbol numbers being M1 0,
         /// M2-L 1, M2-M 2, M3-L 3, M3-M 4, M4-L 5, M4-M 6 and M4-Q 7; M4 at level H is taken as Q.
         /// </summary>
-        private void cq()
+        private void AddFormatInformation()
         {
-            if (bd < 40)
+            if (versionIndex < 40)
             {
                 QR.WriteFormat(matrix, matrixWidth, QRFormatInfo[((ecLevel ^ 1) << 3) | maskPattern]);
                 return;
             }
-            int symbolNumber = (bd == 40) ? 0 : (bd == 41) ? 1 + Math.Min(ecLevel, 1) : (bd == 42) ? 3 + Math.Min(ecLevel, 1) : 5 + Math.Min(ecLevel, 2);
+            int symbolNumber = (versionIndex == 40) ? 0 : (versionIndex == 41) ? 1 + Math.Min(ecLevel, 1) : (versionIndex == 42) ? 3 + Math.Min(ecLevel, 1) : 5 + Math.Min(ecLevel, 2);
             string bits = MicroQRFormatInfo[(symbolNumber << 2) | maskPattern];
             for (int i = 0; i < 15; i++)
             {
@@ -137,7 +138,7 @@ namespace PelriNex.BarcodeFonts2D
             }
         }
 
-        private void cd()
+        private void BuildOutput()
         {
             output = QR.ToText(matrix, matrixHeight, matrixWidth);
         }

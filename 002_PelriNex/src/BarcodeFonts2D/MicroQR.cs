@@ -5,7 +5,7 @@ namespace PelriNex.BarcodeFonts2D {
     public partial class MicroQR : IDisposable {
         private static short[] ALOG;
         private static short[] LOG;
-        private static int[] ShortConstants;
+        private static int[] Generator2;
         private static int[] Generator5;
         private static int[] Generator6;
         private static int[] Generator7;
@@ -53,14 +53,14 @@ namespace PelriNex.BarcodeFonts2D {
         private int[] workMatrix;
         private string codewords;
         private string message;
-        private a[][] bc;
-        private int bd;
+        private QRSymbolAttributes[][] versionTable;
+        private int versionIndex;
         private int ecLevel;
         private int m1Allowed;
         private int maskPattern;
         private int stateValue1;
-        private int stateValue2;
-        private int[] bj;
+        private int fieldModulus;
+        private int[] generatorPolynomial;
         private int m1Supported;
         private int m2Supported;
         private static int Level0;
@@ -77,9 +77,9 @@ namespace PelriNex.BarcodeFonts2D {
         private string output;
 
         /// <summary>
-        /// Applies the caller's settings through Initialize after ca(); if the message does not fit
-        /// the given version, or any Micro QR symbol when none is given, LengthExceeded() returns 1
-        /// and no matrices are allocated.
+        /// Applies the caller's settings through Initialize after init_for_microQR(); if the
+        /// message does not fit the given version, or any Micro QR symbol when none is given,
+        /// LengthExceeded() returns 1 and no matrices are allocated.
         /// </summary>
         public MicroQR(string csInputMessage, int version, sbyte ecl, int mask) {
             init_for_microQR();
@@ -112,27 +112,29 @@ namespace PelriNex.BarcodeFonts2D {
                 output = "";
                 return output;
             }
-            cc();
+            PlaceData();
             int num2 = maskPattern;
             // With mask 9 no mask is applied and the matrix is not rebuilt, so the output comes
-            // straight from cd().
+            // straight from BuildOutput().
             if (num2 != 9) {
-                // Mask 8 means the mask is chosen by cu() instead of being fixed by the caller.
+                // Mask 8 means the mask is chosen by SelectMask() instead of being fixed by the
+                // caller.
                 if (num2 == 8) {
-                    maskPattern = cu();
+                    maskPattern = SelectMask();
                 }
-                cs(maskPattern);
-                // The masked work matrix becomes the matrix that cr(), cq() and cd() read.
+                MaskMatrix(maskPattern);
+                // The masked work matrix becomes the matrix that AddVersionInformation(),
+                // AddFormatInformation() and BuildOutput() read.
                 matrix = workMatrix;
-                // cr() runs only for QR versions; indexes 40 to 43 are the Micro QR sizes M1 to
-                // M4.
-                if (bd < 40) {
-                    cr();
+                // AddVersionInformation() runs only for QR versions; indexes 40 to 43 are the Micro
+                // QR sizes M1 to M4.
+                if (versionIndex < 40) {
+                    AddVersionInformation();
                 }
-                cq();
+                AddFormatInformation();
             }
             output = "";
-            cd();
+            BuildOutput();
             return output;
         }
 
@@ -145,7 +147,7 @@ namespace PelriNex.BarcodeFonts2D {
             int length = input.Length;
             string str;
             if (strict == 1) {
-                if (dk(input) == 1) {
+                if (HasDoubleByteChar(input) == 1) {
                     int num;
                     for (num = 0; num < input.Length; num += 2) {
                         int num2 = (input[num]) & 0xff;
@@ -171,7 +173,7 @@ namespace PelriNex.BarcodeFonts2D {
                 return message;
             }
             str = "";
-            if (dk(input) != 1) {
+            if (HasDoubleByteChar(input) != 1) {
                 for (int j = 0; j < input.Length; j++) {
                     int num5 = (input[j]) & 0xff;
                     if (!((input[j] > 0xff) && ((num5 < 0xa0) || (num5 > 0xdf)))) {
@@ -220,11 +222,11 @@ namespace PelriNex.BarcodeFonts2D {
             // Versions 1 to 44 map to indexes 0 to 43, 0 asks for automatic selection (-1), and
             // any other value falls back to index 0.
             if (version >= 1 && version <= 44) {
-                bd = version - 1;
+                versionIndex = version - 1;
             } else if (version == 0) {
-                bd = -1;
+                versionIndex = -1;
             } else {
-                bd = 0;
+                versionIndex = 0;
             }
             // Letters L, M, Q, H (76, 77, 81, 72) map to levels 0-3; anything else counts as L.
             if (ecl == 76) {
@@ -240,13 +242,13 @@ namespace PelriNex.BarcodeFonts2D {
             }
             maskPattern = mask;
             string data = "";
-            db(csInputMessage);
-            if (bd == -1) {
+            EncodeForMicroQR(csInputMessage);
+            if (versionIndex == -1) {
                 int dataLength = 0;
                 // Automatic selection tries M1 to M4 in turn and stops at the first that fits, so
-                // the smallest suitable symbol wins. db() must have filled m1Data to m4Data
-                // beforehand.
-                for (int candidate = 40; candidate < 44 && bd == -1; candidate++) {
+                // the smallest suitable symbol wins. EncodeForMicroQR() must have filled m1Data to
+                // m4Data beforehand.
+                for (int candidate = 40; candidate < 44 && versionIndex == -1; candidate++) {
                     if (candidate == 40) {
                         dataLength = m1Data.Length;
                     } else if (candidate == 41) {
@@ -256,10 +258,10 @@ namespace PelriNex.BarcodeFonts2D {
                     } else if (candidate == 43) {
                         dataLength = m4Data.Length;
                     }
-                    a entry = bc[candidate][ecLevel];
-                    // Data capacity is the total codewords (ed) minus the error-correction
-                    // codewords (ee).
-                    int capacity = entry.ed - entry.ee;
+                    QRSymbolAttributes entry = versionTable[candidate][ecLevel];
+                    // Data capacity is the total codewords (TotalCodewords) minus the
+                    // error-correction codewords (RSCodewords).
+                    int capacity = entry.TotalCodewords - entry.RSCodewords;
                     if (dataLength > capacity) {
                         continue;
                     }
@@ -267,66 +269,66 @@ namespace PelriNex.BarcodeFonts2D {
                         // M1 is taken only when it is enabled, and either has spare room or, when
                         // full, has no extra bits at level 0.
                         if (m1Supported == 1 && m1Allowed == 1 && (dataLength < capacity || (m1ExtraBits == 0 && ecLevel == 0))) {
-                            bd = 40;
+                            versionIndex = 40;
                         }
                     } else if (candidate == 41) {
                         // M2 accepts only levels 0 and 1.
                         if (m2Supported == 1 && (ecLevel == 0 || ecLevel == 1)) {
-                            bd = 41;
+                            versionIndex = 41;
                         }
                     } else if (candidate == 42) {
                         // M3 accepts levels 0 and 1, and when completely full only if it has no
                         // extra bits.
                         if ((ecLevel == 0 || ecLevel == 1) && (dataLength < capacity || m3ExtraBits == 0)) {
-                            bd = 42;
+                            versionIndex = 42;
                         }
                     } else {
-                        bd = candidate;
+                        versionIndex = candidate;
                     }
                 }
-                if (bd == -1) {
+                if (versionIndex == -1) {
                     lengthExceeded = 1;
                     return;
                 }
             }
-            if (bd == 40) {
+            if (versionIndex == 40) {
                 data = m1Data;
-            } else if (bd == 41) {
+            } else if (versionIndex == 41) {
                 data = m2Data;
-            } else if (bd == 42) {
+            } else if (versionIndex == 42) {
                 data = m3Data;
-            } else if (bd == 43) {
+            } else if (versionIndex == 43) {
                 data = m4Data;
             }
             // A version given by the caller is encoded for that version alone.
             if (version != 0) {
-                data = dc(csInputMessage);
+                data = EncodeForVersion(csInputMessage);
             }
-            a symbol = bc[bd][ecLevel];
+            QRSymbolAttributes symbol = versionTable[versionIndex][ecLevel];
             // A given version that the data overflows, by whole codewords or by the half codeword
             // of M1 or M3, is exceeded as well.
-            if (data.Length > symbol.ed - symbol.ee || (bd == 40 && m1ExtraBits == 1) || (bd == 42 && m3ExtraBits == 1)) {
+            if (data.Length > symbol.TotalCodewords - symbol.RSCodewords || (versionIndex == 40 && m1ExtraBits == 1) || (versionIndex == 42 && m3ExtraBits == 1)) {
                 lengthExceeded = 1;
                 return;
             }
-            matrixWidth = symbol.eb;
-            matrixHeight = symbol.ec;
+            matrixWidth = symbol.Width;
+            matrixHeight = symbol.Height;
             matrix = new int[matrixWidth * matrixHeight];
             workMatrix = new int[matrixHeight * matrixWidth];
             matricesAllocated = 1;
-            cf();
+            AddFunctionPatterns();
 
             string ecCodewords = "";
             // Example: capacity 10 and 7 data codewords give 3 pad codewords.
-            int padCount = symbol.ed - symbol.ee - data.Length;
+            int padCount = symbol.TotalCodewords - symbol.RSCodewords - data.Length;
             int padByte = 236;
             // QR versions, M2 and M4 pad with 236 and 17 alternating, for example 236, 17, 236.
-            if (bd < 40 || bd == 41 || bd == 43) {
+            if (versionIndex < 40 || versionIndex == 41 || versionIndex == 43) {
                 for (int n = 0; n < padCount; n++) {
                     data += (char)padByte;
                     padByte = (padByte == 236) ? 17 : 236;
                 }
-            } else if (bd == 40 || bd == 42) {
+            } else if (versionIndex == 40 || versionIndex == 42) {
                 // M1 and M3 end with a half codeword, so the last pad is 224 or 16, the upper
                 // nibble of the next alternating pad value.
                 for (int n = 0; n < padCount - 1; n++) {
@@ -342,12 +344,13 @@ namespace PelriNex.BarcodeFonts2D {
             if (data.Length > 0) {
                 do {
                     for (int group = 0; group < 2; group++) {
-                        // The second block group is used only when ef is 84; each block adds its
-                        // own error-correction codewords, eh minus ei of them.
-                        if (group == 0 || symbol.ef == 84) {
-                            for (int block = 0; block < symbol.eg[group]; block++) {
-                                string blockData = data.Substring(position, symbol.ei[group]);
-                                ecCodewords += da(blockData, symbol.eh[group] - symbol.ei[group]);
+                        // The second block group is used only when MultiPartBlock is 84; each block
+                        // adds its own error-correction codewords, RSTotalCodewordsPerBlock minus
+                        // RSDataCodewordsPerBlock of them.
+                        if (group == 0 || symbol.MultiPartBlock == 84) {
+                            for (int block = 0; block < symbol.NumRSBlocks[group]; block++) {
+                                string blockData = data.Substring(position, symbol.RSDataCodewordsPerBlock[group]);
+                                ecCodewords += ComputeCheckCodewords(blockData, symbol.RSTotalCodewordsPerBlock[group] - symbol.RSDataCodewordsPerBlock[group]);
                                 position += blockData.Length;
                             }
                         }

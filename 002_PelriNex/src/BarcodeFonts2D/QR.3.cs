@@ -20,7 +20,7 @@ namespace PelriNex.BarcodeFonts2D
 			int length = data.Length;
 			int mask;
 			int version = this.version;
-			// The count field is 10 bits while gm is below 9, 12 bits below 26, and 14 bits
+			// The count field is 10 bits while version is below 9, 12 bits below 26, and 14 bits
 			// otherwise, because the highest mask bit sets the width.
 			if (version < 9)
 			{
@@ -134,7 +134,7 @@ namespace PelriNex.BarcodeFonts2D
 			int mask;
 			if (mode == 2)
 			{
-				// Byte counts are 8 bits below gm 9 and 16 bits from there on.
+				// Byte counts are 8 bits below version 9 and 16 bits from there on.
 				mask = ((version < 9) ? 128 : 32768);
 			}
 			else
@@ -856,18 +856,18 @@ namespace PelriNex.BarcodeFonts2D
 			}
 			int done = 0;
 			int versionIndex = 0;
-			// Uses the first row of gl, under gn, whose codeword count holds the bits. It adds the
-			// terminator, which is up to four zeros and is cut short when fewer bits of room
-			// remain. If the bits exactly fill a row, nothing is added, and if no row fits, no
-			// terminator is added.
+			// Uses the first row of versionTable, under eccLevel, whose codeword count holds the
+			// bits. It adds the terminator, which is up to four zeros and is cut short when fewer
+			// bits of room remain. If the bits exactly fill a row, nothing is added, and if no row
+			// fits, no terminator is added.
 			do
 			{
 				if (done != 0)
 				{
 					break;
 				}
-				QR.b capacity = this.gl[versionIndex][this.eccLevel];
-				int dataCodewords = capacity.ip - capacity.iq;
+				QR.QRSymbolAttributes capacity = this.versionTable[versionIndex][this.eccLevel];
+				int dataCodewords = capacity.TotalCodewords - capacity.RSCodewords;
 				if (result.Length < dataCodewords * 8)
 				{
 					if (result.Length + 1 == dataCodewords * 8)

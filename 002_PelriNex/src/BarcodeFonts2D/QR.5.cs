@@ -9,42 +9,43 @@ namespace PelriNex.BarcodeFonts2D
 	/// </summary>
 	public partial class QR : System.IDisposable
 	{
-		private void gv()
+		private void AddFunctionPatterns()
 		{
-			DrawFunctionPatterns(matrix, moduleColumns, fv[version], version >= 6);
+			DrawFunctionPatterns(matrix, moduleColumns, AlignmentPatterns[version], version >= 6);
 		}
 
-		private void gw()
+		private void PlaceData()
 		{
-			QR.b entry = gl[version][eccLevel];
-			PlaceCodewords(matrix, moduleColumns, Interleave(codewords, entry.it, entry.iu, entry.iv), 6, -1);
+			QR.QRSymbolAttributes entry = versionTable[version][eccLevel];
+			PlaceCodewords(matrix, moduleColumns, Interleave(codewords, entry.NumRSBlocks, entry.RSTotalCodewordsPerBlock, entry.RSDataCodewordsPerBlock), 6, -1);
 		}
 
-		private int ho()
+		private int SelectMask()
 		{
 			return LowestPenaltyMask(matrix, workMatrix, moduleColumns);
 		}
 
-		private void hg(int mask)
+		private void MaskMatrix(int mask)
 		{
 			ApplyMask(matrix, workMatrix, moduleColumns, mask);
 		}
 
-		private void hf()
+		private void AddVersionInformation()
 		{
 			if (version >= 6)
 			{
-				WriteVersion(matrix, moduleColumns, fu[version - 6]);
+				WriteVersion(matrix, moduleColumns, VersionInfo[version - 6]);
 			}
 		}
 
-		private void he()
+		private void AddFormatInformation()
 		{
-			// The level bits are L 01, M 00, Q 11 and H 10, which is eccLevel with its low bit flipped.
-			WriteFormat(matrix, moduleColumns, ft[((eccLevel ^ 1) << 3) | maskPattern]);
+			// The level bits are L 01, M 00, Q 11 and H 10, which is eccLevel with its low bit
+			// flipped.
+			WriteFormat(matrix, moduleColumns, FormatInfo[((eccLevel ^ 1) << 3) | maskPattern]);
 		}
 
-		private void hh()
+		private void BuildOutput()
 		{
 			output = ToText(matrix, moduleRows, moduleColumns);
 		}
@@ -52,7 +53,7 @@ namespace PelriNex.BarcodeFonts2D
 		/// <summary>
 		/// Returns the count check codewords of one block, one char (0-255) each.
 		/// </summary>
-		private string hp(string blockData, int count)
+		private string ComputeCheckCodewords(string blockData, int count)
 		{
 			// One slot more than the register needs: its last step reads the slot after the end.
 			int[] register = new int[blockData.Length + count + 1];
@@ -61,7 +62,7 @@ namespace PelriNex.BarcodeFonts2D
 			{
 				register[index] = blockData[index];
 			}
-			hu(register, blockData.Length, count);
+			DivideByGenerator(register, blockData.Length, count);
 			for (int index = 0; index < count; index++)
 			{
 				check = check.Insert(check.Length, Convert.ToString((char)register[blockData.Length + index]));
@@ -77,29 +78,29 @@ namespace PelriNex.BarcodeFonts2D
 		}
 
 		/// <summary>
-		/// Multiplies two field elements through the log table en and the antilog table em.
+		/// Multiplies two field elements through the log table LOG and the antilog table ALOG.
 		/// </summary>
-		private int ht(int first, int second)
+		private int Multiply(int first, int second)
 		{
 			if (first == 0 || second == 0)
 			{
 				return 0;
 			}
-			int sum = en[first] + en[second];
-			if (sum >= setting2)
+			int sum = LOG[first] + LOG[second];
+			if (sum >= fieldModulus)
 			{
-				sum -= setting2;
+				sum -= fieldModulus;
 			}
-			return em[sum];
+			return ALOG[sum];
 		}
 
 		/// <summary>
 		/// Divides the data in codewords[0..dataCount) by the generator with a shift register whose
 		/// head stays at dataCount; the eccCount check codewords end up right after the data.
 		/// </summary>
-		private void hu(int[] codewords, int dataCount, int eccCount)
+		private void DivideByGenerator(int[] codewords, int dataCount, int eccCount)
 		{
-			hw(eccCount);
+			SelectGenerator(eccCount);
 			for (int index = dataCount; index < dataCount + eccCount; index++)
 			{
 				codewords[index] = 0;
@@ -109,22 +110,23 @@ namespace PelriNex.BarcodeFonts2D
 				int feedback = codewords[outer] ^ codewords[dataCount];
 				for (int inner = 0; inner < eccCount; inner++)
 				{
-					codewords[dataCount + inner] = ht(feedback, settingTable[inner]) ^ codewords[dataCount + inner + 1];
+					codewords[dataCount + inner] = Multiply(feedback, generatorPolynomial[inner]) ^ codewords[dataCount + inner + 1];
 				}
 			}
 		}
 
 		/// <summary>
-		/// Puts the generator for count check codewords into settingTable; its length is its degree.
+		/// Puts the generator for count check codewords into generatorPolynomial; its length is its
+		/// degree.
 		/// </summary>
-		private void hw(int count)
+		private void SelectGenerator(int count)
 		{
-			settingTable = fs;
-			foreach (int[] generator in new int[][] { eo, ep, eq, er, es, et, eu, ev, ew, ex, ey, ez, fa, fb, fc, fd, fe, ff, fg, fh, fi, fj, fk, fl, fm, fn, fo, fp, fq, fr, fs })
+			generatorPolynomial = Generator68;
+			foreach (int[] generator in new int[][] { Generator7, Generator10, Generator13, Generator15, Generator16, Generator17, Generator18, Generator20, Generator22, Generator24, Generator26, Generator28, Generator30, Generator32, Generator34, Generator36, Generator40, Generator42, Generator44, Generator46, Generator48, Generator50, Generator52, Generator54, Generator56, Generator58, Generator60, Generator62, Generator64, Generator66, Generator68 })
 			{
 				if (generator.Length == count)
 				{
-					settingTable = generator;
+					generatorPolynomial = generator;
 				}
 			}
 		}
@@ -133,7 +135,7 @@ namespace PelriNex.BarcodeFonts2D
 		/// Returns 1 when the text holds a Shift JIS lead byte (low byte 0x80-0x9F or 0xE0-0xFF)
 		/// with a character after it, else 0.
 		/// </summary>
-		private int hx(string data)
+		private int HasDoubleByteChar(string data)
 		{
 			for (int index = 0; index + 1 < data.Length; index++)
 			{
@@ -172,8 +174,8 @@ namespace PelriNex.BarcodeFonts2D
 
 		/// <summary>
 		/// The function patterns of a QR Code: finders, format areas, timing, alignment patterns
-		/// (centres as in fv: count, coordinate count, coordinates), the dark module and, from
-		/// version 7, the version areas.
+		/// (centres as in AlignmentPatterns: count, coordinate count, coordinates), the dark module
+		/// and, from version 7, the version areas.
 		/// </summary>
 		internal static void DrawFunctionPatterns(int[] matrix, int size, int[] centres, bool versionAreas)
 		{

@@ -9,58 +9,58 @@ namespace PelriNex.BarcodeFonts2D
     public partial class QR : IDisposable
     {
 
-  private static short[] em;
-  private static short[] en;
-  private static int[] eo;
-  private static int[] ep;
-  private static int[] eq;
-  private static int[] er;
-  private static int[] es;
-  private static int[] et;
-  private static int[] eu;
-  private static int[] ev;
-  private static int[] ew;
-  private static int[] ex;
-  private static int[] ey;
-  private static int[] ez;
-  private static int[] fa;
-  private static int[] fb;
-  private static int[] fc;
-  private static int[] fd;
-  private static int[] fe;
-  private static int[] ff;
-  private static int[] fg;
-  private static int[] fh;
-  private static int[] fi;
-  private static int[] fj;
-  private static int[] fk;
-  private static int[] fl;
-  private static int[] fm;
-  private static int[] fn;
-  private static int[] fo;
-  private static int[] fp;
-  private static int[] fq;
-  private static int[] fr;
-  private static int[] fs;
-  private static string[] ft;
-  private static int[] fu;
-  private static int[][] fv;
+  private static short[] ALOG;
+  private static short[] LOG;
+  private static int[] Generator7;
+  private static int[] Generator10;
+  private static int[] Generator13;
+  private static int[] Generator15;
+  private static int[] Generator16;
+  private static int[] Generator17;
+  private static int[] Generator18;
+  private static int[] Generator20;
+  private static int[] Generator22;
+  private static int[] Generator24;
+  private static int[] Generator26;
+  private static int[] Generator28;
+  private static int[] Generator30;
+  private static int[] Generator32;
+  private static int[] Generator34;
+  private static int[] Generator36;
+  private static int[] Generator40;
+  private static int[] Generator42;
+  private static int[] Generator44;
+  private static int[] Generator46;
+  private static int[] Generator48;
+  private static int[] Generator50;
+  private static int[] Generator52;
+  private static int[] Generator54;
+  private static int[] Generator56;
+  private static int[] Generator58;
+  private static int[] Generator60;
+  private static int[] Generator62;
+  private static int[] Generator64;
+  private static int[] Generator66;
+  private static int[] Generator68;
+  private static string[] FormatInfo;
+  private static int[] VersionInfo;
+  private static int[][] AlignmentPatterns;
   private int lengthExceededFlag;
   private int moduleColumns;
   private int moduleRows;
-  private int matrixState;
+  private int matricesAllocated;
   private int[] matrix;
   private int[] workMatrix;
   private string codewords;
   private string verifiedInput;
   private int setting1;
-  private int setting2;
-  private int[] settingTable;
+  private int fieldModulus;
+  private int[] generatorPolynomial;
   private static int sharedValue1;
   private static int sharedValue2;
   private static int sharedValue3;
   private static int sharedValue4;
-  private QR.b[][] gl;
+  private QR.QRSymbolAttributes[][] versionTable;
   private int version;
   private int eccLevel;
   private int maskPattern;
@@ -110,31 +110,31 @@ namespace PelriNex.BarcodeFonts2D
       return empty;
     };
     
-    gw();
+    PlaceData();
 
     selectedMask = maskPattern;
 
-    // Mask 9 skips masking, and the format and version steps that follow it; mask 8 lets ho pick
-    // the pattern.
+    // Mask 9 skips masking, and the format and version steps that follow it; mask 8 lets SelectMask
+    // pick the pattern.
     if ((selectedMask != 9))
     {
         if ((selectedMask == 8))
         {
-          maskPattern = ho();
+          maskPattern = SelectMask();
         }
 
-        hg(maskPattern);
+        MaskMatrix(maskPattern);
 
         // The masked work matrix replaces the matrix, so both fields refer to the same array
         // afterwards.
         matrix = workMatrix;
 
-        hf();
-        he();
+        AddVersionInformation();
+        AddFormatInformation();
     };
 
     output = "";
-    hh();
+    BuildOutput();
 
     return output;
   }
@@ -154,7 +154,7 @@ namespace PelriNex.BarcodeFonts2D
     // it returns verifiedInput and never the input itself.
     if (strict == 1)
     {
-      if (hx(input) == 1)
+      if (HasDoubleByteChar(input) == 1)
       {
         // Every character must lead a double-byte sequence and be followed by another character
         for (i = 0; i < input.Length; i += 2)
@@ -198,7 +198,7 @@ namespace PelriNex.BarcodeFonts2D
     
     result = "";
     
-    if (hx(input) == 1)
+    if (HasDoubleByteChar(input) == 1)
     {
       for (i = 0; i < input.Length; i++)
       {
@@ -260,7 +260,7 @@ namespace PelriNex.BarcodeFonts2D
     int position;
     int padCount;
     int padByte;
-    QR.b entry;
+    QR.QRSymbolAttributes entry;
 
     codewords = "";
 
@@ -309,13 +309,13 @@ namespace PelriNex.BarcodeFonts2D
     // Pick the smallest version whose data capacity holds the encoded message
     if (version == -1)
     {
-      // Take the first version, in ascending order, whose data capacity (entry.ip minus entry.iq)
-      // holds the encoded data; if none of the 40 fits, set the length flag and stop before any
-      // matrix is allocated.
+      // Take the first version, in ascending order, whose data capacity (entry.TotalCodewords minus
+      // entry.RSCodewords) holds the encoded data; if none of the 40 fits, set the length flag and
+      // stop before any matrix is allocated.
       for (int candidate = 0; (candidate < 40) && (version == -1); candidate++)
       {
-        entry = gl[candidate][eccLevel];
-        if (data.Length <= entry.ip - entry.iq)
+        entry = versionTable[candidate][eccLevel];
+        if (data.Length <= entry.TotalCodewords - entry.RSCodewords)
           version = candidate;
       }
 
@@ -327,8 +327,8 @@ namespace PelriNex.BarcodeFonts2D
     };
 
     // Only an automatic choice is re-encoded: the encoded length depends on the version, so
-    // version is forced to 9 or 26 before hq runs again and the search is repeated from the start
-    // with the new length.
+    // version is forced to 9 or 26 before EncodeData runs again and the search is repeated from the
+    // start with the new length.
     if (requested == -1)
     {
       if ((version > 8) && (version < 26))
@@ -339,8 +339,8 @@ namespace PelriNex.BarcodeFonts2D
 
         for (int candidate = 0; (candidate < 40) && (version == -1); candidate++)
         {
-          entry = gl[candidate][eccLevel];
-          if (data.Length <= entry.ip - entry.iq)
+          entry = versionTable[candidate][eccLevel];
+          if (data.Length <= entry.TotalCodewords - entry.RSCodewords)
             version = candidate;
         }
 
@@ -359,8 +359,8 @@ namespace PelriNex.BarcodeFonts2D
 
         for (int candidate = 0; (candidate < 40) && (version == -1); candidate++)
         {
-          entry = gl[candidate][eccLevel];
-          if (data.Length <= entry.ip - entry.iq)
+          entry = versionTable[candidate][eccLevel];
+          if (data.Length <= entry.TotalCodewords - entry.RSCodewords)
             version = candidate;
         }
 
@@ -374,21 +374,21 @@ namespace PelriNex.BarcodeFonts2D
 
     // From here on version must be a valid index 0..39; a requested version of 1..40 is used
     // without any capacity check.
-    entry = gl[version][eccLevel];
-    moduleRows = entry.im;
-    moduleColumns = entry.io;
+    entry = versionTable[version][eccLevel];
+    moduleRows = entry.Height;
+    moduleColumns = entry.Width;
     matrix = new int[moduleColumns * moduleRows];
     workMatrix = new int[moduleColumns * moduleRows];
-    matrixState = 1;
-    gv();
+    matricesAllocated = 1;
+    AddFunctionPatterns();
 
     errorCorrection = "";
 
     // Fill the remaining data capacity with alternating pad bytes
-    entry = gl[version][eccLevel];
+    entry = versionTable[version][eccLevel];
     // Fill the data capacity by alternating 236 and 17, starting with 236; for example three pad
     // bytes give 236, 17, 236. Zero or a negative count adds nothing.
-    padCount = entry.ip - entry.iq - data.Length;
+    padCount = entry.TotalCodewords - entry.RSCodewords - data.Length;
     padByte = 236;
 
     for (int pad = 0; pad < padCount; pad++)
@@ -404,18 +404,20 @@ namespace PelriNex.BarcodeFonts2D
 
     while (position < data.Length)
     {
-      // Group 1 is only processed when entry.ir is 84; each block takes entry.iv[group] data
-      // codewords and gets entry.iu[group] minus entry.iv[group] correction codewords from hp.
+      // Group 1 is only processed when entry.MultiPartBlock is 84; each block takes
+      // entry.RSDataCodewordsPerBlock[group] data codewords and gets
+      // entry.RSTotalCodewordsPerBlock[group] minus entry.RSDataCodewordsPerBlock[group] correction
+      // codewords from ComputeCheckCodewords.
       for (int group = 0; group < 2; group++)
       {
-        entry = gl[version][eccLevel];
+        entry = versionTable[version][eccLevel];
 
-        if ((group == 0) || ((group == 1) && (entry.ir == 84)))
+        if ((group == 0) || ((group == 1) && (entry.MultiPartBlock == 84)))
         {
-          for (int block = 0; block < entry.it[group]; block++)
+          for (int block = 0; block < entry.NumRSBlocks[group]; block++)
           {
-            blockData = data.Substring(position, entry.iv[group]);
-            errorCorrection = errorCorrection.Insert(errorCorrection.Length, hp(blockData, entry.iu[group] - entry.iv[group]));
+            blockData = data.Substring(position, entry.RSDataCodewordsPerBlock[group]);
+            errorCorrection = errorCorrection.Insert(errorCorrection.Length, ComputeCheckCodewords(blockData, entry.RSTotalCodewordsPerBlock[group] - entry.RSDataCodewordsPerBlock[group]));
             position = position + blockData.Length;
           }
         }
