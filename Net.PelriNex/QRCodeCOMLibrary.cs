@@ -20,19 +20,19 @@ namespace Net.PelriNex
         /// </summary>
         public string Encode_QRCode(string csInputMessage, string ecl, int mask)
         {
-            string c = "";
+            string result = "";
             // Any exception from building or encoding is swallowed, so COM callers always get a
             // string; an empty result is the only sign of failure.
             try
             {
                 QR qr = new QR(csInputMessage, ecl, mask);
-                c = qr.Encode();
+                result = qr.Encode();
             }
             catch (Exception)
             {
-                c = "";
+                result = "";
             }
-            return c;
+            return result;
 
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using PelriNex.BarcodeFonts2D;
 
 namespace PelriNex.BarcodeFonts2D {
     public partial class MicroQR : IDisposable {
@@ -113,13 +112,12 @@ namespace PelriNex.BarcodeFonts2D {
                 return output;
             }
             PlaceData();
-            int num2 = maskPattern;
             // With mask 9 no mask is applied and the matrix is not rebuilt, so the output comes
             // straight from BuildOutput().
-            if (num2 != 9) {
+            if (maskPattern != 9) {
                 // Mask 8 means the mask is chosen by SelectMask() instead of being fixed by the
                 // caller.
-                if (num2 == 8) {
+                if (maskPattern == 8) {
                     maskPattern = SelectMask();
                 }
                 MaskMatrix(maskPattern);
@@ -145,25 +143,25 @@ namespace PelriNex.BarcodeFonts2D {
         /// </summary>
         public string Verify(string input, int strict) {
             int length = input.Length;
-            string str;
+            string result;
             if (strict == 1) {
                 if (HasDoubleByteChar(input) == 1) {
-                    int num;
-                    for (num = 0; num < input.Length; num += 2) {
-                        int num2 = (input[num]) & 0xff;
+                    int index;
+                    for (index = 0; index < input.Length; index += 2) {
+                        int code = (input[index]) & 0xff;
                         // In double-byte mode each lead byte must be in 0x80-0x9F or 0xE0-0xFF and
                         // must have a trail byte after it; the loop steps two characters at a
                         // time.
-                        if ((((num2 < 0x80) || (num2 > 0x9f)) && ((num2 < 0xe0) || (num2 > 0xff))) || ((num + 1) >= input.Length)) {
+                        if ((((code < 0x80) || (code > 0x9f)) && ((code < 0xe0) || (code > 0xff))) || ((index + 1) >= input.Length)) {
                             throw new BarcodeException(4);
                         }
                     }
                     return message;
                 }
                 for (int i = 0; i < input.Length; i++) {
-                    int ch = (input[i]) & 0xff;
+                    int code = (input[i]) & 0xff;
                     // A character above 0xFF is rejected unless its low byte falls in 0xA0-0xDF.
-                    if ((input[i] > 0xff) && ((ch < 0xa0) || (ch > 0xdf))) {
+                    if ((input[i] > 0xff) && ((code < 0xa0) || (code > 0xdf))) {
                         throw new BarcodeException(4);
                     }
                 }
@@ -172,42 +170,42 @@ namespace PelriNex.BarcodeFonts2D {
             if (length <= 0) {
                 return message;
             }
-            str = "";
+            result = "";
             if (HasDoubleByteChar(input) != 1) {
-                for (int j = 0; j < input.Length; j++) {
-                    int num5 = (input[j]) & 0xff;
-                    if (!((input[j] > 0xff) && ((num5 < 0xa0) || (num5 > 0xdf)))) {
-                        str = str.Insert(str.Length, input.Substring(j, 1));
+                for (int i = 0; i < input.Length; i++) {
+                    int code = (input[i]) & 0xff;
+                    if (!((input[i] > 0xff) && ((code < 0xa0) || (code > 0xdf)))) {
+                        result = result.Insert(result.Length, input.Substring(i, 1));
                     }
                 }
                 // 0x23 is 35, the longest cleaned text this method returns.
-                if (str.Length > 0x23) {
-                    str = str.Remove(0x23, str.Length - 0x23);
+                if (result.Length > 0x23) {
+                    result = result.Remove(0x23, result.Length - 0x23);
                 }
-                return str;
+                return result;
             }
             int startIndex = 0;
             if (0 < input.Length) {
-                int num7 = 1;
+                int next = 1;
                 do {
-                    int num8 = (input[startIndex]) & 0xff;
+                    int code = (input[startIndex]) & 0xff;
                     // A valid lead byte with a following character is copied together with that
                     // character as one pair; anything else is dropped.
-                    if ((((num8 >= 0x80) && (num8 <= 0x9f)) || ((num8 >= 0xe0) && (num8 <= 0xff))) && (num7 < input.Length)) {
-                        str = str.Insert(str.Length, input.Substring(startIndex, 1));
+                    if ((((code >= 0x80) && (code <= 0x9f)) || ((code >= 0xe0) && (code <= 0xff))) && (next < input.Length)) {
+                        result = result.Insert(result.Length, input.Substring(startIndex, 1));
                         startIndex++;
-                        num7++;
-                        str = str.Insert(str.Length, input.Substring(startIndex, 1));
+                        next++;
+                        result = result.Insert(result.Length, input.Substring(startIndex, 1));
                     }
                     startIndex++;
-                    num7++;
+                    next++;
                 }
                 while (startIndex < input.Length);
             }
-            if (str.Length > 0x23) {
-                str = str.Remove(0x23, str.Length - 0x23);
+            if (result.Length > 0x23) {
+                result = result.Remove(0x23, result.Length - 0x23);
             }
-            return str;
+            return result;
         }
 
         public int LengthExceeded() {

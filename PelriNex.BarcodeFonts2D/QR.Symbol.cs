@@ -355,21 +355,21 @@ namespace PelriNex.BarcodeFonts2D
 		{
 			int penalty = 0;
 			int dark = 0;
-			for (int a = 0; a < size; a++)
+			for (int i = 0; i < size; i++)
 			{
 				int rowRun = 0;
 				int columnRun = 0;
 				string row = "";
 				string column = "";
-				for (int b = 0; b < size; b++)
+				for (int j = 0; j < size; j++)
 				{
-					int rowModule = matrix[a * size + b] & 1;
-					int columnModule = matrix[b * size + a] & 1;
+					int rowModule = matrix[i * size + j] & 1;
+					int columnModule = matrix[j * size + i] & 1;
 					dark += rowModule;
-					rowRun = (b > 0 && rowModule == (matrix[a * size + b - 1] & 1)) ? rowRun + 1 : 1;
-					columnRun = (b > 0 && columnModule == (matrix[(b - 1) * size + a] & 1)) ? columnRun + 1 : 1;
+					rowRun = (j > 0 && rowModule == (matrix[i * size + j - 1] & 1)) ? rowRun + 1 : 1;
+					columnRun = (j > 0 && columnModule == (matrix[(j - 1) * size + i] & 1)) ? columnRun + 1 : 1;
 					penalty += (rowRun == 5 ? 3 : 0) + (rowRun > 5 ? 1 : 0) + (columnRun == 5 ? 3 : 0) + (columnRun > 5 ? 1 : 0);
-					if (a > 0 && b > 0 && rowModule == (matrix[(a - 1) * size + b] & 1) && rowModule == (matrix[a * size + b - 1] & 1) && rowModule == (matrix[(a - 1) * size + b - 1] & 1))
+					if (i > 0 && j > 0 && rowModule == (matrix[(i - 1) * size + j] & 1) && rowModule == (matrix[i * size + j - 1] & 1) && rowModule == (matrix[(i - 1) * size + j - 1] & 1))
 					{
 						penalty += 3;
 					}

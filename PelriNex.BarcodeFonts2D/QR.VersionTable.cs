@@ -7,10 +7,10 @@ public partial class QR : IDisposable
 {
     /// <summary>
     /// Rebuilds the whole lookup in one pass: five fields go back to their starting values, then
-    /// versionTable receives a fresh 40-by-4 jagged array of b entries. The outer index runs 0 to
-    /// 39 in step with Height and Width, which grow by 4 each step from 21 to 177. The inner index
-    /// runs 0 to 3, and within every version RSCodewords rises from index 0 to index 3. Every entry
-    /// obeys the same arithmetic, and any edit must keep it: TotalCodewords =
+    /// versionTable receives a fresh 40-by-4 jagged array of QRSymbolAttributes entries. The outer
+    /// index runs 0 to 39 in step with Height and Width, which grow by 4 each step from 21 to 177.
+    /// The inner index runs 0 to 3, and within every version RSCodewords rises from index 0 to
+    /// index 3. Every entry obeys the same arithmetic, and any edit must keep it: TotalCodewords =
     /// NumRSBlocks[0]*RSTotalCodewordsPerBlock[0] + NumRSBlocks[1]*RSTotalCodewordsPerBlock[1], and
     /// RSCodewords = NumRSBlocks[0]*(RSTotalCodewordsPerBlock[0]-RSDataCodewordsPerBlock[0]) +
     /// NumRSBlocks[1]*(RSTotalCodewordsPerBlock[1]-RSDataCodewordsPerBlock[1]). Nothing in this

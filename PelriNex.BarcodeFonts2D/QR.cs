@@ -99,26 +99,21 @@ namespace PelriNex.BarcodeFonts2D
 
   public string Encode()
   {
-    int selectedMask;
-
     // When Setup found no version that fits, Encode returns an empty string without building a
     // symbol.
     if ((lengthExceededFlag == 1))
     {
-      string empty = "";
-      output = empty;
-      return empty;
+      output = "";
+      return output;
     };
     
     PlaceData();
 
-    selectedMask = maskPattern;
-
     // Mask 9 skips masking, and the format and version steps that follow it; mask 8 lets SelectMask
     // pick the pattern.
-    if ((selectedMask != 9))
+    if ((maskPattern != 9))
     {
-        if ((selectedMask == 8))
+        if ((maskPattern == 8))
         {
           maskPattern = SelectMask();
         }
