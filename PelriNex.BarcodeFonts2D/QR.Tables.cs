@@ -1791,110 +1791,44 @@ namespace PelriNex.BarcodeFonts2D
 			// linear: the pattern for 1 XOR the pattern for 2 equals the pattern for 3, namely
 			// 000111101011001.
 			FormatInfo = new string[32];
-			// These locals only stage the values for the assignments below. Each is written once
-			// and copied into FormatInfo at the index matching its number, and nothing else in this
-			// constructor reads them.
-			string formatBits31;
-			string formatBits30;
-			string formatBits29;
-			string formatBits28;
-			string formatBits27;
-			string formatBits26;
-			string formatBits25;
-			string formatBits24;
-			string formatBits23;
-			string formatBits22;
-			string formatBits21;
-			string formatBits20;
-			string formatBits19;
-			string formatBits18;
-			string formatBits17;
-			string formatBits16;
-			string formatBits15;
-			string formatBits14;
-			string formatBits13;
-			string formatBits12;
-			string formatBits11;
-			string formatBits10;
-			string formatBits9;
-			string formatBits8;
-			string formatBits7;
-			string formatBits6;
-			string formatBits5;
-			string formatBits4;
-			string formatBits3;
-			string formatBits2;
-			string formatBits1;
-			string formatBits0 = "101010000010010";
-			FormatInfo [0] = formatBits0;
+			FormatInfo [0] = "101010000010010";
 			// FormatInfo[1] XOR FormatInfo[0] is 000010100110111; its first five characters, 00001,
 			// give the index 1.
-			formatBits1 = "101000100100101";
-			FormatInfo [1] = formatBits1;
-			formatBits2 = "101111001111100";
-			FormatInfo [2] = formatBits2;
-			formatBits3 = "101101101001011";
-			FormatInfo [3] = formatBits3;
-			formatBits4 = "100010111111001";
-			FormatInfo [4] = formatBits4;
-			formatBits5 = "100000011001110";
-			FormatInfo [5] = formatBits5;
-			formatBits6 = "100111110010111";
-			FormatInfo [6] = formatBits6;
-			formatBits7 = "100101010100000";
-			FormatInfo [7] = formatBits7;
+			FormatInfo [1] = "101000100100101";
+			FormatInfo [2] = "101111001111100";
+			FormatInfo [3] = "101101101001011";
+			FormatInfo [4] = "100010111111001";
+			FormatInfo [5] = "100000011001110";
+			FormatInfo [6] = "100111110010111";
+			FormatInfo [7] = "100101010100000";
 			// FormatInfo[8] starts 11101; XOR with FormatInfo[0]'s 10101 gives 01000, which is 8.
-			formatBits8 = "111011111000100";
-			FormatInfo [8] = formatBits8;
-			formatBits9 = "111001011110011";
-			FormatInfo [9] = formatBits9;
-			formatBits10 = "111110110101010";
-			FormatInfo [10] = formatBits10;
-			formatBits11 = "111100010011101";
-			FormatInfo [11] = formatBits11;
-			formatBits12 = "110011000101111";
-			FormatInfo [12] = formatBits12;
-			formatBits13 = "110001100011000";
-			FormatInfo [13] = formatBits13;
-			formatBits14 = "110110001000001";
-			FormatInfo [14] = formatBits14;
-			formatBits15 = "110100101110110";
-			FormatInfo [15] = formatBits15;
+			FormatInfo [8] = "111011111000100";
+			FormatInfo [9] = "111001011110011";
+			FormatInfo [10] = "111110110101010";
+			FormatInfo [11] = "111100010011101";
+			FormatInfo [12] = "110011000101111";
+			FormatInfo [13] = "110001100011000";
+			FormatInfo [14] = "110110001000001";
+			FormatInfo [15] = "110100101110110";
 			// From index 16 the first character turns to 0, because bit 4 of the index is set and
 			// FormatInfo[0] starts with 1.
-			formatBits16 = "001011010001001";
-			FormatInfo [16] = formatBits16;
-			formatBits17 = "001001110111110";
-			FormatInfo [17] = formatBits17;
-			formatBits18 = "001110011100111";
-			FormatInfo [18] = formatBits18;
-			formatBits19 = "001100111010000";
-			FormatInfo [19] = formatBits19;
-			formatBits20 = "000011101100010";
-			FormatInfo [20] = formatBits20;
-			formatBits21 = "000001001010101";
-			FormatInfo [21] = formatBits21;
-			formatBits22 = "000110100001100";
-			FormatInfo [22] = formatBits22;
-			formatBits23 = "000100000111011";
-			FormatInfo [23] = formatBits23;
-			formatBits24 = "011010101011111";
-			FormatInfo [24] = formatBits24;
-			formatBits25 = "011000001101000";
-			FormatInfo [25] = formatBits25;
-			formatBits26 = "011111100110001";
-			FormatInfo [26] = formatBits26;
-			formatBits27 = "011101000000110";
-			FormatInfo [27] = formatBits27;
-			formatBits28 = "010010010110100";
-			FormatInfo [28] = formatBits28;
-			formatBits29 = "010000110000011";
-			FormatInfo [29] = formatBits29;
-			formatBits30 = "010111011011010";
-			FormatInfo [30] = formatBits30;
+			FormatInfo [16] = "001011010001001";
+			FormatInfo [17] = "001001110111110";
+			FormatInfo [18] = "001110011100111";
+			FormatInfo [19] = "001100111010000";
+			FormatInfo [20] = "000011101100010";
+			FormatInfo [21] = "000001001010101";
+			FormatInfo [22] = "000110100001100";
+			FormatInfo [23] = "000100000111011";
+			FormatInfo [24] = "011010101011111";
+			FormatInfo [25] = "011000001101000";
+			FormatInfo [26] = "011111100110001";
+			FormatInfo [27] = "011101000000110";
+			FormatInfo [28] = "010010010110100";
+			FormatInfo [29] = "010000110000011";
+			FormatInfo [30] = "010111011011010";
 			// Last entry: the first five characters 01010 XOR 10101 give 11111, which is 31.
-			formatBits31 = "010101111101101";
-			FormatInfo [31] = formatBits31;
+			FormatInfo [31] = "010101111101101";
 			// VersionInfo holds 34 integers of at most 18 bits, in strictly increasing order.
 			// Shifting an entry right by 12 leaves i + 7, so VersionInfo[i] belongs to size number
 			// i + 7, and sizes 1 to 6 have no entry. For VersionInfo[0] = 31892: 31892 >> 12 = 7,
