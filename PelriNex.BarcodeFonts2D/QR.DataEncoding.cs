@@ -14,7 +14,6 @@ namespace PelriNex.BarcodeFonts2D
 			string groupBits;
 			string segment;
 			string result = "";
-			segment = result;
 			result = result.Insert(result.Length, "0001");
 			string countBits = "";
 			int length = data.Length;
@@ -115,7 +114,7 @@ namespace PelriNex.BarcodeFonts2D
 				{
 					if (bits[index] == '1')
 					{
-						result = (int)Math.Pow(2.0, (double)power) + result;
+						result = (int)Math.Pow(2.0, power) + result;
 					}
 					power++;
 					index--;
@@ -359,11 +358,10 @@ namespace PelriNex.BarcodeFonts2D
 				43, 45, 46, 47, 58
 			};
 			string values = "";
-			string empty = values;
-			string result = values;
-			string pairBits = values;
+			string result = "";
+			string pairBits = "";
 			result = result.Insert(result.Length, "0010");
-			string countBits = empty;
+			string countBits = "";
 			int length = data.Length;
 			int mask;
 			int version = this.version;
@@ -389,9 +387,6 @@ namespace PelriNex.BarcodeFonts2D
 			}
 			while (mask != 0);
 			result = result.Insert(result.Length, countBits);
-			pairBits = "";
-			values = pairBits;
-			empty = pairBits;
 			int position = 0;
 			if (0 < data.Length)
 			{
@@ -422,8 +417,8 @@ namespace PelriNex.BarcodeFonts2D
 				{
 					if (pairIndex == values.Length - 1)
 					{
-						int value = (int)values[pairIndex];
-						bits = empty;
+						int value = values[pairIndex];
+						bits = "";
 						int bit = 32;
 						do
 						{
@@ -442,9 +437,9 @@ namespace PelriNex.BarcodeFonts2D
 					}
 					else
 					{
-						int second = (int)values[pairIndex + 1];
-						int value = (int)values[pairIndex] * 45 + second;
-						bits = empty;
+						int second = values[pairIndex + 1];
+						int value = values[pairIndex] * 45 + second;
+						bits = "";
 						int bit = 1024;
 						do
 						{
@@ -462,7 +457,6 @@ namespace PelriNex.BarcodeFonts2D
 						pairBits = bits;
 					}
 					result = result.Insert(result.Length, pairBits);
-					empty = "";
 					pairIndex += 2;
 				}
 				while (pairIndex < values.Length);
@@ -477,8 +471,8 @@ namespace PelriNex.BarcodeFonts2D
 		{
 			string result;
 			string charBits = "";
-			string countBits = charBits;
-			result = charBits;
+			string countBits = "";
+			result = "";
 			result = result.Insert(result.Length, "0100");
 			countBits = this.AppendCountBits(2, data.Length, countBits);
 			result = result.Insert(result.Length, countBits);
@@ -488,7 +482,7 @@ namespace PelriNex.BarcodeFonts2D
 				do
 				{
 					charBits = "";
-					int value = (int)data[position];
+					int value = data[position];
 					int bit = 128;
 					do
 					{
@@ -561,11 +555,10 @@ namespace PelriNex.BarcodeFonts2D
 		/// </summary>
 		private string EncodeData(string data)
 		{
-			bool expected = true;
 			int mode = 0;
 			int index;
 			int stop;
-			if (IsNumericChar((byte)data[0]) == expected)
+			if (IsNumericChar((byte)data[0]))
 			{
 				stop = 0;
 				for (index = 0; index < data.Length; index++)
@@ -584,17 +577,17 @@ namespace PelriNex.BarcodeFonts2D
 				// alphanumeric mode. Otherwise the text starts in numeric mode.
 				if (stop > 0)
 				{
-					if (stop < 4 && IsByteChar((byte)data[stop]) == expected)
+					if (stop < 4 && IsByteChar((byte)data[stop]))
 					{
 						mode = 2;
 					}
-					else if (stop < 6 && IsAlphanumericChar((byte)data[stop]) == expected)
+					else if (stop < 6 && IsAlphanumericChar((byte)data[stop]))
 					{
 						mode = 1;
 					}
 				}
 			}
-			else if (IsAlphanumericChar((byte)data[0]) == expected)
+			else if (IsAlphanumericChar((byte)data[0]))
 			{
 				mode = 1;
 				stop = 0;
@@ -609,16 +602,16 @@ namespace PelriNex.BarcodeFonts2D
 						stop = index;
 					}
 				}
-				// The unsigned compare accepts only stop from 1 to 5, so a short alphanumeric run
-				// is folded into byte mode.
-				if ((uint)(stop - 1) <= 4U && IsByteChar((byte)data[stop]) == expected)
+				// Only stop from 1 to 5 is accepted, so a short alphanumeric run is folded into
+				// byte mode.
+				if (stop >= 1 && stop <= 5 && IsByteChar((byte)data[stop]))
 				{
 					mode = 2;
 				}
 			}
 			else
 			{
-				mode = ((IsByteChar((byte)data[0]) == expected) ? 2 : 3);
+				mode = (IsByteChar((byte)data[0]) ? 2 : 3);
 			}
 			string result = "";
 			string pending = "";
@@ -629,7 +622,7 @@ namespace PelriNex.BarcodeFonts2D
 					// Kanji mode takes the run of whole lead-and-trail pairs, then byte mode reads
 					// the next char again and switches on from there.
 					int runEnd = index;
-					while (runEnd + 1 < data.Length && IsKanjiByte((byte)data[runEnd]) == expected)
+					while (runEnd + 1 < data.Length && IsKanjiByte((byte)data[runEnd]))
 					{
 						runEnd += 2;
 					}
@@ -643,11 +636,11 @@ namespace PelriNex.BarcodeFonts2D
 				else if (mode == 2)
 				{
 					// A lead byte as the last char has no trail byte, so it is taken as a byte.
-					if (IsByteChar((byte)data[index]) == expected || index + 1 == data.Length)
+					if (IsByteChar((byte)data[index]) || index + 1 == data.Length)
 					{
 						pending = pending.Insert(pending.Length, data.Substring(index, 1));
 					}
-					else if (IsKanjiByte((byte)data[index]) == expected)
+					else if (IsKanjiByte((byte)data[index]))
 					{
 						if (pending != "")
 						{
@@ -659,7 +652,7 @@ namespace PelriNex.BarcodeFonts2D
 						// mode.
 						index--;
 					}
-					else if (IsNumericChar((byte)data[index]) == expected)
+					else if (IsNumericChar((byte)data[index]))
 					{
 						int runEnd = 0;
 						int scan = index;
@@ -694,7 +687,7 @@ namespace PelriNex.BarcodeFonts2D
 							index = runEnd - 1;
 						}
 					}
-					else if (IsAlphanumericChar((byte)data[index]) == expected)
+					else if (IsAlphanumericChar((byte)data[index]))
 					{
 						int runEnd = 0;
 						int scan = index;
@@ -730,11 +723,11 @@ namespace PelriNex.BarcodeFonts2D
 				}
 				else if (mode == 1)
 				{
-					if (IsAlphanumericChar((byte)data[index]) == expected)
+					if (IsAlphanumericChar((byte)data[index]))
 					{
 						pending = pending.Insert(pending.Length, data.Substring(index, 1));
 					}
-					else if (IsKanjiByte((byte)data[index]) == expected)
+					else if (IsKanjiByte((byte)data[index]))
 					{
 						if (pending != "")
 						{
@@ -744,7 +737,7 @@ namespace PelriNex.BarcodeFonts2D
 						mode = 3;
 						index--;
 					}
-					else if (IsByteChar((byte)data[index]) == expected)
+					else if (IsByteChar((byte)data[index]))
 					{
 						if (pending != "")
 						{
@@ -754,7 +747,7 @@ namespace PelriNex.BarcodeFonts2D
 						mode = 2;
 						index--;
 					}
-					else if (IsNumericChar((byte)data[index]) == expected)
+					else if (IsNumericChar((byte)data[index]))
 					{
 						int runEnd = 0;
 						int scan = index;
@@ -790,11 +783,11 @@ namespace PelriNex.BarcodeFonts2D
 				}
 				else if (mode == 0)
 				{
-					if (IsNumericChar((byte)data[index]) == expected)
+					if (IsNumericChar((byte)data[index]))
 					{
 						pending = pending.Insert(pending.Length, data.Substring(index, 1));
 					}
-					else if (IsKanjiByte((byte)data[index]) == expected)
+					else if (IsKanjiByte((byte)data[index]))
 					{
 						if (pending != "")
 						{
@@ -804,7 +797,7 @@ namespace PelriNex.BarcodeFonts2D
 						mode = 3;
 						index--;
 					}
-					else if (IsByteChar((byte)data[index]) == expected)
+					else if (IsByteChar((byte)data[index]))
 					{
 						if (pending != "")
 						{
@@ -814,7 +807,7 @@ namespace PelriNex.BarcodeFonts2D
 						mode = 2;
 						index--;
 					}
-					else if (IsAlphanumericChar((byte)data[index]) == expected)
+					else if (IsAlphanumericChar((byte)data[index]))
 					{
 						if (pending != "")
 						{
@@ -930,31 +923,30 @@ namespace PelriNex.BarcodeFonts2D
 				do
 				{
 					bits = "";
-					int code = (int)((byte)data[index]);
+					int code = (byte)data[index];
 					if ((code >= 128 && code <= 159) || (code >= 224 && code <= 255))
 					{
 						code <<= 8;
 						index++;
 						// The trail byte is read without a bounds check; EncodeData passes whole
 						// pairs only.
-						code |= (int)((byte)data[index]);
-						if ((uint)(code - 33088) <= 7868U)
+						code |= (byte)data[index];
+						if (code >= 33088 && code <= 40956)
 						{
 							// The range is 0x8140-0x9FFC. For example, 0x935F gives offset 0x121F,
 							// so high is 18, low is 31, and the value is 18*192+31=3487.
 							int offset = code - 33088;
-							int high = (int)Math.Floor((double)(offset / 256));
+							int high = offset / 256;
 							int low = offset % 256;
 							bits = "";
 							bits = bits.Insert(bits.Length, this.AppendValueBits(3, 2, low + high * 192, bits));
 						}
-						else if ((uint)(code - 57408) <= 2943U)
+						else if (code >= 57408 && code <= 60351)
 						{
-							// The range is 0xE040-0xEBBF, based at 0xC140. 0.00390625 is 1/256, so
-							// this splits the offset into a high byte and a low byte like the
-							// branch above.
+							// The range is 0xE040-0xEBBF, based at 0xC140. The offset is split into
+							// a high byte and a low byte like the branch above.
 							int offset = code - 49472;
-							int high = (int)Math.Floor(offset * 0.00390625);
+							int high = offset / 256;
 							int low = offset % 256;
 							bits = "";
 							bits = bits.Insert(bits.Length, this.AppendValueBits(3, 2, low + high * 192, bits));
