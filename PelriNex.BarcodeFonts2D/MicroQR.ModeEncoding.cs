@@ -14,135 +14,129 @@ namespace PelriNex.BarcodeFonts2D
         {
             // Lookup table: a character's index here is the value it is encoded with, so the order
             // of the entries must not change.
-            sbyte[] array = new sbyte[45];
-            array[0] = 48;
-            array[1] = 49;
-            array[2] = 50;
-            array[3] = 51;
-            array[4] = 52;
-            array[5] = 53;
-            array[6] = 54;
-            array[7] = 55;
-            array[8] = 56;
-            array[9] = 57;
-            array[10] = 65;
-            array[11] = 66;
-            array[12] = 67;
-            array[13] = 68;
-            array[14] = 69;
-            array[15] = 70;
-            array[16] = 71;
-            array[17] = 72;
-            array[18] = 73;
-            array[19] = 74;
-            array[20] = 75;
-            array[21] = 76;
-            array[22] = 77;
-            array[23] = 78;
-            array[24] = 79;
-            array[25] = 80;
-            array[26] = 81;
-            array[27] = 82;
-            array[28] = 83;
-            array[29] = 84;
-            array[30] = 85;
-            array[31] = 86;
-            array[32] = 87;
-            array[33] = 88;
-            array[34] = 89;
-            array[35] = 90;
-            array[36] = 32;
-            array[37] = 36;
-            array[38] = 37;
-            array[39] = 42;
-            array[40] = 43;
-            array[41] = 45;
-            array[42] = 46;
-            array[43] = 47;
-            array[44] = 58;
+            sbyte[] table = new sbyte[45];
+            table[0] = 48;
+            table[1] = 49;
+            table[2] = 50;
+            table[3] = 51;
+            table[4] = 52;
+            table[5] = 53;
+            table[6] = 54;
+            table[7] = 55;
+            table[8] = 56;
+            table[9] = 57;
+            table[10] = 65;
+            table[11] = 66;
+            table[12] = 67;
+            table[13] = 68;
+            table[14] = 69;
+            table[15] = 70;
+            table[16] = 71;
+            table[17] = 72;
+            table[18] = 73;
+            table[19] = 74;
+            table[20] = 75;
+            table[21] = 76;
+            table[22] = 77;
+            table[23] = 78;
+            table[24] = 79;
+            table[25] = 80;
+            table[26] = 81;
+            table[27] = 82;
+            table[28] = 83;
+            table[29] = 84;
+            table[30] = 85;
+            table[31] = 86;
+            table[32] = 87;
+            table[33] = 88;
+            table[34] = 89;
+            table[35] = 90;
+            table[36] = 32;
+            table[37] = 36;
+            table[38] = 37;
+            table[39] = 42;
+            table[40] = 43;
+            table[41] = 45;
+            table[42] = 46;
+            table[43] = 47;
+            table[44] = 58;
             string result = "";
-            string text = "";
-            sbyte[] array2 = array;
+            string modeIndicator = "";
             int length = data.Length;
             // Values 40 to 43 of versionIndex take the short form. The mode indicator gets longer
             // with versionIndex, and AppendMicroCountBits writes a count width tied to
             // versionIndex.
-            int num = versionIndex;
-            switch (num)
+            switch (versionIndex)
             {
                 case 40:
                 case 41:
                 case 42:
                 case 43:
-                    switch (num)
+                    switch (versionIndex)
                     {
                         case 40:
-                            text = "";
+                            modeIndicator = "";
                             break;
                         case 41:
-                            text = "1";
+                            modeIndicator = "1";
                             break;
                         case 42:
-                            text = "01";
+                            modeIndicator = "01";
                             break;
                         case 43:
-                            text = "001";
+                            modeIndicator = "001";
                             break;
                         default:
-                            text = "";
+                            modeIndicator = "";
                             break;
                     }
                     // For versionIndex 40 the indicator is empty, so only the count is written.
-                    result = result.Insert(result.Length, text);
-                    text = AppendMicroCountBits(1, length, "");
-                    result = result.Insert(result.Length, text);
+                    result = result.Insert(result.Length, modeIndicator);
+                    result = result.Insert(result.Length, AppendMicroCountBits(1, length, ""));
                     break;
                 default:
                     {
                         // In every other case a fixed four-bit indicator comes first, then a count
                         // whose width depends on versionIndex.
                         result = result.Insert(result.Length, "0010");
-                        string s = "";
-                        num = versionIndex;
-                        int num2;
+                        string countBits = "";
+                        int mask;
                         // The count mask gives a width from versionIndex: 9 bits below 9, 11 bits
                         // from 9 to 25, and 13 bits from 26 up. A length that does not fit in that
                         // width loses its high bits without any error.
-                        if (num >= 9)
+                        if (versionIndex >= 9)
                         {
-                            if (num < 26)
+                            if (versionIndex < 26)
                             {
-                                num2 = 1024;
+                                mask = 1024;
                             }
                             else
                             {
-                                num2 = 4096;
+                                mask = 4096;
                             }
                         }
                         else
                         {
-                            num2 = 256;
+                            mask = 256;
                         }
                         do
                         {
-                            if ((num2 & length) != 0)
+                            if ((mask & length) != 0)
                             {
-                                s = s.Insert(s.Length, "1");
+                                countBits = countBits.Insert(countBits.Length, "1");
                             }
                             else
                             {
-                                s = s.Insert(s.Length, "0");
+                                countBits = countBits.Insert(countBits.Length, "0");
                             }
-                            num2 >>= 1;
-                        } while (num2 != 0);
-                        result = result.Insert(result.Length, s);
+                            mask >>= 1;
+                        } while (mask != 0);
+                        result = result.Insert(result.Length, countBits);
                         break;
                     }
             }
-            string text2 = "";
-            string text3 = text2;
-            string s2 = text2;
-            int num3 = 0;
+            string values = "";
+            int position = 0;
             // Turns each input character into its table index. A character missing from the table
             // adds nothing, so the packed data can be shorter than the count written above. The
             // count still uses data.Length.
@@ -150,81 +144,77 @@ namespace PelriNex.BarcodeFonts2D
             {
                 do
                 {
-                    int num4 = 0;
+                    int index = 0;
                     do
                     {
-                        if (data[num3] == array2[num4])
+                        if (data[position] == table[index])
                         {
                             // The index is stored as a char so the list can be kept in a string.
                             // Only values 0 to 44 ever appear.
-                            text3 = text3.Insert(text3.Length, Convert.ToString((char)num4));
+                            values = values.Insert(values.Length, Convert.ToString((char)index));
                         }
-                        num4++;
-                    } while (num4 < 45);
-                    num3++;
-                } while (num3 < data.Length);
+                        index++;
+                    } while (index < 45);
+                    position++;
+                } while (position < data.Length);
             }
-            int i = 0;
+            int pairIndex = 0;
             // If no character matched, the result is just the indicator and count.
-            if (0 >= text3.Length)
+            if (0 >= values.Length)
             {
                 return result;
             }
-            int num5;
-            string text5;
-            int num7;
+            int value;
+            string pairBits;
             do
             {
                 // A last unpaired character is written as 6 bits, from a mask of 32. The largest
                 // index, 44, fits in 6 bits.
-                if (i == text3.Length - 1)
+                if (pairIndex == values.Length - 1)
                 {
-                    num5 = text3[i];
-                    string text4 = s2;
-                    num7 = 32;
+                    value = values[pairIndex];
+                    pairBits = "";
+                    int mask = 32;
                     do
                     {
-                        if ((num7 & num5) != 0)
+                        if ((mask & value) != 0)
                         {
-                            text4 = text4.Insert(text4.Length, "1");
+                            pairBits = pairBits.Insert(pairBits.Length, "1");
                         }
                         else
                         {
-                            text4 = text4.Insert(text4.Length, "0");
+                            pairBits = pairBits.Insert(pairBits.Length, "0");
                         }
-                        num7 >>= 1;
-                    } while (num7 != 0);
-                    text5 = text4;
+                        mask >>= 1;
+                    } while (mask != 0);
                 }
                 else
                 {
-                    int num6 = text3[i + 1];
+                    int second = values[pairIndex + 1];
                     // A pair is first*45+second, written as 11 bits from a mask of 1024. The
                     // largest pair value is 44*45+44 = 2024, which is below 2048. For example,
                     // indexes 10 and 12 give 462.
-                    num5 = text3[i] * 45 + num6;
-                    string text6 = s2;
-                    int num8 = 1024;
+                    value = values[pairIndex] * 45 + second;
+                    pairBits = "";
+                    int mask = 1024;
                     do
                     {
-                        if ((num8 & num5) != 0)
+                        if ((mask & value) != 0)
                         {
-                            text6 = text6.Insert(text6.Length, "1");
+                            pairBits = pairBits.Insert(pairBits.Length, "1");
                         }
                         else
                         {
-                            text6 = text6.Insert(text6.Length, "0");
+                            pairBits = pairBits.Insert(pairBits.Length, "0");
                         }
-                        num8 >>= 1;
-                    } while (num8 != 0);
-                    text5 = text6;
+                        mask >>= 1;
+                    } while (mask != 0);
                 }
-                result = result.Insert(result.Length, text5);
-                s2 = "";
+                result = result.Insert(result.Length, pairBits);
                 // Steps by two because each pass uses a pair. An odd count ends on the 6-bit
                 // branch above.
-                i += 2;
-            } while (i < text3.Length);
+                pairIndex += 2;
+            } while (pairIndex < values.Length);
             return result;
         }
 
@@ -234,68 +224,67 @@ namespace PelriNex.BarcodeFonts2D
         /// </summary>
         private string EncodeByte(string data)
         {
-            string text = "";
-            string text2 = text;
-            string s = text;
+            string countBits = "";
+            string result = "";
+            string modeIndicator = "";
             int length = data.Length;
-            int num = versionIndex;
             // For versionIndex 40 and 41 the indicator is empty, and AppendMicroCountBits writes no
             // count for this mode at those values.
-            if (40 <= num && num <= 43)
+            if (40 <= versionIndex && versionIndex <= 43)
             {
-                switch (num)
+                switch (versionIndex)
                 {
                     case 40:
                     case 41:
-                        s = "";
+                        modeIndicator = "";
                         break;
                     case 42:
-                        s = "10";
+                        modeIndicator = "10";
                         break;
                     case 43:
-                        s = "010";
+                        modeIndicator = "010";
                         break;
                     default:
-                        s = "";
+                        modeIndicator = "";
                         break;
                 }
-                text2 = text2.Insert(text2.Length, s);
-                text = AppendMicroCountBits(2, length, text);
-                text2 = text2.Insert(text2.Length, text);
+                result = result.Insert(result.Length, modeIndicator);
+                countBits = AppendMicroCountBits(2, length, countBits);
+                result = result.Insert(result.Length, countBits);
             }
             else
             {
-                text2 = text2.Insert(text2.Length, "0100");
-                text = AppendCountBits(2, length, text);
-                text2 = text2.Insert(text2.Length, text);
+                result = result.Insert(result.Length, "0100");
+                countBits = AppendCountBits(2, length, countBits);
+                result = result.Insert(result.Length, countBits);
             }
             int i = 0;
             if (0 < data.Length)
             {
                 do
                 {
-                    string text3 = "";
+                    string charBits = "";
                     // Only the low 8 bits of each char are written, because the mask starts at
                     // 128. Chars above 255 lose their high bits.
-                    int num2 = data[i];
-                    int num3 = 128;
+                    int value = data[i];
+                    int mask = 128;
                     do
                     {
-                        if ((num3 & num2) != 0)
+                        if ((mask & value) != 0)
                         {
-                            text3 = text3.Insert(text3.Length, "1");
+                            charBits = charBits.Insert(charBits.Length, "1");
                         }
                         else
                         {
-                            text3 = text3.Insert(text3.Length, "0");
+                            charBits = charBits.Insert(charBits.Length, "0");
                         }
-                        num3 >>= 1;
-                    } while (num3 != 0);
-                    text2 = text2.Insert(text2.Length, text3);
+                        mask >>= 1;
+                    } while (mask != 0);
+                    result = result.Insert(result.Length, charBits);
                     i++;
                 } while (i < data.Length);
             }
-            return text2;
+            return result;
         }
 
         /// <summary>
@@ -305,116 +294,111 @@ namespace PelriNex.BarcodeFonts2D
         /// </summary>
         private string EncodeKanji(string data)
         {
-            string text = "";
-            string text2 = text;
-            string text3 = text;
+            string bits = "";
+            string result = "";
+            string modeIndicator = "";
             int length = data.Length;
-            int num = versionIndex;
-            if (40 <= num && num <= 43)
+            if (40 <= versionIndex && versionIndex <= 43)
             {
-                switch (num)
+                switch (versionIndex)
                 {
                     case 40:
                     case 41:
-                        text3 = "";
+                        modeIndicator = "";
                         break;
                     case 42:
-                        text3 = "11";
+                        modeIndicator = "11";
                         break;
                     case 43:
-                        text3 = "011";
+                        modeIndicator = "011";
                         break;
                     default:
-                        text3 = "";
+                        modeIndicator = "";
                         break;
                 }
-                text2 = text2.Insert(text2.Length, text3);
-                text = AppendMicroCountBits(3, length, text);
-                text2 = text2.Insert(text2.Length, text);
+                result = result.Insert(result.Length, modeIndicator);
+                bits = AppendMicroCountBits(3, length, bits);
+                result = result.Insert(result.Length, bits);
             }
             else
             {
-                text2 = text2.Insert(text2.Length, "1000");
-                text = AppendCountBits(3, length, text);
-                text2 = text2.Insert(text2.Length, text);
+                result = result.Insert(result.Length, "1000");
+                bits = AppendCountBits(3, length, bits);
+                result = result.Insert(result.Length, bits);
             }
             int i = 0;
             if (0 < data.Length)
             {
                 do
                 {
-                    text = "";
+                    bits = "";
                     // Only a first byte in these two ranges starts a pair. Any other byte is
                     // skipped and adds no bits.
-                    int num2 = (byte)data[i];
-                    if ((128 <= num2 && num2 <= 159) || (224 <= num2 && num2 <= 255))
+                    int code = (byte)data[i];
+                    if ((128 <= code && code <= 159) || (224 <= code && code <= 255))
                     {
                         // Joins this byte and the next into one 16-bit code and moves past the
                         // second byte.
-                        num2 <<= 8;
+                        code <<= 8;
                         i++;
-                        num2 |= (byte)data[i];
-                        int num3;
+                        code |= (byte)data[i];
+                        int value;
                         // In the first range the value is the base offset, then (high byte * 192)
                         // + low byte, written as 13 bits. For example, 33089 minus 33088 is 1,
                         // which gives 1.
-                        if (33088 <= num2 && num2 <= 40956)
+                        if (33088 <= code && code <= 40956)
                         {
-                            int num4 = num2 - 33088;
-                            int num5 = (int)Math.Floor((double)(num4 / 256));
-                            int num6 = num4 % 256;
-                            string text5 = text;
-                            int num7 = 4096;
-                            num2 = num6 + num5 * 192;
+                            int offset = code - 33088;
+                            int high = offset / 256;
+                            int low = offset % 256;
+                            int mask = 4096;
+                            value = low + high * 192;
                             do
                             {
-                                if ((num7 & num2) != 0)
+                                if ((mask & value) != 0)
                                 {
-                                    text5 = text5.Insert(text5.Length, "1");
+                                    bits = bits.Insert(bits.Length, "1");
                                 }
                                 else
                                 {
-                                    text5 = text5.Insert(text5.Length, "0");
+                                    bits = bits.Insert(bits.Length, "0");
                                 }
-                                num7 >>= 1;
-                            } while (num7 != 0);
-                            text = text5;
+                                mask >>= 1;
+                            } while (mask != 0);
                         }
-                        else if (57408 <= num2 && num2 <= 60351)
+                        else if (57408 <= code && code <= 60351)
                         {
                             // The second range subtracts a different base, then packs the same
                             // way, so both ranges share one 13-bit space.
-                            int num8 = num2 - 49472;
-                            int num9 = (int)Math.Floor((double)(num8 / 256));
-                            int num10 = num8 % 256;
-                            string text6 = text;
-                            int num11 = 4096;
-                            num3 = num10 + num9 * 192;
+                            int offset = code - 49472;
+                            int high = offset / 256;
+                            int low = offset % 256;
+                            int mask = 4096;
+                            value = low + high * 192;
                             do
                             {
-                                if ((num11 & num3) != 0)
+                                if ((mask & value) != 0)
                                 {
-                                    text6 = text6.Insert(text6.Length, "1");
+                                    bits = bits.Insert(bits.Length, "1");
                                 }
                                 else
                                 {
-                                    text6 = text6.Insert(text6.Length, "0");
+                                    bits = bits.Insert(bits.Length, "0");
                                 }
-                                num11 >>= 1;
-                            } while (num11 != 0);
-                            text = text6;
+                                mask >>= 1;
+                            } while (mask != 0);
                         }
                         // A pair outside both ranges produces an empty string and is left out, so
                         // the count can be larger than the number of characters written.
-                        if (text != "")
+                        if (bits != "")
                         {
-                            text2 = text2.Insert(text2.Length, text);
+                            result = result.Insert(result.Length, bits);
                         }
                     }
                     i++;
                 } while (i < data.Length);
             }
-            return text2;
+            return result;
         }
 
         /// <summary>
@@ -675,320 +659,320 @@ namespace PelriNex.BarcodeFonts2D
         [return: MarshalAs(UnmanagedType.U1)]
         private bool IsKanjiByte(byte value)
         {
-            byte[] array = new byte[64];
-            array[0] = 128;
-            array[1] = 129;
-            array[2] = 130;
-            array[3] = 131;
-            array[4] = 132;
-            array[5] = 133;
-            array[6] = 134;
-            array[7] = 135;
-            array[8] = 136;
-            array[9] = 137;
-            array[10] = 138;
-            array[11] = 139;
-            array[12] = 140;
-            array[13] = 141;
-            array[14] = 142;
-            array[15] = 143;
-            array[16] = 144;
-            array[17] = 145;
-            array[18] = 146;
-            array[19] = 147;
-            array[20] = 148;
-            array[21] = 149;
-            array[22] = 150;
-            array[23] = 151;
-            array[24] = 152;
-            array[25] = 153;
-            array[26] = 154;
-            array[27] = 155;
-            array[28] = 156;
-            array[29] = 157;
-            array[30] = 158;
-            array[31] = 159;
-            array[32] = 224;
-            array[33] = 225;
-            array[34] = 226;
-            array[35] = 227;
-            array[36] = 228;
-            array[37] = 229;
-            array[38] = 230;
-            array[39] = 231;
-            array[40] = 232;
-            array[41] = 233;
-            array[42] = 234;
-            array[43] = 235;
-            array[44] = 236;
-            array[45] = 237;
-            array[46] = 238;
-            array[47] = 239;
-            array[48] = 240;
-            array[49] = 241;
-            array[50] = 242;
-            array[51] = 243;
-            array[52] = 244;
-            array[53] = 245;
-            array[54] = 246;
-            array[55] = 247;
-            array[56] = 248;
-            array[57] = 249;
-            array[58] = 250;
-            array[59] = 251;
-            array[60] = 252;
-            array[61] = 253;
-            array[62] = 254;
-            array[63] = 255;
-            int num = 0;
+            byte[] table = new byte[64];
+            table[0] = 128;
+            table[1] = 129;
+            table[2] = 130;
+            table[3] = 131;
+            table[4] = 132;
+            table[5] = 133;
+            table[6] = 134;
+            table[7] = 135;
+            table[8] = 136;
+            table[9] = 137;
+            table[10] = 138;
+            table[11] = 139;
+            table[12] = 140;
+            table[13] = 141;
+            table[14] = 142;
+            table[15] = 143;
+            table[16] = 144;
+            table[17] = 145;
+            table[18] = 146;
+            table[19] = 147;
+            table[20] = 148;
+            table[21] = 149;
+            table[22] = 150;
+            table[23] = 151;
+            table[24] = 152;
+            table[25] = 153;
+            table[26] = 154;
+            table[27] = 155;
+            table[28] = 156;
+            table[29] = 157;
+            table[30] = 158;
+            table[31] = 159;
+            table[32] = 224;
+            table[33] = 225;
+            table[34] = 226;
+            table[35] = 227;
+            table[36] = 228;
+            table[37] = 229;
+            table[38] = 230;
+            table[39] = 231;
+            table[40] = 232;
+            table[41] = 233;
+            table[42] = 234;
+            table[43] = 235;
+            table[44] = 236;
+            table[45] = 237;
+            table[46] = 238;
+            table[47] = 239;
+            table[48] = 240;
+            table[49] = 241;
+            table[50] = 242;
+            table[51] = 243;
+            table[52] = 244;
+            table[53] = 245;
+            table[54] = 246;
+            table[55] = 247;
+            table[56] = 248;
+            table[57] = 249;
+            table[58] = 250;
+            table[59] = 251;
+            table[60] = 252;
+            table[61] = 253;
+            table[62] = 254;
+            table[63] = 255;
+            int i = 0;
             do
             {
-                if (value == array[num])
+                if (value == table[i])
                 {
                     return true;
                 }
-                num++;
-            } while (num < 64);
+                i++;
+            } while (i < 64);
             return false;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         private bool IsByteChar(byte value)
         {
-            byte[] array = new byte[147];
-            array[0] = 0;
-            array[1] = 1;
-            array[2] = 2;
-            array[3] = 3;
-            array[4] = 4;
-            array[5] = 5;
-            array[6] = 6;
-            array[7] = 7;
-            array[8] = 8;
-            array[9] = 9;
-            array[10] = 10;
-            array[11] = 11;
-            array[12] = 12;
-            array[13] = 13;
-            array[14] = 14;
-            array[15] = 15;
-            array[16] = 16;
-            array[17] = 17;
-            array[18] = 18;
-            array[19] = 19;
-            array[20] = 20;
-            array[21] = 21;
-            array[22] = 22;
-            array[23] = 23;
-            array[24] = 24;
-            array[25] = 25;
-            array[26] = 26;
-            array[27] = 27;
-            array[28] = 28;
-            array[29] = 29;
-            array[30] = 30;
-            array[31] = 31;
-            array[32] = 33;
-            array[33] = 34;
-            array[34] = 35;
-            array[35] = 38;
-            array[36] = 39;
-            array[37] = 40;
-            array[38] = 41;
-            array[39] = 44;
-            array[40] = 59;
-            array[41] = 60;
-            array[42] = 61;
-            array[43] = 62;
-            array[44] = 63;
-            array[45] = 64;
-            array[46] = 91;
-            array[47] = 92;
-            array[48] = 93;
-            array[49] = 94;
-            array[50] = 95;
-            array[51] = 96;
-            array[52] = 97;
-            array[53] = 98;
-            array[54] = 99;
-            array[55] = 100;
-            array[56] = 101;
-            array[57] = 102;
-            array[58] = 103;
-            array[59] = 104;
-            array[60] = 105;
-            array[61] = 106;
-            array[62] = 107;
-            array[63] = 108;
-            array[64] = 109;
-            array[65] = 110;
-            array[66] = 111;
-            array[67] = 112;
-            array[68] = 113;
-            array[69] = 114;
-            array[70] = 115;
-            array[71] = 116;
-            array[72] = 117;
-            array[73] = 118;
-            array[74] = 119;
-            array[75] = 120;
-            array[76] = 121;
-            array[77] = 122;
-            array[78] = 123;
-            array[79] = 124;
-            array[80] = 125;
-            array[81] = 126;
-            array[82] = 127;
-            array[83] = 160;
-            array[84] = 161;
-            array[85] = 162;
-            array[86] = 163;
-            array[87] = 164;
-            array[88] = 165;
-            array[89] = 166;
-            array[90] = 167;
-            array[91] = 168;
-            array[92] = 169;
-            array[93] = 170;
-            array[94] = 171;
-            array[95] = 172;
-            array[96] = 173;
-            array[97] = 174;
-            array[98] = 175;
-            array[99] = 176;
-            array[100] = 177;
-            array[101] = 178;
-            array[102] = 179;
-            array[103] = 180;
-            array[104] = 181;
-            array[105] = 182;
-            array[106] = 183;
-            array[107] = 184;
-            array[108] = 185;
-            array[109] = 186;
-            array[110] = 187;
-            array[111] = 188;
-            array[112] = 189;
-            array[113] = 190;
-            array[114] = 191;
-            array[115] = 192;
-            array[116] = 193;
-            array[117] = 194;
-            array[118] = 195;
-            array[119] = 196;
-            array[120] = 197;
-            array[121] = 198;
-            array[122] = 199;
-            array[123] = 200;
-            array[124] = 201;
-            array[125] = 202;
-            array[126] = 203;
-            array[127] = 204;
-            array[128] = 205;
-            array[129] = 206;
-            array[130] = 207;
-            array[131] = 208;
-            array[132] = 209;
-            array[133] = 210;
-            array[134] = 211;
-            array[135] = 212;
-            array[136] = 213;
-            array[137] = 214;
-            array[138] = 215;
-            array[139] = 216;
-            array[140] = 217;
-            array[141] = 218;
-            array[142] = 219;
-            array[143] = 220;
-            array[144] = 221;
-            array[145] = 222;
-            array[146] = 223;
-            int num = 0;
+            byte[] table = new byte[147];
+            table[0] = 0;
+            table[1] = 1;
+            table[2] = 2;
+            table[3] = 3;
+            table[4] = 4;
+            table[5] = 5;
+            table[6] = 6;
+            table[7] = 7;
+            table[8] = 8;
+            table[9] = 9;
+            table[10] = 10;
+            table[11] = 11;
+            table[12] = 12;
+            table[13] = 13;
+            table[14] = 14;
+            table[15] = 15;
+            table[16] = 16;
+            table[17] = 17;
+            table[18] = 18;
+            table[19] = 19;
+            table[20] = 20;
+            table[21] = 21;
+            table[22] = 22;
+            table[23] = 23;
+            table[24] = 24;
+            table[25] = 25;
+            table[26] = 26;
+            table[27] = 27;
+            table[28] = 28;
+            table[29] = 29;
+            table[30] = 30;
+            table[31] = 31;
+            table[32] = 33;
+            table[33] = 34;
+            table[34] = 35;
+            table[35] = 38;
+            table[36] = 39;
+            table[37] = 40;
+            table[38] = 41;
+            table[39] = 44;
+            table[40] = 59;
+            table[41] = 60;
+            table[42] = 61;
+            table[43] = 62;
+            table[44] = 63;
+            table[45] = 64;
+            table[46] = 91;
+            table[47] = 92;
+            table[48] = 93;
+            table[49] = 94;
+            table[50] = 95;
+            table[51] = 96;
+            table[52] = 97;
+            table[53] = 98;
+            table[54] = 99;
+            table[55] = 100;
+            table[56] = 101;
+            table[57] = 102;
+            table[58] = 103;
+            table[59] = 104;
+            table[60] = 105;
+            table[61] = 106;
+            table[62] = 107;
+            table[63] = 108;
+            table[64] = 109;
+            table[65] = 110;
+            table[66] = 111;
+            table[67] = 112;
+            table[68] = 113;
+            table[69] = 114;
+            table[70] = 115;
+            table[71] = 116;
+            table[72] = 117;
+            table[73] = 118;
+            table[74] = 119;
+            table[75] = 120;
+            table[76] = 121;
+            table[77] = 122;
+            table[78] = 123;
+            table[79] = 124;
+            table[80] = 125;
+            table[81] = 126;
+            table[82] = 127;
+            table[83] = 160;
+            table[84] = 161;
+            table[85] = 162;
+            table[86] = 163;
+            table[87] = 164;
+            table[88] = 165;
+            table[89] = 166;
+            table[90] = 167;
+            table[91] = 168;
+            table[92] = 169;
+            table[93] = 170;
+            table[94] = 171;
+            table[95] = 172;
+            table[96] = 173;
+            table[97] = 174;
+            table[98] = 175;
+            table[99] = 176;
+            table[100] = 177;
+            table[101] = 178;
+            table[102] = 179;
+            table[103] = 180;
+            table[104] = 181;
+            table[105] = 182;
+            table[106] = 183;
+            table[107] = 184;
+            table[108] = 185;
+            table[109] = 186;
+            table[110] = 187;
+            table[111] = 188;
+            table[112] = 189;
+            table[113] = 190;
+            table[114] = 191;
+            table[115] = 192;
+            table[116] = 193;
+            table[117] = 194;
+            table[118] = 195;
+            table[119] = 196;
+            table[120] = 197;
+            table[121] = 198;
+            table[122] = 199;
+            table[123] = 200;
+            table[124] = 201;
+            table[125] = 202;
+            table[126] = 203;
+            table[127] = 204;
+            table[128] = 205;
+            table[129] = 206;
+            table[130] = 207;
+            table[131] = 208;
+            table[132] = 209;
+            table[133] = 210;
+            table[134] = 211;
+            table[135] = 212;
+            table[136] = 213;
+            table[137] = 214;
+            table[138] = 215;
+            table[139] = 216;
+            table[140] = 217;
+            table[141] = 218;
+            table[142] = 219;
+            table[143] = 220;
+            table[144] = 221;
+            table[145] = 222;
+            table[146] = 223;
+            int i = 0;
             do
             {
-                if (value == array[num])
+                if (value == table[i])
                 {
                     return true;
                 }
-                num++;
-            } while (num < 147);
+                i++;
+            } while (i < 147);
             return false;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         private bool IsAlphanumericChar(byte value)
         {
-            byte[] array = new byte[35];
-            array[0] = 65;
-            array[1] = 66;
-            array[2] = 67;
-            array[3] = 68;
-            array[4] = 69;
-            array[5] = 70;
-            array[6] = 71;
-            array[7] = 72;
-            array[8] = 73;
-            array[9] = 74;
-            array[10] = 75;
-            array[11] = 76;
-            array[12] = 77;
-            array[13] = 78;
-            array[14] = 79;
-            array[15] = 80;
-            array[16] = 81;
-            array[17] = 82;
-            array[18] = 83;
-            array[19] = 84;
-            array[20] = 85;
-            array[21] = 86;
-            array[22] = 87;
-            array[23] = 88;
-            array[24] = 89;
-            array[25] = 90;
-            array[26] = 32;
-            array[27] = 36;
-            array[28] = 37;
-            array[29] = 42;
-            array[30] = 43;
-            array[31] = 45;
-            array[32] = 46;
-            array[33] = 47;
-            array[34] = 58;
-            int num = 0;
+            byte[] table = new byte[35];
+            table[0] = 65;
+            table[1] = 66;
+            table[2] = 67;
+            table[3] = 68;
+            table[4] = 69;
+            table[5] = 70;
+            table[6] = 71;
+            table[7] = 72;
+            table[8] = 73;
+            table[9] = 74;
+            table[10] = 75;
+            table[11] = 76;
+            table[12] = 77;
+            table[13] = 78;
+            table[14] = 79;
+            table[15] = 80;
+            table[16] = 81;
+            table[17] = 82;
+            table[18] = 83;
+            table[19] = 84;
+            table[20] = 85;
+            table[21] = 86;
+            table[22] = 87;
+            table[23] = 88;
+            table[24] = 89;
+            table[25] = 90;
+            table[26] = 32;
+            table[27] = 36;
+            table[28] = 37;
+            table[29] = 42;
+            table[30] = 43;
+            table[31] = 45;
+            table[32] = 46;
+            table[33] = 47;
+            table[34] = 58;
+            int i = 0;
             do
             {
-                if (value == array[num])
+                if (value == table[i])
                 {
                     return true;
                 }
-                num++;
-            } while (num < 35);
+                i++;
+            } while (i < 35);
             return false;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         private bool IsNumericChar(byte value)
         {
-            byte[] array = new byte[10];
-            array[0] = 48;
-            array[1] = 49;
-            array[2] = 50;
-            array[3] = 51;
-            array[4] = 52;
-            array[5] = 53;
-            array[6] = 54;
-            array[7] = 55;
-            array[8] = 56;
-            array[9] = 57;
-            int num = 0;
+            byte[] table = new byte[10];
+            table[0] = 48;
+            table[1] = 49;
+            table[2] = 50;
+            table[3] = 51;
+            table[4] = 52;
+            table[5] = 53;
+            table[6] = 54;
+            table[7] = 55;
+            table[8] = 56;
+            table[9] = 57;
+            int i = 0;
             do
             {
-                if (value == array[num])
+                if (value == table[i])
                 {
                     return true;
                 }
-                num++;
-            } while (num < 10);
+                i++;
+            } while (i < 10);
             return false;
         }
 
