@@ -5,7 +5,7 @@ public partial class MicroQR : System.IDisposable {
 	    /// character fails both IsAlphanumericChar and IsNumericChar. The flags are only ever
 	    /// lowered here, never raised.
 	    /// </summary>
-	    private void EncodeForMicroQR(System.String data) {
+	    private void EncodeForMicroQR(string data) {
 		   {
 		      int index = 0;
 		      if (0 < data.Length) do {
@@ -32,7 +32,7 @@ public partial class MicroQR : System.IDisposable {
 		      versionIndex = -1;
 		   }
 		}
-	    private string EncodeForVersion(System.String data) {
+	    private string EncodeForVersion(string data) {
 		   {
 		      int index = 0;
 		      if (0 < data.Length) do {
@@ -70,7 +70,7 @@ public partial class MicroQR : System.IDisposable {
 	   }
 	   return "";
 	}
-	    private void de(System.String data) {
+	    private void de(string data) {
 		   {
 		      int index = 0;
 		      if (0 < data.Length) do {
@@ -101,14 +101,10 @@ public partial class MicroQR : System.IDisposable {
 	    /// </summary>
 	    private int Multiply(int first, int second) {
 		   if (first != 0 && second != 0) {
-		      int sum;
-		      int modulus;
-		      int logFirst = LOG[first];
-		      sum = LOG[second] + logFirst;
-		      modulus = fieldModulus;
+		      int sum = LOG[first] + LOG[second];
 		      // A single subtraction is enough only while both logs are below fieldModulus, so that
 		      // the sum stays under twice the modulus.
-		      if (sum >= modulus) sum -= modulus;
+		      if (sum >= fieldModulus) sum -= fieldModulus;
 		      return ALOG[sum];
 		   }
 		   return 0;
@@ -124,7 +120,7 @@ public partial class MicroQR : System.IDisposable {
 		   int inner;
 		   int outer;
 		   int clearIndex = dataCount;
-		   short feedback;
+		   int feedback;
 		   int end = eccCount + dataCount;
 		   // The check area is zeroed first because the register reads it as its initial state.
 		   // Leftover values from an earlier symbol would corrupt the result.
@@ -139,13 +135,13 @@ public partial class MicroQR : System.IDisposable {
 		      do {
 			 // The feedback is the next data codeword XOR the head of the register, which is
 			 // always held at index dataCount.
-			 feedback = (short) ((short) codewords[outer] ^ (short) codewords[dataCount]);
+			 feedback = codewords[outer] ^ codewords[dataCount];
 			 inner = 0;
 			 if (0 < eccCount) {
 			    do {
 			       // Shifts the register one place toward dataCount while adding feedback times
 			       // the matching generator coefficient.
-			       codewords[dataCount + inner] = ((short) Multiply(feedback, generatorPolynomial[inner]) ^ (short) codewords[dataCount + inner + 1]);
+			       codewords[dataCount + inner] = Multiply(feedback, generatorPolynomial[inner]) ^ codewords[dataCount + inner + 1];
 			       inner++;
 			    } while (inner < eccCount);
 			 }
@@ -209,7 +205,7 @@ public partial class MicroQR : System.IDisposable {
 			 // Returns 1 on the first byte in 0x80–0x9F or 0xE0–0xFF that has a following
 			 // character, which are the Shift JIS lead-byte ranges. A lead byte in the last
 			 // position does not count.
-			 if ((code >= 128 && code <= 159 || (uint) (code - 224) <= 31u) && index + 1 < data.Length) return 1;
+			 if ((code >= 128 && code <= 159 || code >= 224 && code <= 255) && index + 1 < data.Length) return 1;
 			 index++;
 		      } while (index < data.Length);
 		   }
@@ -223,44 +219,41 @@ public partial class MicroQR : System.IDisposable {
 	    /// since data[0] is read unconditionally.
 	    /// </summary>
 	    private string EncodeData(string data) {
-		   bool trueValue = true;
-		   System.String bits = "";
-		   System.String segment = "";
-		   System.String chunk = "";
+		   string bits = "";
+		   string segment = "";
+		   string chunk = "";
 		   int mode = 0;
 		   int pos;
-		   int symbol;
-		   int symbolType;
-		   System.String result;
+		   string result;
 		   char ch;
-		   if (IsNumericChar((byte) data[0]) == trueValue) {
+		   if (IsNumericChar((byte) data[0])) {
 		      int runEnd = 0;
 		      int scan = 0;
 		      if (0 < data.Length) do {
 			 if (runEnd != 0) break;
-			 if (IsNumericChar((byte) data[scan]) != trueValue) runEnd = scan;
+			 if (!IsNumericChar((byte) data[scan])) runEnd = scan;
 			 scan++;
 		      } while (scan < data.Length);
 		      if (runEnd > 0) {
 			 // An IsNumericChar run shorter than 4 characters followed by an IsByteChar character
 			 // starts in mode 2. A run shorter than 6 followed by a IsAlphanumericChar character
 			 // starts in mode 1. Otherwise the text starts in mode 0.
-			 if (runEnd < 4 && IsByteChar((byte) data[runEnd]) == trueValue) mode = 2;
-			 else if (runEnd < 6 && IsAlphanumericChar((byte) data[runEnd]) == trueValue) mode = 1;
+			 if (runEnd < 4 && IsByteChar((byte) data[runEnd])) mode = 2;
+			 else if (runEnd < 6 && IsAlphanumericChar((byte) data[runEnd])) mode = 1;
 		      }
-		   } else if (IsAlphanumericChar((byte) data[0]) == trueValue) {
+		   } else if (IsAlphanumericChar((byte) data[0])) {
 		      mode = 1;
 		      int runEnd = 0;
 		      int scan = 0;
 		      if (0 < data.Length) do {
 			 if (runEnd != 0) break;
-			 if (IsAlphanumericChar((byte) data[scan]) != trueValue) runEnd = scan;
+			 if (!IsAlphanumericChar((byte) data[scan])) runEnd = scan;
 			 scan++;
 		      } while (scan < data.Length);
 		      // An IsAlphanumericChar run of 1 to 5 characters followed by an IsByteChar character
-		      // starts in mode 2. The unsigned compare also rejects runEnd == 0.
-		      if ((uint) (runEnd - 1) <= 4u && IsByteChar((byte) data[runEnd]) == trueValue) mode = 2;
-		   } else mode = IsByteChar((byte) data[0]) == trueValue ? 2 : 3;
+		      // starts in mode 2. The lower bound also rejects runEnd == 0.
+		      if (runEnd >= 1 && runEnd <= 5 && IsByteChar((byte) data[runEnd])) mode = 2;
+		   } else mode = IsByteChar((byte) data[0]) ? 2 : 3;
 		   pos = 0;
 		   if (0 < data.Length) {
 		      do {
@@ -268,27 +261,27 @@ public partial class MicroQR : System.IDisposable {
 			    // Mode 3 takes the run of whole lead-and-trail pairs, then mode 2 reads the next
 			    // character again and switches on from there.
 			    int runEnd = pos;
-			    while (runEnd + 1 < data.Length && IsKanjiByte((byte) data[runEnd]) == trueValue) runEnd += 2;
+			    while (runEnd + 1 < data.Length && IsKanjiByte((byte) data[runEnd])) runEnd += 2;
 			    if (runEnd > pos) bits = bits.Insert(bits.Length, EncodeKanji(data.Substring(pos, runEnd - pos)));
 			    mode = 2;
 			    pos = runEnd - 1;
 			 } else if (mode == 2) {
 			    // A lead byte as the last character has no trail byte, so it is taken as a byte.
-			    if (IsByteChar((byte) data[pos]) == trueValue || pos + 1 == data.Length) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
-			    else if (IsKanjiByte((byte) data[pos]) == trueValue) {
+			    if (IsByteChar((byte) data[pos]) || pos + 1 == data.Length) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (IsKanjiByte((byte) data[pos])) {
 			       if (segment != "") bits = bits.Insert(bits.Length, EncodeByte(segment));
 			       segment = "";
 			       mode = 3;
 			       // Stepping back one position, together with the pos++ below, re-reads the
 			       // current character under the new mode.
 			       pos--;
-			    } else if (IsNumericChar((byte) data[pos]) == trueValue) {
+			    } else if (IsNumericChar((byte) data[pos])) {
 			       int runEnd = 0;
 			       int scan = pos;
 			       if (pos < data.Length) {
 				  do {
 				     if (runEnd != 0) break;
-				     if (IsNumericChar((byte) data[scan]) != trueValue) runEnd = scan;
+				     if (!IsNumericChar((byte) data[scan])) runEnd = scan;
 				     scan++;
 				  } while (scan < data.Length);
 			       }
@@ -305,13 +298,13 @@ public partial class MicroQR : System.IDisposable {
 				  segment = segment.Insert(segment.Length, data.Substring(pos, runEnd - pos));
 				  pos = runEnd - 1;
 			       }
-			    } else if (IsAlphanumericChar((byte) data[pos]) == trueValue) {
+			    } else if (IsAlphanumericChar((byte) data[pos])) {
 			       int runEnd = 0;
 			       int scan = pos;
 			       if (pos < data.Length) {
 				  do {
 				     if (runEnd != 0) break;
-				     if (IsAlphanumericChar((byte) data[scan]) != trueValue) runEnd = scan;
+				     if (!IsAlphanumericChar((byte) data[scan])) runEnd = scan;
 				     scan++;
 				  } while (scan < data.Length);
 			       }
@@ -330,24 +323,24 @@ public partial class MicroQR : System.IDisposable {
 			       }
 			    }
 			 } else if (mode == 1) {
-			    if (IsAlphanumericChar((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
-			    else if (IsKanjiByte((byte) data[pos]) == trueValue) {
+			    if (IsAlphanumericChar((byte) data[pos])) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (IsKanjiByte((byte) data[pos])) {
 			       if (segment != "") bits = bits.Insert(bits.Length, EncodeAlphanumeric(segment));
 			       segment = "";
 			       mode = 3;
 			       pos--;
-			    } else if (IsByteChar((byte) data[pos]) == trueValue) {
+			    } else if (IsByteChar((byte) data[pos])) {
 			       if (segment != "") bits = bits.Insert(bits.Length, EncodeAlphanumeric(segment));
 			       segment = "";
 			       mode = 2;
 			       pos--;
-			    } else if (IsNumericChar((byte) data[pos]) == trueValue) {
+			    } else if (IsNumericChar((byte) data[pos])) {
 			       int runEnd = 0;
 			       int scan = pos;
 			       if (pos < data.Length) {
 				  do {
 				     if (runEnd != 0) break;
-				     if (IsNumericChar((byte) data[scan]) != trueValue) runEnd = scan;
+				     if (!IsNumericChar((byte) data[scan])) runEnd = scan;
 				     scan++;
 				  } while (scan < data.Length);
 			       }
@@ -362,18 +355,18 @@ public partial class MicroQR : System.IDisposable {
 			       } else segment = segment.Insert(segment.Length, data.Substring(pos, 1));
 			    }
 			 } else if (mode == 0) {
-			    if (IsNumericChar((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
-			    else if (IsKanjiByte((byte) data[pos]) == trueValue) {
+			    if (IsNumericChar((byte) data[pos])) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (IsKanjiByte((byte) data[pos])) {
 			       if (segment != "") bits = bits.Insert(bits.Length, EncodeNumeric(segment));
 			       segment = "";
 			       mode = 3;
 			       pos--;
-			    } else if (IsByteChar((byte) data[pos]) == trueValue) {
+			    } else if (IsByteChar((byte) data[pos])) {
 			       if (segment != "") bits = bits.Insert(bits.Length, EncodeNumeric(segment));
 			       segment = "";
 			       mode = 2;
 			       pos--;
-			    } else if (IsAlphanumericChar((byte) data[pos]) == trueValue) {
+			    } else if (IsAlphanumericChar((byte) data[pos])) {
 			       if (segment != "") bits = bits.Insert(bits.Length, EncodeNumeric(segment));
 			       segment = "";
 			       mode = 1;
@@ -398,22 +391,19 @@ public partial class MicroQR : System.IDisposable {
 		      if (segment != "") bits = bits.Insert(bits.Length, EncodeNumeric(segment));
 		      break;
 		   }
-		   symbol = versionIndex;
-		   if (symbol == 40 || symbol == 42) {
-		      MicroQR.QRSymbolAttributes entry = versionTable[symbol][ecLevel];
+		   if (versionIndex == 40 || versionIndex == 42) {
+		      MicroQR.QRSymbolAttributes entry = versionTable[versionIndex][ecLevel];
 		      // Types 40 and 42 end in a half codeword, so their data capacity is 4 bits short of
 		      // a whole number of bytes. For example, 5 codewords give 36 bits.
 		      int capacity = ((entry.TotalCodewords - entry.RSCodewords) * 8 - 4);
 		      if (bits.Length > capacity) {
-			 symbol = versionIndex;
 			 // m1ExtraBits or m3ExtraBits records that the encoded bits overflow a type 40 or type
 			 // 42 symbol. The bits are still returned.
-			 if (symbol == 40) m1ExtraBits = 1;
-			 else if (symbol == 42) m3ExtraBits = 1;
+			 if (versionIndex == 40) m1ExtraBits = 1;
+			 else if (versionIndex == 42) m3ExtraBits = 1;
 		      }
 		   }
-		   symbolType = versionIndex;
-		   if (symbolType == 40) {
+		   if (versionIndex == 40) {
 		      int length = bits.Length;
 		      MicroQR.QRSymbolAttributes entry = versionTable[40][ecLevel];
 		      int codewords = (entry.TotalCodewords - entry.RSCodewords);
@@ -425,7 +415,7 @@ public partial class MicroQR : System.IDisposable {
 			 else if (bits.Length + 2 == codewords * 8 - 4) bits = bits.Insert(bits.Length, "00");
 			 else bits = bits.Insert(bits.Length, "000");
 		      }
-		   } else if (symbolType == 41) {
+		   } else if (versionIndex == 41) {
 		      int length = bits.Length;
 		      MicroQR.QRSymbolAttributes entry = versionTable[41][ecLevel];
 		      int codewords = (entry.TotalCodewords - entry.RSCodewords);
@@ -436,7 +426,7 @@ public partial class MicroQR : System.IDisposable {
 			 else if (bits.Length + 4 == codewords * 8) bits = bits.Insert(bits.Length, "0000");
 			 else bits = bits.Insert(bits.Length, "00000");
 		      }
-		   } else if (symbolType == 42) {
+		   } else if (versionIndex == 42) {
 		      int length = bits.Length;
 		      MicroQR.QRSymbolAttributes entry = versionTable[42][ecLevel];
 		      int codewords = (entry.TotalCodewords - entry.RSCodewords);
@@ -449,7 +439,7 @@ public partial class MicroQR : System.IDisposable {
 			 else if (bits.Length + 6 == codewords * 8 - 4) bits = bits.Insert(bits.Length, "000000");
 			 else bits = bits.Insert(bits.Length, "0000000");
 		      }
-		   } else if (symbolType == 43) {
+		   } else if (versionIndex == 43) {
 		      int length = bits.Length;
 		      MicroQR.QRSymbolAttributes entry = versionTable[43][ecLevel];
 		      int codewords = (entry.TotalCodewords - entry.RSCodewords);
@@ -464,8 +454,8 @@ public partial class MicroQR : System.IDisposable {
 			 else if (bits.Length + 8 == codewords * 8) bits = bits.Insert(bits.Length, "00000000");
 			 else bits = bits.Insert(bits.Length, "000000000");
 		      }
-		   } else if (symbolType < 40) {
-		      MicroQR.QRSymbolAttributes entry = versionTable[symbolType][ecLevel];
+		   } else if (versionIndex < 40) {
+		      MicroQR.QRSymbolAttributes entry = versionTable[versionIndex][ecLevel];
 		      // QR versions take a terminator of up to 4 zeros, cut short at the capacity.
 		      int room = (entry.TotalCodewords - entry.RSCodewords) * 8 - bits.Length;
 		      if (room > 0) bits = bits.Insert(bits.Length, PadString("", System.Math.Min(room, 4), 1, "0"));
@@ -500,61 +490,60 @@ public partial class MicroQR : System.IDisposable {
 	    /// type from 40 upward whose capacity the bits fit.
 	    /// </summary>
 	    private string EncodeForSmallestSymbol(string data) {
-		   bool trueValue = true;
-		   System.String bits = "";
-		   System.String segment = "";
-		   System.String chunk = "";
+		   string bits = "";
+		   string segment = "";
+		   string chunk = "";
 		   int mode = 0;
 		   int done;
 		   int pos;
-		   System.String result;
+		   string result;
 		   char ch;
-		   if (IsNumericChar((byte) data[0]) == trueValue) {
+		   if (IsNumericChar((byte) data[0])) {
 		      int runEnd = 0;
 		      int scan = 0;
 		      if (0 < data.Length) do {
 			 if (runEnd != 0) break;
-			 if (IsNumericChar((byte) data[scan]) != trueValue) runEnd = scan;
+			 if (!IsNumericChar((byte) data[scan])) runEnd = scan;
 			 scan++;
 		      } while (scan < data.Length);
 		      if (runEnd > 0) {
-			 if (runEnd < 4 && IsByteChar((byte) data[runEnd]) == trueValue) mode = 2;
-			 else if (runEnd < 6 && IsAlphanumericChar((byte) data[runEnd]) == trueValue) mode = 1;
+			 if (runEnd < 4 && IsByteChar((byte) data[runEnd])) mode = 2;
+			 else if (runEnd < 6 && IsAlphanumericChar((byte) data[runEnd])) mode = 1;
 		      }
-		   } else if (IsAlphanumericChar((byte) data[0]) == trueValue) {
+		   } else if (IsAlphanumericChar((byte) data[0])) {
 		      mode = 1;
 		      int runEnd = 0;
 		      int scan = 0;
 		      if (0 < data.Length) do {
 			 if (runEnd != 0) break;
-			 if (IsAlphanumericChar((byte) data[scan]) != trueValue) runEnd = scan;
+			 if (!IsAlphanumericChar((byte) data[scan])) runEnd = scan;
 			 scan++;
 		      } while (scan < data.Length);
-		      if ((uint) (runEnd - 1) <= 4u && IsByteChar((byte) data[runEnd]) == trueValue) mode = 2;
-		   } else mode = IsByteChar((byte) data[0]) == trueValue ? 2 : 3;
+		      if (runEnd >= 1 && runEnd <= 5 && IsByteChar((byte) data[runEnd])) mode = 2;
+		   } else mode = IsByteChar((byte) data[0]) ? 2 : 3;
 		   pos = 0;
 		   if (0 < data.Length) {
 		      do {
 			 if (mode == 3) {
 			    int runEnd = pos;
-			    while (runEnd + 1 < data.Length && IsKanjiByte((byte) data[runEnd]) == trueValue) runEnd += 2;
+			    while (runEnd + 1 < data.Length && IsKanjiByte((byte) data[runEnd])) runEnd += 2;
 			    if (runEnd > pos) bits = bits.Insert(bits.Length, EncodeKanji(data.Substring(pos, runEnd - pos)));
 			    mode = 2;
 			    pos = runEnd - 1;
 			 } else if (mode == 2) {
-			    if (IsByteChar((byte) data[pos]) == trueValue || pos + 1 == data.Length) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
-			    else if (IsKanjiByte((byte) data[pos]) == trueValue) {
+			    if (IsByteChar((byte) data[pos]) || pos + 1 == data.Length) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (IsKanjiByte((byte) data[pos])) {
 			       if (segment != "") bits = bits.Insert(bits.Length, EncodeByte(segment));
 			       segment = "";
 			       mode = 3;
 			       pos--;
-			    } else if (IsNumericChar((byte) data[pos]) == trueValue) {
+			    } else if (IsNumericChar((byte) data[pos])) {
 			       int runEnd = 0;
 			       int scan = pos;
 			       if (pos < data.Length) {
 				  do {
 				     if (runEnd != 0) break;
-				     if (IsNumericChar((byte) data[scan]) != trueValue) runEnd = scan;
+				     if (!IsNumericChar((byte) data[scan])) runEnd = scan;
 				     scan++;
 				  } while (scan < data.Length);
 			       }
@@ -569,13 +558,13 @@ public partial class MicroQR : System.IDisposable {
 				  segment = segment.Insert(segment.Length, data.Substring(pos, runEnd - pos));
 				  pos = runEnd - 1;
 			       }
-			    } else if (IsAlphanumericChar((byte) data[pos]) == trueValue) {
+			    } else if (IsAlphanumericChar((byte) data[pos])) {
 			       int runEnd = 0;
 			       int scan = pos;
 			       if (pos < data.Length) {
 				  do {
 				     if (runEnd != 0) break;
-				     if (IsAlphanumericChar((byte) data[scan]) != trueValue) runEnd = scan;
+				     if (!IsAlphanumericChar((byte) data[scan])) runEnd = scan;
 				     scan++;
 				  } while (scan < data.Length);
 			       }
@@ -592,24 +581,24 @@ public partial class MicroQR : System.IDisposable {
 			       }
 			    }
 			 } else if (mode == 1) {
-			    if (IsAlphanumericChar((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
-			    else if (IsKanjiByte((byte) data[pos]) == trueValue) {
+			    if (IsAlphanumericChar((byte) data[pos])) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (IsKanjiByte((byte) data[pos])) {
 			       if (segment != "") bits = bits.Insert(bits.Length, EncodeAlphanumeric(segment));
 			       segment = "";
 			       mode = 3;
 			       pos--;
-			    } else if (IsByteChar((byte) data[pos]) == trueValue) {
+			    } else if (IsByteChar((byte) data[pos])) {
 			       if (segment != "") bits = bits.Insert(bits.Length, EncodeAlphanumeric(segment));
 			       segment = "";
 			       mode = 2;
 			       pos--;
-			    } else if (IsNumericChar((byte) data[pos]) == trueValue) {
+			    } else if (IsNumericChar((byte) data[pos])) {
 			       int runEnd = 0;
 			       int scan = pos;
 			       if (pos < data.Length) {
 				  do {
 				     if (runEnd != 0) break;
-				     if (IsNumericChar((byte) data[scan]) != trueValue) runEnd = scan;
+				     if (!IsNumericChar((byte) data[scan])) runEnd = scan;
 				     scan++;
 				  } while (scan < data.Length);
 			       }
@@ -622,18 +611,18 @@ public partial class MicroQR : System.IDisposable {
 			       } else segment = segment.Insert(segment.Length, data.Substring(pos, 1));
 			    }
 			 } else if (mode == 0) {
-			    if (IsNumericChar((byte) data[pos]) == trueValue) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
-			    else if (IsKanjiByte((byte) data[pos]) == trueValue) {
+			    if (IsNumericChar((byte) data[pos])) segment = segment.Insert(segment.Length, data.Substring(pos, 1));
+			    else if (IsKanjiByte((byte) data[pos])) {
 			       if (segment != "") bits = bits.Insert(bits.Length, EncodeNumeric(segment));
 			       segment = "";
 			       mode = 3;
 			       pos--;
-			    } else if (IsByteChar((byte) data[pos]) == trueValue) {
+			    } else if (IsByteChar((byte) data[pos])) {
 			       if (segment != "") bits = bits.Insert(bits.Length, EncodeNumeric(segment));
 			       segment = "";
 			       mode = 2;
 			       pos--;
-			    } else if (IsAlphanumericChar((byte) data[pos]) == trueValue) {
+			    } else if (IsAlphanumericChar((byte) data[pos])) {
 			       if (segment != "") bits = bits.Insert(bits.Length, EncodeNumeric(segment));
 			       segment = "";
 			       mode = 1;
@@ -730,34 +719,30 @@ public partial class MicroQR : System.IDisposable {
 	    /// count of characters produced by AppendMicroCountBits.
 	    /// </summary>
 	    private string EncodeNumeric(string data) {
-		   System.String bits;
-		   System.String groupBits;
-		   System.String countBits;
+		   string bits;
+		   string countBits;
 		   int mask;
 		   int index;
 		   int bit;
-		   bits = groupBits = countBits = "";
+		   bits = "";
 		   int length = data.Length;
-		   int symbol = versionIndex;
-		   if (symbol >= 40 && symbol <= 43) {
-		      int symbolType = symbol;
-		      System.String modeIndicator;
-		      if (symbolType == 40) modeIndicator = "";
-		      else if (symbolType == 41) modeIndicator = "0";
-		      else if (symbolType == 42) modeIndicator = "00";
-		      else if (symbolType == 43) modeIndicator = "000";
+		   if (versionIndex >= 40 && versionIndex <= 43) {
+		      string modeIndicator;
+		      if (versionIndex == 40) modeIndicator = "";
+		      else if (versionIndex == 41) modeIndicator = "0";
+		      else if (versionIndex == 42) modeIndicator = "00";
+		      else if (versionIndex == 43) modeIndicator = "000";
 		      else modeIndicator = "";
 		      bits = bits.Insert(bits.Length, modeIndicator);
-		      countBits = AppendMicroCountBits(0, length, countBits);
+		      countBits = AppendMicroCountBits(0, length, "");
 		      bits = bits.Insert(bits.Length, countBits);
 		   } else {
 		      // For other values of versionIndex, the length is written in a width set by the mask:
 		      // 10 bits below 9, 12 bits below 26, and 14 bits above that.
 		      bits = bits.Insert(bits.Length, "0001");
-		      System.String lengthBits = groupBits;
-		      symbol = versionIndex;
-		      if (symbol < 9) mask = 512;
-		      else if (symbol < 26) mask = 2048;
+		      string lengthBits = "";
+		      if (versionIndex < 9) mask = 512;
+		      else if (versionIndex < 26) mask = 2048;
 		      else mask = 8192;
 		      for (; mask != 0; mask >>= 1) {
 			 if ((mask & length) != 0) lengthBits = lengthBits.Insert(lengthBits.Length, "1");
@@ -768,13 +753,11 @@ public partial class MicroQR : System.IDisposable {
 		   index = 0;
 		   if (0 < length) {
 		      for (int remaining = length; index < length; remaining -= 3) {
-			 countBits = "";
-			 groupBits = countBits;
-			 System.String groupOut = countBits;
+			 string groupOut = "";
 			 // Takes three characters at a time, or whatever is left at the end.
 			 string key = ((remaining < 3) ? data.Substring(index) : data.Substring(index, 3));
 			 int value = int.Parse(key);
-			 System.String valueBits = groupBits;
+			 string valueBits = "";
 			 // Writes each group as 10 bits, the width that holds three decimal digits.
 			 for (bit = 512; bit != 0; bit >>= 1) {
 			    if ((bit & value) != 0) valueBits = valueBits.Insert(valueBits.Length, "1");
