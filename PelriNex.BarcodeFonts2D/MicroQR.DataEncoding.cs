@@ -96,8 +96,8 @@ public partial class MicroQR : System.IDisposable {
 		   return value;
 		}
 	    /// <summary>
-	    /// Multiplies two field elements through the log table e and the antilog table d. Zero has
-	    /// no logarithm, so either operand being 0 returns 0 without touching the tables.
+	    /// Multiplies two field elements through the log table LOG and the antilog table ALOG. Zero
+	    /// has no logarithm, so either operand being 0 returns 0 without touching the tables.
 	    /// </summary>
 	    private int Multiply(int first, int second) {
 		   if (first != 0 && second != 0) {
