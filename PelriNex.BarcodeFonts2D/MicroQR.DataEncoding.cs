@@ -236,7 +236,7 @@ public partial class MicroQR : System.IDisposable {
 		      } while (scan < data.Length);
 		      if (runEnd > 0) {
 			 // An IsNumericChar run shorter than 4 characters followed by an IsByteChar character
-			 // starts in mode 2. A run shorter than 6 followed by a IsAlphanumericChar character
+			 // starts in mode 2. A run shorter than 6 followed by an IsAlphanumericChar character
 			 // starts in mode 1. Otherwise the text starts in mode 0.
 			 if (runEnd < 4 && IsByteChar((byte) data[runEnd])) mode = 2;
 			 else if (runEnd < 6 && IsAlphanumericChar((byte) data[runEnd])) mode = 1;
